@@ -1,0 +1,7 @@
+namespace SelroTro.Ogolne.Abstractions.Commands
+{
+    public interface ICommandHandler<TCommand>
+    {
+        void Handle(TCommand command);
+    }
+}

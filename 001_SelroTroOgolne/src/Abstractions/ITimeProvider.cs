@@ -1,0 +1,9 @@
+using System;
+
+namespace SelroTro.Ogolne.Abstractions
+{
+    public interface ITimeProvider
+    {
+        DateTime Now();
+    }
+}

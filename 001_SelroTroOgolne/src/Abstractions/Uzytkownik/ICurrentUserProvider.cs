@@ -1,0 +1,6 @@
+namespace SelroTro.Ogolne.Abstractions.Uzytkownik;
+
+public interface ICurrentUserProvider
+{
+    int CurrentUserId { get; }
+}

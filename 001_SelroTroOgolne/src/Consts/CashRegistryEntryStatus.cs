@@ -1,0 +1,7 @@
+namespace SelroTro.Ogolne.Consts;
+
+public enum CashRegistryEntryStatus
+{
+    Confirmed = 87,
+    Cancelled = 83
+}

@@ -1,0 +1,10 @@
+namespace SelroTro.Ogolne.Consts
+{
+    public class ParametryModulu
+    {
+        /// <summary>
+        /// Module parameter meaning refresh.
+        /// </summary>
+        public const string Odswiez = "o";
+    }
+}

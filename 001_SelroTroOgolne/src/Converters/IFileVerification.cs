@@ -1,0 +1,6 @@
+namespace SelroTro.Ogolne.Converters;
+
+public interface IFileVerification
+{
+    bool IsImportedFileValid(string filePath);
+}

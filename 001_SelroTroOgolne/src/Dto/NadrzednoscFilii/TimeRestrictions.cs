@@ -1,0 +1,9 @@
+namespace SelroTro.Ogolne.Dto.NadrzednoscFilii;
+
+public enum TimeRestrictions
+{
+    ZamowienieOd,
+    ZamowienieDo,
+    WeekendZamowienieOd,
+    WeekendZamowienieDo,
+}

@@ -1,0 +1,8 @@
+namespace SelroTro.Ogolne.Dto.Prints
+{
+    public class DocumentAnnotationDTO
+    {
+        public string Tekst { get; set; }
+        public string Symbol { get; set; }
+    }
+}

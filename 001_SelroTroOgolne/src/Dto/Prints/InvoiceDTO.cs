@@ -1,0 +1,16 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace SelroTro.Ogolne.Dto.Prints
+{
+    public class InvoiceDTO
+    {
+        /// <summary>
+        /// Free text; no number format is enforced in this class.
+        /// </summary>
+        public string InvoicesNr { get; set; }
+
+        [DisplayFormat(DataFormatString = "{yyyy-MM-dd}")]
+        public DateTime InvoicesCreationDate { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelroTro.Ogolne.Interfaces;
+
+public interface IDiscountGroup
+{
+    int NrGrupy { get; set; }
+
+    string NazwaGrupy { get; set; }
+}

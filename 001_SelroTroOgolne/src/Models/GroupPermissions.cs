@@ -1,0 +1,7 @@
+namespace SelroTro.Ogolne.Models
+{
+    public class GroupPermissions : Permission
+    {
+        public int GroupID { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace SelroTro.Ogolne.Models
+{
+    public class ModifiedGroupPermissions : GroupPermissions
+    {
+        public ActionType Action { get; set; }
+
+        public enum ActionType
+        {
+            Added,
+
+            Removed
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace SelroTro.ObiektyDanych
+{
+    /// <summary>
+    /// A return position. Net and VAT are negated after the base rounding, so the amounts stay
+    /// symmetric with a sale.
+    /// </summary>
+    public class CLEksportDokumentZwrotuZakupuPozycja : CLEksportDokumentPozycja
+    {
+        public CLEksportDokumentZwrotuZakupuPozycja(decimal cena, decimal ilosc, string stawka)
+            : base(cena, ilosc, stawka, 1)
+        {
+        }
+
+        /// <summary>
+        /// Wartosc is built from these overrides, so it comes out negative too.
+        /// </summary>
+        public override decimal Netto
+        {
+            get
+            {
+                var netto = -base.Netto;
+                return netto;
+            }
+        }
+        public override decimal Vat
+        {
+            get
+            {
+                var vat = -base.Vat;
+                return vat;
+            }
+        }
+    }
+}
