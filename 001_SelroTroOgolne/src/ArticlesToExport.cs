@@ -67,14 +67,14 @@ namespace SelroTro.Ogolne
         private int ReturnVatRateId(string vatRate)
         {
             // The rate text gets an underscore prefix before it is matched to an enum name, so
-            // "23" is looked up as "_23". Unknown rates fall back to vat_0.
+            // "23" is looked up as "_23". Unknown rates fall back to _0.
             vatRate = "_" + vatRate;
             VatRate vat;
             if (Enum.TryParse<VatRate>(vatRate, out vat))
             {
                 return (int)vat;
             }
-            return (int)VatRate.vat_0;
+            return (int)VatRate._0;
         }
 
         /// <summary>

@@ -191,6 +191,18 @@ namespace SelroTro.Ogolne
         { get; set; }
 
         /// <summary>
+        /// Adres usługi danych firm (z ukośnikiem na końcu)
+        /// </summary>
+        public static string PelledorAdres1
+        { get; set; }
+
+        /// <summary>
+        /// Wartość nagłówka Authorization usługi danych firm
+        /// </summary>
+        public static string PelledorHaslo
+        { get; set; }
+
+        /// <summary>
         /// Nazwa komputera
         /// </summary>
         public static string NazwaKomputera = "pc3";

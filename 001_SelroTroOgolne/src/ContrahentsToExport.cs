@@ -83,7 +83,7 @@ namespace SelroTro.Ogolne
             }
             else
             {
-                return (int)Country.Poland;
+                return (int)Country.PL;
             }
         }
 

@@ -90,7 +90,7 @@ namespace SelroTro.Ogolne
         KPL,
     }
 
-    enum JpkProcedureType
+    enum VatProcedures
     {
         TT_WNT = 1,
         TT_D,

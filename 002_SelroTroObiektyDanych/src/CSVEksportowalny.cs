@@ -7,7 +7,7 @@ namespace SelroTro.ObiektyDanych
     /// <summary>
     /// The value 0 for CodeA is also the default of an uninitialised CodeSet.
     /// </summary>
-    public enum CodeSet { CodeA = 0, CodeB = 1 }
+    public enum CodeSet { CodeA = 0, CodeB = 1, CodeC = 2 }
 }
 
 namespace SelroTro.ObiektyDanych.EksportComarchOptima

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using SelroTro.Ogolne.Models;
-using SelroTro.Ogolne.Slowniki.Models.DiscoutGroupsUnit;
+using static SelroTro.Ogolne.Slowniki.Models.DiscoutGroupsUnit;
 
 namespace SelroTro.Ogolne.Interfaces;
 

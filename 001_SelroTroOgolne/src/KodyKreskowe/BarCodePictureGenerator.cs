@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using HOAMedia.Code128;
+using SelroTro.ObiektyDanych;
 using System.Windows.Forms;
 
 namespace SelroTro.Ogolne.KodyKreskowe

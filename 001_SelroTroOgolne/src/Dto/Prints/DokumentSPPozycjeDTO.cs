@@ -1,4 +1,3 @@
-using PB;
 using SelroTro.Ogolne.Prints.WartoscPozycja;
 using System;
 

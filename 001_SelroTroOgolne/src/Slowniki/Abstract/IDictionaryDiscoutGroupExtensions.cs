@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SelroTro.Ogolne.Slowniki.Models;
-using SelroTro.Ogolne.Slowniki.Models.DiscoutGroupsUnit;
+using static SelroTro.Ogolne.Slowniki.Models.DiscoutGroupsUnit;
 
 namespace SelroTro.Ogolne.Slowniki.Abstract;
 

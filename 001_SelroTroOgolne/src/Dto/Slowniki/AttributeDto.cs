@@ -1,0 +1,6 @@
+namespace SelroTro.Ogolne.Dto.Slowniki
+{
+    public class AttributeDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace SelroTro.Ogolne.Dto.Sprzedaz
+{
+    public class EntryCorrectionDto
+    {
+    }
+}
