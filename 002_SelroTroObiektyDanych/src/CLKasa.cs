@@ -1,4 +1,3 @@
-using MotoDB.Narzedzia;
 using SelroTro.Ogolne;
 using SelroTro.Zwrotnica;
 using System;

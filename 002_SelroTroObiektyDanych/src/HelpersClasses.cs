@@ -1,4 +1,4 @@
-using Ogolne.Enums;
+using SelroTro.Ogolne.Enums;
 using System;
 using System.Runtime.InteropServices;
 
