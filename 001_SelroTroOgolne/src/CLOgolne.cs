@@ -222,6 +222,7 @@ namespace SelroTro.Ogolne
         public static bool DrukujKopieFK = true;
         public static bool DrukujKopieCS = true;
         public static bool DrukujKopieWz = true;
+        public static bool DrukujKopieKorekty = true;
         public static bool DrukujOryginalWZBezCen = true;
         public static bool DrukujOryginalProformaBezCen = true;
         public static bool PytajRodzajLZDetal = false;
@@ -235,6 +236,22 @@ namespace SelroTro.Ogolne
         public static DateTime KorektyZbiorczeDataOd = DateTime.MinValue;
         public static bool DrukujDodatkowaKopieWZTrasa = false;
         public static bool DrukujKodGTU = false;
+        /// <summary>
+        /// Format wyświetlania cen netto
+        /// </summary>
+        public static string FormatCenaNetto = "0.00";
+        /// <summary>
+        /// Obsługa magazynowa (wydania przez magazyn)
+        /// </summary>
+        public static bool ObslugaMagazynowa = false;
+        /// <summary>
+        /// Baza Galvavex
+        /// </summary>
+        public static bool Galvavex = false;
+        /// <summary>
+        /// Tryb eksportu Cyrolia
+        /// </summary>
+        public static bool Cyrolia = false;
         public static string Nazwa1 = "";
         public static string Nazwa2 = "";
         public static string NazwaAplikacji = "ProfiBiznes";
@@ -510,7 +527,7 @@ namespace SelroTro.Ogolne
         /// </summary>
         /// <param name="kod">Symbol docelowo</param>
         /// <returns></returns>
-        public static string ZwrocDocelowoTekst(string kod, CLKomunikaty Teksty)
+        public static string ZwrocDocelowoTekst(string kod, CLKomunikaty Teksty = null)
         {
             if (Teksty == null)
                 Teksty = new CLKomunikaty();

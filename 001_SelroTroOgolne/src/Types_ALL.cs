@@ -152,13 +152,26 @@ namespace SelroTro.Ogolne
     public enum PrzeliczanieDok
     {
        OD_NETTO = 1,
-       OD_BRUTTO = 2
+       Brutto = 2,
+       CenaBrutto,
+       BruttoZNominalu,
+       Detal,
+       Detaliczne,
+       Hurtowe,
+       DlaKazdejPozycji,
+       PRZELICZ,
+       WPln,
+       WWalucie,
+       WPProporcji,
+       Wydruk,
+       brak,
+       przel_unijnie_i_globalnie
     }
 
     public enum MarzaNarzut
     {
         MARZA = 1,
-        NARZUT = 2
+        Narzut = 2
     }
 
     public enum SposobPodsumowaniaDokumentu
@@ -181,7 +194,7 @@ namespace SelroTro.Ogolne
     public enum CenaZakupuRodzaj
     {
        Ostatnia = 0,
-       Fifo = 1,
+       FIFO = 1,
        Srednia = 2 
     }
 

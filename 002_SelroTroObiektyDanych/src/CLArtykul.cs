@@ -503,7 +503,7 @@ namespace SelroTro.ObiektyDanych
             }
             zysk = ilosc * zysk;
 
-            if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.ProcentowaMarza)
+            if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.Procent)
             {
                 // Only cenaDetaliczna is checked for 0. A kursExportowy of 0 with a nonzero price
                 // still reaches the division below.
@@ -579,7 +579,7 @@ namespace SelroTro.ObiektyDanych
             // m/100). Example: 80 * 1.25 = 100.00. Non-percentage types add m as an amount.
             if (CLOgolne.MarzaNarzut == MarzaNarzut.Narzut)
             {
-                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.ProcentowaMarza)
+                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.Procent)
                 {
                     // m = 100 would make the divisor 0, so it is capped at 99.99. Example: cost 80
                     // gives 80 / 0.0001 = 800000.00. Values above 100 are not capped and give a
@@ -597,7 +597,7 @@ namespace SelroTro.ObiektyDanych
             }
             else
             {
-                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.ProcentowaMarza)
+                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.Procent)
                 {
                     detal = Math.Round(cenaZakupu * (1 + marzaNarzut / 100), 2, MidpointRounding.AwayFromZero);
                 }
@@ -642,7 +642,7 @@ namespace SelroTro.ObiektyDanych
                     zysk = DetalRabat * KursExportowy - Magazyny[NrMagazynu].CenaZakupuOstatnia;
                 }
 
-                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.ProcentowaMarza)
+                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.Procent)
                 {
                     if (DetalRabat == 0)
                     {
@@ -725,7 +725,7 @@ namespace SelroTro.ObiektyDanych
             }
             narzut = cenaDetaliczna * kursExportowy * ilosc - cenaZakupu * ilosc;
 
-            if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.ProcentowaMarza)
+            if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.Procent)
             {
                 if (cenaZakupu == 0)
                 {
@@ -776,7 +776,7 @@ namespace SelroTro.ObiektyDanych
 
                 narzut = DetalRabat * KursExportowy - cenaZakupu;
 
-                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.ProcentowaMarza)
+                if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.Procent)
                 {
                     if (cenaZakupu == 0)
                     {

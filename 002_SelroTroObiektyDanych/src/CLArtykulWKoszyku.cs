@@ -607,7 +607,7 @@ namespace SelroTro.ObiektyDanych
             // Here the purchase cost is rounded to two places before the margin is applied, unlike
             // in CenaMarzaMinimalna.
             xCenaZakupu = Math.Round(Artykul.Magazyny[Artykul.NrMagazynu].CenaZakupuFIFO / KursExportowy.ZwrocKursyExportowe()[NrWaluty], 2, MidpointRounding.AwayFromZero);
-            if (CLOgolne.MarzaNarzut == MarzaNarzut.Marza)
+            if (CLOgolne.MarzaNarzut == MarzaNarzut.MARZA)
             {
                 this.Cena = Math.Round(xCenaZakupu / (1 - marza / 100), 2, MidpointRounding.AwayFromZero);
             }

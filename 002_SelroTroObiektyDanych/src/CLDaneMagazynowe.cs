@@ -27,7 +27,7 @@ namespace SelroTro.ObiektyDanych
             { 
                 decimal s = 0;                
                 //robimy to po to zeby unikac problemow z typem stanu magazynowego
-                if(CLOgolne.TypStanu == TypStanuArtykulu.Fizyczny)
+                if(CLOgolne.TypStanu == TypStanuArtykulu.Calkowity)
                 {
                     s = _StanCalkowity;//ilosc fizycznie zalegajaca na magazynie
                 }

@@ -232,14 +232,14 @@ namespace SelroTro.ObiektyDanych
 
             if (KontrId > 0)
             {
-                _rodzajWydrukuWZ = FmWydrukWZ.ZwrocRodzajWydrukuWZ(_kontr.Rodzaj_wydruku_wz, Tlumaczenie.wNadawca, out _cofnij);
+                _rodzajWydrukuWZ = FmWydrukWZ.ZwrocRodzajWydrukuWZ(_kontr.Rodzaj_wydruku_wz, Tlumaczenie.wNadawca, ref _cofnij);
                 // The chosen print kind is saved back to the counterparty only when the dialog
                 // reports it through _cofnij and a kind was actually chosen.
                 if (_cofnij && _rodzajWydrukuWZ != string.Empty) _kontr.ZapiszRodzajWydrukuWZ(_rodzajWydrukuWZ);
             }
             else
                 if (CLOgolne.PytajRodzajLZDetal)
-                    _rodzajWydrukuWZ = FmWydrukWZ.ZwrocRodzajWydrukuWZ(Tlumaczenie.wPytanie, Tlumaczenie.wNadawca, out _cofnij);
+                    _rodzajWydrukuWZ = FmWydrukWZ.ZwrocRodzajWydrukuWZ(Tlumaczenie.wPytanie, Tlumaczenie.wNadawca, ref _cofnij);
 
             _rodzaj_wydruku_wz = _rodzajWydrukuWZ;
 
@@ -303,7 +303,7 @@ namespace SelroTro.ObiektyDanych
             {
                 var _kontr = CLKontrahent.ZaladujKontrahenta(KontrId);
                 bool _cofnij = false;
-                _rodzajWydrukuWZ = FmWydrukWZ.ZwrocRodzajWydrukuWZ(_kontr.Rodzaj_wydruku_wz, Tlumaczenie.wNadawca, out _cofnij);
+                _rodzajWydrukuWZ = FmWydrukWZ.ZwrocRodzajWydrukuWZ(_kontr.Rodzaj_wydruku_wz, Tlumaczenie.wNadawca, ref _cofnij);
 
                 if (_cofnij && _rodzajWydrukuWZ != string.Empty) _kontr.ZapiszRodzajWydrukuWZ(_rodzajWydrukuWZ);
             }

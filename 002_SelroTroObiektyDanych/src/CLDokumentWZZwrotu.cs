@@ -324,7 +324,7 @@ namespace SelroTro.ObiektyDanych
                     ListaPozProwizorycznych[pozycja.Poz_id] = wiersz;
                 }
 
-                CLObliczenia WynikiPrzeliczenia = new CLObliczenia(ListaPozProwizorycznych, 1, false, PrzeliczanieDok.OdNetto, false);
+                CLObliczenia WynikiPrzeliczenia = new CLObliczenia(ListaPozProwizorycznych, 1, false, PrzeliczanieDok.OD_NETTO, false);
                 WynikiPrzeliczenia.WykonajObliczenia();
                 Podsumowanie.LiczbaPozycji = LpPozycji;
                 Podsumowanie.Ilosc = LiczbaSumarycznaTowarow;

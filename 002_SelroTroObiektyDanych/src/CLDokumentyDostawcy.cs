@@ -231,7 +231,7 @@ namespace SelroTro.ObiektyDanych
 
                         ZwDos.UtworzNowePzD(pozycj, _kontrahent.Kontr_id, DataWydruku, _kontrahent.Nr_waluty, ObiektKursuNBP.SlownikKursyNBP[_kontrahent.Nr_waluty],
                             _kontrahent.Nr_sposobu_platnosci, TerminPl, string.Empty, CzyAnulowany, User.CurrentUser.Uzyt_id, 'T',
-                            numer, ObiektKursuNBP.TabelaId, WartoscNettoDok, 'P', false, komis, out ArtyWArgumenciePrzekazane);
+                            numer, ObiektKursuNBP.TabelaId, WartoscNettoDok, 'P', false, komis, ref ArtyWArgumenciePrzekazane);
                         
                         // Receipt is confirmed only after UtworzNowePzD returns. An exception
                         // during booking therefore leaves the invoice unconfirmed at the supplier.

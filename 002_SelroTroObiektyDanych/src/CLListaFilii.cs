@@ -65,7 +65,7 @@ namespace SelroTro.ObiektyDanych
 
             return _LF._SlownikFiliiMagazyny;
         }
-        public static Dictionary<int, CLFilia> ZwrocSlownikIdFilia( bool odswiez )
+        public static Dictionary<int, CLFilia> ZwrocSlownikIdFilia( bool odswiez = false )
         {
             if ( _LF == null )
                 _LF = new CLListaFilii( null );

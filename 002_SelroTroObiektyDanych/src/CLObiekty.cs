@@ -15,10 +15,10 @@ namespace SelroTro.ObiektyDanych
 
         public static void ZmienMarzaNarzut()
         {
-            if (CLOgolne.MarzaNarzut == MarzaNarzut.Marza) 
+            if (CLOgolne.MarzaNarzut == MarzaNarzut.MARZA) 
                 CLOgolne.MarzaNarzut = MarzaNarzut.Narzut;
             else
-                CLOgolne.MarzaNarzut = MarzaNarzut.Marza;
+                CLOgolne.MarzaNarzut = MarzaNarzut.MARZA;
 
             CLConfig.ZapiszKlucz("MarzaNarzut", ((int)CLOgolne.MarzaNarzut).ToString());
         }

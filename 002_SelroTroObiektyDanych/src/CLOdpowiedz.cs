@@ -25,7 +25,7 @@ namespace SelroTro.ObiektyDanych
         public CLOdpowiedz()
         {
             // inicjalizacja mapowania
-            Mapper.CreateMap<SelroTro.UslugiZewnetrzne.WCFProfiKlient.StanCenaZamowienie, CLOdpowiedzPozycja>();
+            Mapper.Initialize(cfg => cfg.CreateMap<SelroTro.UslugiZewnetrzne.WCFProfiKlient.StanCenaZamowienie, CLOdpowiedzPozycja>());
         }
         #endregion
 

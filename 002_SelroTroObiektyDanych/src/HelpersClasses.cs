@@ -22,6 +22,14 @@ namespace SelroTro.ObiektyDanych
 
     #region FileAPI helper
     /// <summary>
+    /// WTS_INFO_CLASS z Wtsapi32: rodzaj informacji o sesji terminalowej
+    /// </summary>
+    public enum ShellFolderId
+    {
+        WTSClientName = 10
+    }
+
+    /// <summary>
     /// The layout must match the native structure field for field, and CharSet.Auto makes the
     /// strings wide characters on Windows NT.
     /// </summary>

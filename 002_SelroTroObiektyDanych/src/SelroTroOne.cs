@@ -985,5 +985,5 @@ internal sealed class NativeMethods
 	/// classes, bytesReturned counts the terminating null.
 	/// </summary>
 	[DllImport("Wtsapi32.dll", EntryPoint = "WTSQuerySessionInformation")]
-	public static extern bool WTSQuerySessionInformation(IntPtr server, int sessionId, aw infoClass, out IntPtr buffer, out uint bytesReturned);
+	public static extern bool WTSQuerySessionInformation(IntPtr server, int sessionId, ShellFolderId infoClass, out IntPtr buffer, out uint bytesReturned);
 }

@@ -18,6 +18,7 @@ namespace SelroTro.ObiektyDanych
         /// a database row numbered 0 overwrites it.
         /// </summary>
         private Dictionary<int, string> _k2;
+        private Ogolne.CLKomunikaty teksty = new Ogolne.CLKomunikaty();
         private Dictionary<int, CLSposobPlatnosci> _slownikDetali;
         private Dictionary<int, string> _slownikPosrednikiSP;
         private Dictionary<int, string> _slownikOdblokowanyGotowka;

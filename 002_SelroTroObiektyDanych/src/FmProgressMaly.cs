@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+
+namespace SelroTro.ObiektyDanych
+{
+    /// <summary>
+    /// Małe okno "proszę czekać" pokazywane na czas długiej operacji.
+    /// </summary>
+    public class FmProgressMaly : Form
+    {
+        public FmProgressMaly()
+        {
+            Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, Location = new System.Drawing.Point(12, 10), Size = new System.Drawing.Size(216, 20) });
+            ClientSize = new System.Drawing.Size(240, 40);
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            StartPosition = FormStartPosition.CenterScreen;
+            ControlBox = false;
+            ShowInTaskbar = false;
+            Name = "FmProgressMaly";
+        }
+
+        public void Pokaz()
+        {
+            Show();
+            Application.DoEvents();
+        }
+
+        public void Zamknij()
+        {
+            Close();
+        }
+    }
+}
