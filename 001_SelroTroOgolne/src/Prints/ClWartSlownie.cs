@@ -278,7 +278,7 @@ public class ClWartSlownie
         if (temp != 0)
             str = $"{str}{LiczbaSlownie(temp)} {Zloty(temp)} ";
         else
-            str += Zloty(temp);
+            str += Zloty(temp) + " ";
 
         if (tempGrosz != 0)
             str = $"{str}{LiczbaSlownie(tempGrosz)} {Grosz(tempGrosz)}";
@@ -316,7 +316,7 @@ public class ClWartSlownie
                 if (temp != 0)
                     str = $"{str}{LiczbaSlownie(temp)} {Zloty(temp)} ";
                 else
-                    str += Zloty(temp);
+                    str += Zloty(temp) + " ";
 
                 if (tempGrosz != 0)
                     str = $"{str}{LiczbaSlownie(tempGrosz)} {Grosz(tempGrosz)}";
