@@ -49,7 +49,7 @@ namespace SelroTro.Zwrotnica
 
         public void WydrukujOryginal(int dok_id, string nazwa_komputera, int znacznik, string rodzaj, string rodzaj_wydruku, int uzyt_id, string druk_pdf)
         {
-            throw new NotImplementedException();
+            ZapiszWydruk(dok_id, rodzaj, uzyt_id, nazwa_komputera, rodzaj_wydruku, druk_pdf);
         }
 
         public string WydrukujUtworzWZ(int dok_id, int uzyt_sprzedazy_id, string nazwa_komputera, string rodzaj_wydruku_wz, int filia_id, bool drukuj_fizycznie_wz, bool obsluga_magazynowa, out int dok_sp)
@@ -59,7 +59,16 @@ namespace SelroTro.Zwrotnica
 
         public string ZablokujDokumentDoEdycji(int dok_id, string rodzaj, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow blokada = Blokada(dok_id, rodzaj);
+                if (blokada == null)
+                {
+                    Blokady.Rows.Add(dok_id, rodzaj, uzyt_id);
+                    return string.Empty;
+                }
+                return (int)blokada["uzyt_id"] == uzyt_id ? string.Empty : blokada["uzyt_id"].ToString();
+            }
         }
 
         public DataTable ZaladujNaglowekDokumentu(int dok_id, bool magazynowy)
@@ -84,7 +93,19 @@ namespace SelroTro.Zwrotnica
 
         public bool ZapisKontrahentaTaxFree(int tf_kontr_id, string nazwisko, string imie, string panstwo, string kod, string miasto, string ulica, string nr_paszportu, int uzyt_id, ref int nowy_tf_kontr_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow wiersz;
+                if (tf_kontr_id == int.MinValue)
+                {
+                    nowy_tf_kontr_id = MagazynDanych.NastepnyId(KontrahenciTaxFree.TableName);
+                    wiersz = KontrahenciTaxFree.Rows.Add(nowy_tf_kontr_id);
+                }
+                else if ((wiersz = Wiersz(KontrahenciTaxFree, "tf_kontr_id", tf_kontr_id)) == null)
+                    return false;
+                wiersz.ItemArray = new object[] { wiersz["tf_kontr_id"], nazwisko, imie, panstwo, kod, miasto, ulica, nr_paszportu, uzyt_id };
+                return true;
+            }
         }
 
         public bool ZapiszAdnotacjeDokumentu(int doksp_id, bool sprzedaz, int[] adnotacje)
@@ -94,7 +115,17 @@ namespace SelroTro.Zwrotnica
 
         public void ZapiszDodatkowaFormePlatnosci(int doksp_id, int nr_sposobu_platnosci, decimal wartosc)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow wiersz = Wiersz(DodatkowePlatnosci, "doksp_id", doksp_id);
+                if (wiersz == null)
+                    DodatkowePlatnosci.Rows.Add(doksp_id, nr_sposobu_platnosci, wartosc);
+                else
+                {
+                    wiersz["nr_sposobu_plat"] = nr_sposobu_platnosci;
+                    wiersz["wartosc"] = wartosc;
+                }
+            }
         }
 
         public bool ZapiszUwagi(int dok_id, string uwagi)
@@ -119,12 +150,21 @@ namespace SelroTro.Zwrotnica
 
         public void ZwolnijDokumentDoEdycji(int dok_id, string rodzaj, bool zaloguj, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow blokada = Blokada(dok_id, rodzaj);
+                if (blokada != null && (int)blokada["uzyt_id"] == uzyt_id)
+                    Blokady.Rows.Remove(blokada);
+            }
         }
 
         public string ZwrocDodatkowaSposobPlatnosci(int doksp_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow wiersz = Wiersz(DodatkowePlatnosci, "doksp_id", doksp_id);
+                return wiersz == null ? null : wiersz["nr_sposobu_plat"] + "|" + wiersz["wartosc"];
+            }
         }
 
         public DataSet ZwrocDokumentyPzMWz_DlaMM(int doksp_id)
@@ -135,6 +175,57 @@ namespace SelroTro.Zwrotnica
         public string ZwrocWybranyDokumentTaxFree(int tf_id)
         {
             throw new NotImplementedException();
+        }
+
+        private static DataTable Blokady
+        {
+            get { return MagazynDanych.Tabela("blokady_dokumentow", "dok_id:int", "rodzaj", "uzyt_id:int"); }
+        }
+
+        private static DataTable Wydruki
+        {
+            get { return MagazynDanych.Tabela("wydruki_dokumentow", "dok_id:int", "rodzaj", "uzyt_id:int", "komputer", "rodzaj_wydruku", "druk_pdf", "data:DateTime"); }
+        }
+
+        private static DataTable DodatkowePlatnosci
+        {
+            get { return MagazynDanych.Tabela("dodatkowe_platnosci", "doksp_id:int", "nr_sposobu_plat:int", "wartosc:decimal"); }
+        }
+
+        private static DataTable KontrahenciTaxFree
+        {
+            get { return MagazynDanych.Tabela("kontrahenci_taxfree", "tf_kontr_id:int", "nazwisko", "imie", "panstwo", "kod", "miasto", "ulica", "nr_paszportu", "uzyt_id:int"); }
+        }
+
+        private static DataRow Blokada(int dok_id, string rodzaj)
+        {
+            foreach (DataRow wiersz in Blokady.Rows)
+            {
+                if ((int)wiersz["dok_id"] == dok_id && (string)wiersz["rodzaj"] == rodzaj)
+                    return wiersz;
+            }
+            return null;
+        }
+
+        private static DataRow Wiersz(DataTable tabela, string kolumna, int id)
+        {
+            foreach (DataRow wiersz in tabela.Rows)
+            {
+                if ((int)wiersz[kolumna] == id)
+                    return wiersz;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The server prints; here the print request is only recorded.
+        /// </summary>
+        private static void ZapiszWydruk(int dok_id, string rodzaj, int uzyt_id, string nazwa_komputera, string rodzaj_wydruku, string druk_pdf)
+        {
+            lock (MagazynDanych.Blokada)
+            {
+                Wydruki.Rows.Add(dok_id, rodzaj, uzyt_id, nazwa_komputera, rodzaj_wydruku, druk_pdf, DateTime.Now);
+            }
         }
     }
 }

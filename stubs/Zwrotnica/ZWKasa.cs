@@ -20,12 +20,22 @@ namespace SelroTro.Zwrotnica
 
         public void DrukujRaportKasowy(int rap_id, int uzyt_id)
         {
-            throw new NotImplementedException();
+            ZapiszWydruk(rap_id, 'R', uzyt_id, string.Empty, false);
         }
 
         public bool EdytujPozycjeDokumentuKasowego(int dok_id, int poz_id, string opis, decimal wartosc, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow[] wiersze = Pozycje.Select("POZid = " + poz_id + " AND pkp_dkp_id = " + dok_id);
+                foreach (DataRow wiersz in wiersze)
+                {
+                    wiersz["pkp_opis"] = opis;
+                    wiersz["pkp_wartosc"] = wartosc;
+                    wiersz["uzyt_id"] = uzyt_id;
+                }
+                return wiersze.Length > 0;
+            }
         }
 
         public DataTable OtworzNowyRaportKasowy(int rapwew_id, int uzyt_id, int kasawew_id, int rapgl_id)
@@ -45,7 +55,8 @@ namespace SelroTro.Zwrotnica
 
         public bool WydrukujDokumentKasowy(int dok_id, char rodzaj, int uzyt_id, string nazwa_komputera, bool pdf)
         {
-            throw new NotImplementedException();
+            ZapiszWydruk(dok_id, rodzaj, uzyt_id, nazwa_komputera, pdf);
+            return true;
         }
 
         public bool ZamknijRaportKasowy(int rap_id, int uzyt_id)
@@ -60,12 +71,22 @@ namespace SelroTro.Zwrotnica
 
         public bool ZapiszPozycjeDokumenuKasowego(int dok_id, int doksp_id, string opis, decimal wartosc, int uzyt_id, out int poz_id, out int poz_nr)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                poz_id = MagazynDanych.NastepnyId(Pozycje.TableName);
+                poz_nr = Pozycje.Select("pkp_dkp_id = " + dok_id).Length + 1;
+                Pozycje.Rows.Add(poz_id, poz_nr, dok_id, doksp_id, opis, string.Empty, wartosc, uzyt_id);
+                return true;
+            }
         }
 
         public void ZapiszProtokolRaportowy(int raport_zrodlo_id, int raport_docelowy_id, int uzyt_id, decimal wartosc)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                MagazynDanych.Tabela("protokoly_raportowe", "protokol_id:int", "raport_zrodlo_id:int", "raport_docelowy_id:int", "uzyt_id:int", "wartosc:decimal", "data:DateTime")
+                    .Rows.Add(MagazynDanych.NastepnyId("protokoly_raportowe"), raport_zrodlo_id, raport_docelowy_id, uzyt_id, wartosc, DateTime.Now);
+            }
         }
 
         public DataTable ZwrocDokumentyKasowe(int rap_id, int kasawew_id, int rapwew_id)
@@ -75,12 +96,12 @@ namespace SelroTro.Zwrotnica
 
         public DataTable ZwrocDostepneKasyWewFilii(int filia_id)
         {
-            throw new NotImplementedException();
+            return MagazynDanych.Wybierz(KasyWew, w => (int)w["FiliaId"] == filia_id);
         }
 
         public DataTable ZwrocKaseDlaPC(string kasapc_id)
         {
-            throw new NotImplementedException();
+            return MagazynDanych.Wybierz(KasyWew, w => (string)w["KasaPCID"] == kasapc_id);
         }
 
         public DataTable ZwrocOstatniDokumentKasowy(int rap_id, int okres, int temp, char rodzaj, int kontr_id, char status)
@@ -105,7 +126,7 @@ namespace SelroTro.Zwrotnica
 
         public DataTable ZwrocPozycjeDokumentuKasowego(int dok_id)
         {
-            throw new NotImplementedException();
+            return MagazynDanych.Wybierz(Pozycje, w => (int)w["pkp_dkp_id"] == dok_id);
         }
 
         public DataTable ZwrocRaportKasowyWew(int kasa_id, int raport_gl_id, bool tylko_otwarte)
@@ -121,6 +142,28 @@ namespace SelroTro.Zwrotnica
         public DataTable ZwrocRaportyKasoweEksport(int rap_id, int kasa_id, DateTime data_od, DateTime data_do)
         {
             throw new NotImplementedException();
+        }
+
+        private static DataTable Pozycje
+        {
+            get { return MagazynDanych.Tabela("pozycje_kasowe", "POZid:int", "pkp_nr:int", "pkp_dkp_id:int", "DOKSP_ID:int", "pkp_opis", "pkp_status", "pkp_wartosc:decimal", "uzyt_id:int"); }
+        }
+
+        private static DataTable KasyWew
+        {
+            get { return MagazynDanych.Tabela("kasy_wew", "KasaWew_id:int", "Nazwa", "KasaPCID", "KasaGlowna_id:int", "FiliaId:int"); }
+        }
+
+        /// <summary>
+        /// The server prints; here the print request is only recorded.
+        /// </summary>
+        private static void ZapiszWydruk(int id, char rodzaj, int uzyt_id, string nazwa_komputera, bool pdf)
+        {
+            lock (MagazynDanych.Blokada)
+            {
+                MagazynDanych.Tabela("wydruki_kasowe", "id:int", "rodzaj:char", "uzyt_id:int", "komputer", "pdf:bool", "data:DateTime")
+                    .Rows.Add(id, rodzaj, uzyt_id, nazwa_komputera, pdf, DateTime.Now);
+            }
         }
     }
 }
