@@ -110,7 +110,15 @@ namespace SelroTro.Zwrotnica
 
         public bool ZapiszAdnotacjeDokumentu(int doksp_id, bool sprzedaz, int[] adnotacje)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable adnotacje_dok = MagazynDanych.Tabela("adnotacje_dokumentow", "doksp_id:int", "adnotacja_id:int");
+                foreach (DataRow wiersz in adnotacje_dok.Select("doksp_id = " + doksp_id))
+                    adnotacje_dok.Rows.Remove(wiersz);
+                foreach (int adnotacja in adnotacje)
+                    adnotacje_dok.Rows.Add(doksp_id, adnotacja);
+                return true;
+            }
         }
 
         public void ZapiszDodatkowaFormePlatnosci(int doksp_id, int nr_sposobu_platnosci, decimal wartosc)
