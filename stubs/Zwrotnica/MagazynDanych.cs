@@ -70,6 +70,25 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// Removes the rows that match; gives how many were removed.
+        /// </summary>
+        public static int Usun(DataTable tabela, Func<DataRow, bool> warunek)
+        {
+            lock (Blokada)
+            {
+                List<DataRow> doUsuniecia = new List<DataRow>();
+                foreach (DataRow wiersz in tabela.Rows)
+                {
+                    if (warunek(wiersz))
+                        doUsuniecia.Add(wiersz);
+                }
+                foreach (DataRow wiersz in doUsuniecia)
+                    tabela.Rows.Remove(wiersz);
+                return doUsuniecia.Count;
+            }
+        }
+
         private static Type TypKolumny(string typ)
         {
             switch (typ)
