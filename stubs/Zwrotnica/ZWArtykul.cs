@@ -260,7 +260,7 @@ namespace SelroTro.Zwrotnica
         /// <summary>
         /// Records a sale lost for want of stock (the quantity asked for), read back by UtraconaSprzedaz.
         /// </summary>
-        public void ZapiszUtraconaSprzedaz(int art_id, DateTime data, decimal ilosc)
+        internal void ZapiszUtraconaSprzedaz(int art_id, DateTime data, decimal ilosc)
         {
             lock (MagazynDanych.Blokada)
                 Utracone.Rows.Add(art_id, data, ilosc);

@@ -14,7 +14,7 @@ namespace SelroTro.Zwrotnica
         /// Kinds of rate table (ZWSlowniki.ZapiszEdytujTabeleKursow); 'K' is the one CLKursy
         /// gives the NBP tables.
         /// </summary>
-        public const char RodzajDetaliczny = 'D', RodzajExportowy = 'E', RodzajSpecjalny = 'S', RodzajNBP = 'K';
+        internal const char RodzajDetaliczny = 'D', RodzajExportowy = 'E', RodzajSpecjalny = 'S', RodzajNBP = 'K';
 
         public IEnumerable<string> ZwrocKursyDetaliczneDlaWaluty(DateTime data)
         {

@@ -46,7 +46,7 @@ namespace SelroTro.Zwrotnica
         /// <summary>
         /// Adds a currency (a default one takes the flag from the others); returns its number.
         /// </summary>
-        public int ZapiszWalute(string symbol, string panstwo, bool aktywna, bool domyslna)
+        internal int ZapiszWalute(string symbol, string panstwo, bool aktywna, bool domyslna)
         {
             lock (MagazynDanych.Blokada)
             {
@@ -69,7 +69,7 @@ namespace SelroTro.Zwrotnica
             }
         }
 
-        public int ZapiszStawkeVat(string oznaczenie, decimal procent, bool domyslna, int nrMP)
+        internal int ZapiszStawkeVat(string oznaczenie, decimal procent, bool domyslna, int nrMP)
         {
             lock (MagazynDanych.Blokada)
             {
@@ -89,7 +89,7 @@ namespace SelroTro.Zwrotnica
                 return JednostkiMiary.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToList();
         }
 
-        public int ZapiszJednostkeMiary(string nazwa, bool domyslna, int nrMP, bool aktywna)
+        internal int ZapiszJednostkeMiary(string nazwa, bool domyslna, int nrMP, bool aktywna)
         {
             lock (MagazynDanych.Blokada)
             {
@@ -112,7 +112,7 @@ namespace SelroTro.Zwrotnica
             }
         }
 
-        public int ZapiszGrupeRabatowa(string nazwa, char prawoEdycji, decimal minMarza)
+        internal int ZapiszGrupeRabatowa(string nazwa, char prawoEdycji, decimal minMarza)
         {
             lock (MagazynDanych.Blokada)
                 return Dodaj(GrupyRabatowe, "GrupyRabatowe", nazwa, prawoEdycji.ToString(), minMarza);
@@ -127,7 +127,7 @@ namespace SelroTro.Zwrotnica
                 return ProfileRabatowe.Rows.Cast<DataRow>().Select(r => r["nr"] + "|" + r["nazwa"]).ToArray();
         }
 
-        public int ZapiszProfilRabatowy(string nazwa)
+        internal int ZapiszProfilRabatowy(string nazwa)
         {
             lock (MagazynDanych.Blokada)
                 return Dodaj(ProfileRabatowe, "ProfileRabatowe", nazwa);
