@@ -438,14 +438,14 @@ namespace SelroTro.ImportEksport
                                 listaOryginalnychRekordow.Add(FormatujRekord(daneSrc));
                             }
                         }
-                    }
-                    //Przerwanie walidacji
-                    if (bledy > 0)
-                    {
-                        if (listaWynikowa.Count > bledy)
+                        //Przerwanie walidacji
+                        if (bledy > 0)
                         {
-                            listaWynikowa.Add("Liczba błedów przekroczyła:" + bledy + ".....");
-                            return false;
+                            if (listaWynikowa.Count > bledy)
+                            {
+                                listaWynikowa.Add("Liczba błedów przekroczyła:" + bledy + ".....");
+                                return false;
+                            }
                         }
                     }
                 }
