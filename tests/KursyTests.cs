@@ -1,0 +1,93 @@
+using System;
+using System.Data;
+using SelroTro.ObiektyDanych;
+using SelroTro.Zwrotnica;
+using Xunit;
+
+namespace SelroTro.Tests
+{
+    public class KursyTests
+    {
+        private static int NowaWaluta()
+        {
+            int nr = new ZWSlowniki().ZapiszWalute("K" + Guid.NewGuid().ToString("N").Substring(0, 5), "P", true, false);
+            Waluty.OdswiezWaluty();
+            return nr;
+        }
+
+        [Fact]
+        public void TabelaKursowNBP_ZapisEdycjaUsuniecie_KursWedlugDaty()
+        {
+            var kursy = new CLKursy();
+            int waluta = NowaWaluta();
+            DateTime dzien = new DateTime(1991, 3, 15);
+            string numer = "123/A/NBP/" + waluta;
+            int id = kursy.ZapiszEdytujTabeleKursow('K', numer, dzien, dzien);
+            Assert.True(kursy.EdytujKurs(id, waluta, 4.1234m));
+            // A currency without a rate in the table gets 1.
+            int bezKursu = NowaWaluta();
+
+            var nbp = new KursNBP(dzien.AddDays(3));
+            Assert.Equal(new object[] { id, numer, 4.1234m, 1m }, new object[] { nbp.TabelaId, nbp.TabelaNumer, nbp.SlownikKursyNBP[waluta], nbp.SlownikKursyNBP[bezKursu] });
+            Assert.NotEqual(id, new KursNBP(dzien.AddDays(-1)).TabelaId);
+            Assert.Equal(123, new CLTabelaKursow(new[] { id.ToString(), numer, dzien.Ticks.ToString(), dzien.Ticks.ToString() }, 'K').NumerLiczTab);
+
+            // Saved again under its number, the table moves to the new date.
+            Assert.Equal(id, kursy.ZapiszEdytujTabeleKursow('K', numer, dzien.AddDays(10), dzien.AddDays(10)));
+            Assert.NotEqual(id, new KursNBP(dzien.AddDays(3)).TabelaId);
+            Assert.Equal(id, new KursNBP(dzien.AddDays(10)).TabelaId);
+
+            Assert.True(kursy.UsunTabKursow(id));
+            Assert.NotEqual(id, new KursNBP(dzien.AddDays(10)).TabelaId);
+        }
+
+        [Fact]
+        public void KursyNbpZTabeliNbp_WedlugSymboluWaluty()
+        {
+            int waluta = NowaWaluta();
+            var ds = new DataSet();
+            ds.Tables.Add("tabela_kursow").Columns.AddRange(new[] { new DataColumn("numer_tabeli"), new DataColumn("data_notowania") });
+            ds.Tables.Add("pozycja").Columns.AddRange(new[] { new DataColumn("kod_waluty"), new DataColumn("kurs_sredni"), new DataColumn("przelicznik") });
+            ds.Tables[0].Rows.Add("029/A/NBP/" + waluta, "1993-02-10");
+            ds.Tables[1].Rows.Add(Waluty.ZwrocNazwyWalut()[waluta], "4,1234", "100");
+            var kursy = new CLKursy();
+            kursy.ZapiszKursyNbp(ds);
+            var nbp = new KursNBP(new DateTime(1993, 2, 10));
+            kursy.UsunTabKursow(nbp.TabelaId);
+            Assert.Equal(new object[] { "029/A/NBP/" + waluta, 0.041234m }, new object[] { nbp.TabelaNumer, nbp.SlownikKursyNBP[waluta] });
+        }
+
+        [Fact]
+        public void KursyDetaliczneEksportoweSpecjalne()
+        {
+            var kursy = new CLKursy();
+            int waluta = NowaWaluta();
+            DateTime dzis = DateTime.Now.Date, dawniej = new DateTime(1992, 6, 1);
+            int det = kursy.ZapiszEdytujTabeleKursow('D', "D/" + waluta, dawniej, dawniej);
+            int exp = kursy.ZapiszEdytujTabeleKursow('E', "E/" + waluta, dzis, dzis);
+            int spec = kursy.ZapiszEdytujTabeleKursow('S', "S/" + waluta, dzis, dzis);
+            kursy.EdytujKurs(det, waluta, 4.5m);
+            kursy.EdytujKurs(exp, waluta, 4.4m);
+            kursy.EdytujKurs(spec, waluta, 4.2m);
+            var stare = (KursDetaliczny.TabelaId, KursDetaliczny.TabelaNumer, KursExportowy.TabelaId, KursExportowy.TabelaNumer, KursSpecjalny.TabelaId, KursSpecjalny.TabelaNumer);
+            try
+            {
+                SlownikiTests.Zeruj(typeof(KursDetaliczny), "pojedynczy");
+                Assert.Equal(4.5m, KursDetaliczny.ZwrocKursyDetaliczne(dawniej.AddDays(1))[waluta]);
+                Assert.Equal(det, KursDetaliczny.TabelaId);
+                Assert.Equal(4.4m, KursExportowy.OdswiezKursyExportowe()[waluta]);
+                Assert.Equal("E/" + waluta, KursExportowy.TabelaNumer);
+                Assert.Equal(4.2m, KursSpecjalny.OdswiezKursySpecjalne()[waluta]);
+                Assert.Equal(spec, KursSpecjalny.TabelaId);
+            }
+            finally
+            {
+                foreach (int id in new[] { det, exp, spec })
+                    kursy.UsunTabKursow(id);
+                foreach (Type klasa in new[] { typeof(KursDetaliczny), typeof(KursExportowy), typeof(KursSpecjalny) })
+                    SlownikiTests.Zeruj(klasa, "pojedynczy");
+                (KursDetaliczny.TabelaId, KursDetaliczny.TabelaNumer, KursExportowy.TabelaId, KursExportowy.TabelaNumer, KursSpecjalny.TabelaId, KursSpecjalny.TabelaNumer) = stare;
+            }
+        }
+    }
+}
