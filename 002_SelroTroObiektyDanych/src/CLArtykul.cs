@@ -574,10 +574,10 @@ namespace SelroTro.ObiektyDanych
                 return;
             }
 
-            // In the Narzut setting with a percentage type, the price is cost / (1 - m/100).
-            // Example: cost 80 and m 20 give 100.00. The other percentage branch uses cost * (1 +
+            // In the Marza setting with a percentage type, the price is cost / (1 - m/100).
+            // Example: cost 80 and m 20 give 100.00. The Narzut percentage branch uses cost * (1 +
             // m/100). Example: 80 * 1.25 = 100.00. Non-percentage types add m as an amount.
-            if (CLOgolne.MarzaNarzut == MarzaNarzut.Narzut)
+            if (CLOgolne.MarzaNarzut == MarzaNarzut.MARZA)
             {
                 if (CLOgolne.TypMarzyNarzutu == TypOblMarzyNarzutu.Procent)
                 {

@@ -224,14 +224,15 @@ namespace SelroTro.Zwrotnica
 
         /// <summary>
         /// Deletes the article with its stock rows, special prices, barcodes, kit, substitute links,
-        /// hazard data and regeneration mappings.
+        /// hazard data and regeneration mappings; false when there is none or it has movements
+        /// (SprawdzRuchNaArtykule).
         /// </summary>
         public bool UsunArtykul(int art_id)
         {
             lock (MagazynDanych.Blokada)
             {
                 DataRow a = Wiersz(art_id);
-                if (a == null)
+                if (a == null || SprawdzRuchNaArtykule(art_id))
                     return false;
                 Artykuly.Rows.Remove(a);
                 Usun(ZWMagazyn.Stany, r => (int)r["art_id"] == art_id);
