@@ -1033,7 +1033,7 @@ namespace SelroTro.ObiektyDanych
 
             if (GP == "TAK")
             {
-                dane.Add("MPF");
+                dane.Add("GAZETA_PROMOCJI");
             }
 
             dane.Add("BLOKADA_SPRZEDAZY|" + BlokadaSprzedazy + "|");

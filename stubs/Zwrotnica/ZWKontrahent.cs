@@ -53,9 +53,10 @@ namespace SelroTro.Zwrotnica
         /// <summary>
         /// Entries "NAME|value|flag" (insert) or "NAME|new|old" (update): the value goes into the
         /// column of that name; dates come as ticks (0 = none), amounts with either separator,
-        /// and a bare "NAME" sets the flag to TAK.
+        /// and a bare "NAME" sets the flag to TAK. An update entry "NAME|old" without a new value
+        /// clears the column.
         /// </summary>
-        private static void ZastosujPola(DataRow wiersz, IEnumerable<string> pola)
+        private static void ZastosujPola(DataRow wiersz, IEnumerable<string> pola, bool aktualizacja = false)
         {
             foreach (string pole in pola)
             {
@@ -64,7 +65,9 @@ namespace SelroTro.Zwrotnica
                 if (kolumna == null)
                     continue;
                 string wartosc = czesci.Length > 1 ? czesci[1] : "TAK";
-                if (kolumna.DataType == typeof(DateTime))
+                if (aktualizacja && czesci.Length == 2)
+                    wiersz[kolumna] = DBNull.Value;
+                else if (kolumna.DataType == typeof(DateTime))
                     wiersz[kolumna] = long.Parse(wartosc) == 0 ? (object)DBNull.Value : new DateTime(long.Parse(wartosc));
                 else if (kolumna.DataType == typeof(decimal))
                     wiersz[kolumna] = decimal.Parse(wartosc.Replace(',', '.'), CultureInfo.InvariantCulture);
@@ -103,7 +106,7 @@ namespace SelroTro.Zwrotnica
                 DataRow wiersz = Kontrahent(kontrId);
                 if (wiersz == null || wiersz["RECORD_UPDATE"].ToString() != recordUpdate.ToString())
                     return 'b';
-                ZastosujPola(wiersz, lista);
+                ZastosujPola(wiersz, lista, true);
                 wiersz["RECORD_UPDATE"] = (recordUpdate + 1).ToString();
                 if (uwaga != string.Empty)
                     MagazynDanych.Tabela("KONTRAHENT_UWAGI", "KONTR_ID:int", "DATA:DateTime", "UWAGA").Rows.Add(kontrId, DateTime.Now, uwaga);
