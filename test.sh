@@ -8,7 +8,7 @@ dotnet build example/SelroTro.Example.csproj -nologo -v q || exit 1
 nuget="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/SelroTro.Tests.dll -noappdomain 2>&1 | tee "$log"
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/SelroTro.Tests.dll -noappdomain -parallel none 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" "$log" | tail -n 1)
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary")

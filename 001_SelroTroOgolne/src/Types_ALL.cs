@@ -153,7 +153,6 @@ namespace SelroTro.Ogolne
     {
        OD_NETTO = 1,
        Brutto = 2,
-       CenaBrutto,
        BruttoZNominalu,
        Detal,
        Detaliczne,

@@ -313,7 +313,7 @@ namespace SelroTro.ObiektyDanych
             // Gross mode starts from the gross price and backs out net. VAT is the difference, so
             // net + VAT always equals gross exactly. For example, net 10.00 at 23 % gives gross
             // 12.30, and qty 3 gives 36.90. Net is 36.90 / 1.23 = 30.00, and VAT is 6.90.
-            if (przelicz_dok == PrzeliczanieDok.CenaBrutto)
+            if (przelicz_dok == PrzeliczanieDok.Brutto)
             {
                 CenaBruttoSkonto = Math.Round(CenaNettoSkonto * (decimal.One + procVat / 100), 2, MidpointRounding.AwayFromZero);
                 CenaBruttoSkontoPLN = Math.Round(CenaBruttoSkonto * kurs, 2, MidpointRounding.AwayFromZero);
