@@ -71,9 +71,14 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// The header row by id: a warehouse document's when magazynowy, else a sales document's.
+        /// </summary>
         public DataTable ZaladujNaglowekDokumentu(int dok_id, bool magazynowy)
         {
-            throw new NotImplementedException();
+            if (magazynowy)
+                throw new NotImplementedException();
+            return MagazynDanych.Wybierz(ZWSprzedaz.DokumentySp, r => (int)r["doksp_id"] == dok_id);
         }
 
         public DataTable ZaladujNaglowekDokumentuPowiazanego(int dok_id, bool magazynowy)

@@ -45,7 +45,7 @@ namespace SelroTro.Zwrotnica
             return MagazynDanych.Tabela("PNA", "Pna", "Miejscowosc", "Gmina", "Powiat", "Wojewodztwo", "Import");
         }
 
-        private static DataRow Kontrahent(int kontrId)
+        internal static DataRow Kontrahent(int kontrId)
         {
             return Kontrahenci().Rows.Cast<DataRow>().FirstOrDefault(r => r["KONTR_ID"].Equals(kontrId));
         }

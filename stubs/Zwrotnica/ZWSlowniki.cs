@@ -212,7 +212,7 @@ namespace SelroTro.Zwrotnica
         /// </summary>
         public decimal PrzeliczWartoscDlaNieaktywnejWaluty(decimal wartosc, int dokspId)
         {
-            DataTable dok = new ZWDokument().ZaladujNaglowekDokumentu(dokspId, true);
+            DataTable dok = new ZWDokument().ZaladujNaglowekDokumentu(dokspId, false);
             if (dok.Rows.Count == 0)
                 return 0;
             return Math.Round(wartosc * Convert.ToDecimal(dok.Rows[0]["dok_kurs"]), 2, MidpointRounding.AwayFromZero);
