@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using SelroTro.ObiektyDanych;
 using SelroTro.ObiektyDanych.Aktyw;
+using StringLookup = SelroTro.ObiektyDanych.MessageCatalog;
 
 /// <summary>
 /// Classification entry with class, symbol, name, numbering and operator series, plus an inactive
