@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using SelroTro.ObiektyDanych;
 
 namespace SelroTro.Zwrotnica
 {
@@ -10,12 +12,24 @@ namespace SelroTro.Zwrotnica
     {
         public void AktualizujKontrahentaKasa(int dok_id, int kontr_id, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow d = Dokument(dok_id);
+                if (d != null)
+                    d[Tlumaczenie.zwKONTR_ID] = kontr_id;
+            }
         }
 
         public bool AktualizujUwagiDokKasowy(int dok_id, string uwagi, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow d = Dokument(dok_id);
+                if (d == null)
+                    return false;
+                d[Tlumaczenie.zwUWAGI] = uwagi;
+                return true;
+            }
         }
 
         public void DrukujRaportKasowy(int rap_id, int uzyt_id)
@@ -38,35 +52,99 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// Opens a till report under the main report, numbered per till; null when the till
+        /// already has an open one.
+        /// </summary>
         public DataTable OtworzNowyRaportKasowy(int rapwew_id, int uzyt_id, int kasawew_id, int rapgl_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                if (ZwrocOtwartyRaportKasowyWew(kasawew_id) != null)
+                    return null;
+                int id = MagazynDanych.NastepnyId(RaportyWew.TableName);
+                RaportyWew.Rows.Add(id, rapgl_id, DateTime.Now, DBNull.Value, 0m, 0m, "O", MagazynDanych.NastepnyId(RaportyWew.TableName + "_" + kasawew_id).ToString(), kasawew_id, uzyt_id);
+                return MagazynDanych.Wybierz(RaportyWew, r => (int)r["RAPKWEW_id"] == id);
+            }
         }
 
+        /// <summary>
+        /// Deletes the cash document with its lines.
+        /// </summary>
         public void UsunDokumentKasowy(int dok_id, int uzyt_id, string uwagi)
         {
-            throw new NotImplementedException();
+            MagazynDanych.Usun(Dokumenty, r => (int)r[Tlumaczenie.zwDOK_ID] == dok_id);
+            MagazynDanych.Usun(Pozycje, r => (int)r["pkp_dkp_id"] == dok_id);
         }
 
         public bool UsunPozycjeDokumentuKasowego(int poz_id, int dok_id, int uzyt_id, bool usun)
         {
-            throw new NotImplementedException();
+            return MagazynDanych.Usun(Pozycje, r => (int)r["POZid"] == poz_id && (int)r["pkp_dkp_id"] == dok_id) > 0;
         }
 
         public bool WydrukujDokumentKasowy(int dok_id, char rodzaj, int uzyt_id, string nazwa_komputera, bool pdf)
         {
             ZapiszWydruk(dok_id, rodzaj, uzyt_id, nazwa_komputera, pdf);
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow d = Dokument(dok_id);
+                if (d != null)
+                    d[Tlumaczenie.zwSTAN_WYDRUKU] = 'T';
+            }
             return true;
         }
 
+        /// <summary>
+        /// Closes an open report: closing value = opening value plus its confirmed ('W') cash-in
+        /// ('P') less cash-out.
+        /// </summary>
         public bool ZamknijRaportKasowy(int rap_id, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow r = Raporty.Rows.Cast<DataRow>().FirstOrDefault(w => (int)w["rap_id"] == rap_id && (string)w["rap_status"] == "O");
+                if (r == null)
+                    return false;
+                r["rap_wart_zam"] = (decimal)r["rap_wart_otw"] + ZwrocDokumentyKasowe(rap_id, 0, 0).Rows.Cast<DataRow>().Where(d => (char)d[Tlumaczenie.zwSTATUS] == 'W')
+                    .Sum(d => (char)d[Tlumaczenie.zwRODZAJ] == 'P' ? (decimal)d[Tlumaczenie.zwWARTOSC] : -(decimal)d[Tlumaczenie.zwWARTOSC]);
+                r["rap_data_zamkniecia"] = DateTime.Now;
+                r["rap_status"] = "Z";
+                return true;
+            }
         }
 
+        /// <summary>
+        /// Saves a cash document (dok_id 0: a new one, numbered per kind: KP for 'P', KW else)
+        /// in an open report; false when the report is not open or the document unknown.
+        /// </summary>
         public bool ZapiszDokumentKasowy(int rap_id, DateTime data_wystawienia, int kontr_id, int uzyt_id, char rodzaj, bool przygotowanie, int dok_id, int rapwew_id, char status, int filia_id, string uwagi, out int dok_id_nowy, out string numer)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                dok_id_nowy = dok_id;
+                numer = null;
+                DataRow d = dok_id == 0 ? Dokumenty.NewRow() : Dokument(dok_id);
+                if (d == null || !Raporty.Rows.Cast<DataRow>().Any(r => (int)r["rap_id"] == rap_id && (string)r["rap_status"] == "O"))
+                    return false;
+                if (dok_id == 0)
+                {
+                    d[Tlumaczenie.zwDOK_ID] = dok_id_nowy = MagazynDanych.NastepnyId(Dokumenty.TableName);
+                    d[Tlumaczenie.zwNUMER] = (rodzaj == 'P' ? "KP/" : "KW/") + MagazynDanych.NastepnyId(Dokumenty.TableName + "_" + rodzaj);
+                    d[Tlumaczenie.zwSTAN_WYDRUKU] = 'N';
+                    Dokumenty.Rows.Add(d);
+                }
+                d[Tlumaczenie.zwRAP_ID] = rap_id;
+                d[Tlumaczenie.zwDATA_WYST] = data_wystawienia;
+                d[Tlumaczenie.zwKONTR_ID] = kontr_id;
+                d[Tlumaczenie.zwUZYT_ID] = uzyt_id;
+                d[Tlumaczenie.zwRODZAJ] = rodzaj;
+                d[Tlumaczenie.zwRAPWEW_ID] = rapwew_id;
+                d[Tlumaczenie.zwSTATUS] = status;
+                d["filia_id"] = filia_id;
+                d[Tlumaczenie.zwUWAGI] = uwagi;
+                numer = (string)d[Tlumaczenie.zwNUMER];
+                return true;
+            }
         }
 
         public bool ZapiszPozycjeDokumenuKasowego(int dok_id, int doksp_id, string opis, decimal wartosc, int uzyt_id, out int poz_id, out int poz_nr)
@@ -89,9 +167,33 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// Cash documents of the report (of the till report too when rapwew_id is given), with
+        /// the customer's and user's names, the value (sum of lines), the first line's text and
+        /// the number of sales documents paid.
+        /// </summary>
         public DataTable ZwrocDokumentyKasowe(int rap_id, int kasawew_id, int rapwew_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable wynik = MagazynDanych.Wybierz(Dokumenty, d => (int)d[Tlumaczenie.zwRAP_ID] == rap_id && (rapwew_id == 0 || (int)d[Tlumaczenie.zwRAPWEW_ID] == rapwew_id));
+                foreach (string kolumna in new[] { Tlumaczenie.zwKONTR, Tlumaczenie.zwUZYT, Tlumaczenie.zwOPIS })
+                    wynik.Columns.Add(kolumna);
+                wynik.Columns.Add(Tlumaczenie.zwWARTOSC, typeof(decimal));
+                wynik.Columns.Add(Tlumaczenie.zwIL_DOKUM, typeof(int));
+                foreach (DataRow d in wynik.Rows)
+                {
+                    List<DataRow> linie = Pozycje.Rows.Cast<DataRow>().Where(p => (int)p["pkp_dkp_id"] == (int)d[Tlumaczenie.zwDOK_ID]).ToList();
+                    DataRow k = ZWKontrahent.Kontrahent((int)d[Tlumaczenie.zwKONTR_ID]);
+                    DataRow u = UserService.Uzytkownicy().Rows.Cast<DataRow>().FirstOrDefault(r => r["Uzyt_id"].Equals(d[Tlumaczenie.zwUZYT_ID]));
+                    d[Tlumaczenie.zwKONTR] = k?["SKROT"] ?? string.Empty;
+                    d[Tlumaczenie.zwUZYT] = u?["NazwiskoImie"] ?? string.Empty;
+                    d[Tlumaczenie.zwOPIS] = linie.Select(p => p["pkp_opis"]).FirstOrDefault() ?? string.Empty;
+                    d[Tlumaczenie.zwWARTOSC] = linie.Sum(p => (decimal)p["pkp_wartosc"]);
+                    d[Tlumaczenie.zwIL_DOKUM] = linie.Select(p => p["DOKSP_ID"]).Distinct().Count();
+                }
+                return wynik;
+            }
         }
 
         public DataTable ZwrocDostepneKasyWewFilii(int filia_id)
@@ -99,29 +201,63 @@ namespace SelroTro.Zwrotnica
             return MagazynDanych.Wybierz(KasyWew, w => (int)w["FiliaId"] == filia_id);
         }
 
+        /// <summary>
+        /// The till of this PC; null when there is none.
+        /// </summary>
         public DataTable ZwrocKaseDlaPC(string kasapc_id)
         {
-            return MagazynDanych.Wybierz(KasyWew, w => (string)w["KasaPCID"] == kasapc_id);
+            DataTable wynik = MagazynDanych.Wybierz(KasyWew, w => (string)w["KasaPCID"] == kasapc_id);
+            return wynik.Rows.Count == 0 ? null : wynik;
         }
 
+        /// <summary>
+        /// The last cash document of the report for (as the callers pass them) the customer, the
+        /// user, the kind, the till report and the status; null when there is none.
+        /// </summary>
         public DataTable ZwrocOstatniDokumentKasowy(int rap_id, int okres, int temp, char rodzaj, int kontr_id, char status)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable wynik = ZwrocDokumentyKasowe(rap_id, 0, 0);
+                DataRow ostatni = wynik.Rows.Cast<DataRow>().Where(d => (int)d[Tlumaczenie.zwKONTR_ID] == okres && (int)d[Tlumaczenie.zwUZYT_ID] == temp
+                    && (char)d[Tlumaczenie.zwRODZAJ] == rodzaj && (int)d[Tlumaczenie.zwRAPWEW_ID] == kontr_id && (char)d[Tlumaczenie.zwSTATUS] == status)
+                    .OrderBy(d => (int)d[Tlumaczenie.zwDOK_ID]).LastOrDefault();
+                if (ostatni == null)
+                    return null;
+                MagazynDanych.Usun(wynik, d => d != ostatni);
+                return wynik;
+            }
         }
 
+        /// <summary>
+        /// The open report of the cash register; with otworz_nowy one is opened when there is
+        /// none (numbered per register, opening value = the last closing value); else null.
+        /// </summary>
         public DataTable ZwrocOtwartyLubNowyRaport(int nr_kasy, int uzyt_id, bool otworz_nowy)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                Func<DataRow, bool> otwarty = r => (int)r["kasa_id"] == nr_kasy && (string)r["rap_status"] == "O";
+                if (!Raporty.Rows.Cast<DataRow>().Any(otwarty))
+                {
+                    if (!otworz_nowy)
+                        return null;
+                    DataRow ostatni = Raporty.Rows.Cast<DataRow>().Where(r => (int)r["kasa_id"] == nr_kasy).OrderBy(r => (int)r["rap_id"]).LastOrDefault();
+                    Raporty.Rows.Add(MagazynDanych.NastepnyId(Raporty.TableName), MagazynDanych.NastepnyId(Raporty.TableName + "_" + nr_kasy).ToString(), DateTime.Now,
+                        DBNull.Value, ostatni == null ? 0m : ostatni["rap_wart_zam"], 0m, "O", nr_kasy, uzyt_id);
+                }
+                return MagazynDanych.Wybierz(Raporty, otwarty);
+            }
         }
 
         public DataTable ZwrocOtwartyRaportKasowyUzytkownika(int uzyt_id)
         {
-            throw new NotImplementedException();
+            return RaportWew(r => (int)r["uzyt_id"] == uzyt_id && (string)r["RAPKWEW_status"] == "O");
         }
 
         public DataTable ZwrocOtwartyRaportKasowyWew(int kasa_id)
         {
-            throw new NotImplementedException();
+            return RaportWew(r => (int)r["RAPKWEW_KASAWEW_id"] == kasa_id && (string)r["RAPKWEW_status"] == "O");
         }
 
         public DataTable ZwrocPozycjeDokumentuKasowego(int dok_id)
@@ -131,12 +267,15 @@ namespace SelroTro.Zwrotnica
 
         public DataTable ZwrocRaportKasowyWew(int kasa_id, int raport_gl_id, bool tylko_otwarte)
         {
-            throw new NotImplementedException();
+            return RaportWew(r => (int)r["RAPKWEW_KASAWEW_id"] == kasa_id && (int)r["rap_id"] == raport_gl_id && (!tylko_otwarte || (string)r["RAPKWEW_status"] == "O"));
         }
 
+        /// <summary>
+        /// The reports of the cash register, oldest first.
+        /// </summary>
         public DataTable ZwrocRaportyKasowe(char rodzaj, int nr_kasy)
         {
-            throw new NotImplementedException();
+            return MagazynDanych.Wybierz(Raporty, r => (int)r["kasa_id"] == nr_kasy);
         }
 
         public DataTable ZwrocRaportyKasoweEksport(int rap_id, int kasa_id, DateTime data_od, DateTime data_do)
@@ -152,6 +291,63 @@ namespace SelroTro.Zwrotnica
         private static DataTable KasyWew
         {
             get { return MagazynDanych.Tabela("kasy_wew", "KasaWew_id:int", "Nazwa", "KasaPCID", "KasaGlowna_id:int", "FiliaId:int"); }
+        }
+
+        /// <summary>
+        /// Fill-in for the tests (no caller writes tills): a till of the branch for this PC id.
+        /// </summary>
+        internal static int DodajKaseWew(string nazwa, string kasapc_id, int kasa_glowna_id, int filia_id)
+        {
+            lock (MagazynDanych.Blokada)
+                return (int)KasyWew.Rows.Add(MagazynDanych.NastepnyId(KasyWew.TableName), nazwa, kasapc_id, kasa_glowna_id, filia_id)["KasaWew_id"];
+        }
+
+        /// <summary>
+        /// Cash reports of a register ('O' open, 'Z' closed).
+        /// </summary>
+        internal static DataTable Raporty
+        {
+            get
+            {
+                return MagazynDanych.Tabela("raporty_kasowe", "rap_id:int", "Rap_nr", "rap_data_otwarcia:DateTime", "rap_data_zamkniecia:DateTime",
+                    "rap_wart_otw:decimal", "rap_wart_zam:decimal", "rap_status", "kasa_id:int", "uzyt_id:int");
+            }
+        }
+
+        /// <summary>
+        /// Till (workstation) reports under a main report ('O' open).
+        /// </summary>
+        internal static DataTable RaportyWew
+        {
+            get
+            {
+                return MagazynDanych.Tabela("raporty_kasowe_wew", "RAPKWEW_id:int", "rap_id:int", "RAPKWEW_data_otwarcia:DateTime", "RAPKWEW_data_zamkniecia:DateTime",
+                    "RAPKWEW_wart_otw:decimal", "RAPKWEW_wart_zam:decimal", "RAPKWEW_status", "RAPKWEW_nr", "RAPKWEW_KASAWEW_id:int", "uzyt_id:int");
+            }
+        }
+
+        /// <summary>
+        /// Cash documents (KP 'P' / KW 'W'); their value is the sum of their lines (Pozycje).
+        /// </summary>
+        internal static DataTable Dokumenty
+        {
+            get
+            {
+                return MagazynDanych.Tabela("dokumenty_kasowe", Tlumaczenie.zwDOK_ID + ":int", Tlumaczenie.zwRAP_ID + ":int", Tlumaczenie.zwNUMER,
+                    Tlumaczenie.zwDATA_WYST + ":DateTime", Tlumaczenie.zwKONTR_ID + ":int", Tlumaczenie.zwRODZAJ + ":char", Tlumaczenie.zwUZYT_ID + ":int",
+                    Tlumaczenie.zwSTAN_WYDRUKU + ":char", Tlumaczenie.zwSTATUS + ":char", Tlumaczenie.zwRAPWEW_ID + ":int", Tlumaczenie.zwUWAGI, "filia_id:int");
+            }
+        }
+
+        private static DataRow Dokument(int dok_id)
+        {
+            return Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r[Tlumaczenie.zwDOK_ID] == dok_id);
+        }
+
+        private static DataTable RaportWew(Func<DataRow, bool> warunek)
+        {
+            DataTable wynik = MagazynDanych.Wybierz(RaportyWew, warunek);
+            return wynik.Rows.Count == 0 ? null : wynik;
         }
 
         /// <summary>
