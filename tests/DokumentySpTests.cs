@@ -218,5 +218,102 @@ namespace SelroTro.Tests
             // An issued document is no draft to delete.
             Assert.False(CLDokumentSp.SkasujDokumentSpPrzygotowanie(paragon.DokId, true, false));
         }
+
+        [Fact]
+        public void Korekta_KWIPozycjaPoDwochKorektach()
+        {
+            CLDokumentSp dok = Wystawiona();
+            int pozId = (int)ZWPozycje.PozycjeSp.Select("DOKSP_ID = " + dok.DokId).Single()["POZid"];
+            CLPozycja poz = CLPozycja.ZaladujPozycje(pozId);
+            Assert.Equal(new object[] { 10m, 2m, "szt" + znacznik, dok.Numer, false }, new object[] { poz.Cena, poz.Ilosc, poz.JednostkaMiary, poz.NumerSp, poz.CzyJestKorekta() });
+            int kw = DokumentyKasowe().Count(d => d.Rodzaj == 'W');
+
+            // Two pieces down to one: the KW pays the difference out of the register.
+            Func<CLDokumentSp> korekta = () => CLDokumentSp.UtworzDokumentKorektaPrzygot(CLJezykCorel.TytulDokumentu_FVK, dok.DokId, kontrahent, waluta, dok.Kurs,
+                tabela, "", "N", -1, 1, 0m, gotowka, DateTime.Today, "Zwrot", new List<int>(), "", "", DateTime.Today);
+            CLDokumentSp k1 = korekta();
+            Assert.NotEqual(string.Empty, poz.UtworzPozycjeKorekty(k1.DokId, 1m, 10m, 1m, 10m, 2m, false));
+            Assert.True(k1.SprawdzCzyWystawicKorekte());
+            Assert.True(k1.WystawKorekte());
+            Assert.Equal(new object[] { -10m, dok.DokId, kw + 1 }, new object[] { k1.Netto, k1.IdPowiazanego, DokumentyKasowe().Count(d => d.Rodzaj == 'W') });
+
+            // The second correction's price counts only once it is issued (or asked for the last one).
+            CLDokumentSp k2 = korekta();
+            poz.UtworzPozycjeKorekty(k2.DokId, 1m, 8m, 0m, 10m, 1m, false);
+            poz.ZwrocCeneIloscPoKorektach(out decimal cena, out decimal ilosc, false);
+            Assert.Equal(new[] { 10m, 1m }, new[] { cena, ilosc });
+            poz.ZwrocCeneIloscPoKorektach(out cena, out ilosc, true);
+            Assert.Equal(new[] { 8m, 1m }, new[] { cena, ilosc });
+            Assert.True(poz.UsunPozycjeKorekty());
+            Assert.True(k2.UsunKorektePrzygot());
+            Assert.Null(CLDokumentSp.ZwrocDokumentSp(k2.DokId));
+            Assert.True(poz.CzyJestKorekta());
+        }
+
+        [Fact]
+        public void KorektaOdmowy_BezPozycjiIBrakGotowkiWKasie()
+        {
+            CLDokumentSp dok = Wystawiona();
+            CLDokumentSp k = CLDokumentSp.UtworzDokumentKorektaPrzygot(CLJezykCorel.TytulDokumentu_FVK, dok.DokId, kontrahent, waluta, dok.Kurs,
+                tabela, "", "N", -1, 1, 0m, gotowka, DateTime.Today, "Zwrot", new List<int>(), "", "", DateTime.Today);
+            bool sprawdzona = true, wystawiona = true, dostawy = true, wyplata = true;
+            // Each refusal shows its message: no lines to correct, nor to issue; too little cash.
+            Assert.Equal(4, ZKomunikatami(() =>
+            {
+                sprawdzona = k.SprawdzCzyWystawicKorekte();
+                wystawiona = k.WystawKorekte();
+                dostawy = k.WystawKorekteDostawy();
+                wyplata = dok.SprawdzCzyMoznaWyplacicZKasy(1000000m);
+            }));
+            Assert.Equal(new[] { false, false, false, false }, new[] { sprawdzona, wystawiona, dostawy, wyplata });
+            Assert.True(dok.SprawdzCzyMoznaWyplacicZKasy(100m));
+            // A draft is not corrected.
+            Assert.Null(CLDokumentSp.UtworzDokumentKorektaPrzygot(CLJezykCorel.TytulDokumentu_FVK, k.DokId, kontrahent, waluta, 1m, tabela, "", "N", -1, 1, 0m, 4,
+                DateTime.Today, "", new List<int>(), "", "", DateTime.Today));
+            // A collective correction (KI) is found by its own id.
+            CLDokumentSp ki = CLDokumentSp.UtworzDokumentKorektaPrzygot(CLJezykCorel.TytulDokumentu_KI, dok.DokId, kontrahent, waluta, 1m, tabela, "", "N", -1, 1, 0m, 4,
+                DateTime.Today, "", new List<int>(), "", "", DateTime.Today);
+            Assert.Equal(ki.Numer, CLDokumentSp.ZwrocDokumentKorektaZbiorcza(ki.DokId).Numer);
+        }
+
+        [Fact]
+        public void PlatnoscDzielona_DwieSplatyIDwaKP()
+        {
+            CLDokumentSp dok = Utworz(kontrahent, gotowka);
+            Pozycja(dok.DokId, 2m, 10m);
+            new ClDokumentDodSpPlatnosci { DokspId = dok.DokId, NrSposobuPlatnosci = gotowka, Wartosc = 4.714m }.ZapiszDodatkowaFormePlatnosci();
+            dok = CLDokumentSp.ZwrocDokumentSp(dok.DokId);
+            Assert.Equal(4.714m, ClDokumentDodSpPlatnosci.ZwrocDodatkowaSposobPlatnosci(dok.DokId).Wartosc);
+            Assert.True(dok.WystawDokumentSp(false, "", false, DateTime.Today, filia));
+
+            new ZWWierzytelnosc().ZaladujNumerPrzewozowy(dok.DokId, out int wierzId);
+            Assert.Equal(new[] { 100m, 4.714m }, CLSplata.ZwrocListeSplat(wierzId).Select(s => s.Wartosc));
+            Assert.Equal(new[] { 100m, 4.714m }, DokumentyKasowe().Where(d => d.Kontr_id == kontrahent).Select(d => d.Wartosc));
+        }
+
+        [Fact]
+        public void DokumentyMagazynowe_WZWydanieRezerwacjaIOdczyt()
+        {
+            CLDokumentSp dok = Wystawiona();
+            CLKontrahent.ZaladujKontrahenta(kontrahent).ZapiszRodzajWydrukuWZ("R");
+            int wzId = ZWDokument.DodajDokumentMag("W" + znacznik, kontrahent, filia, dok.DokId, 1, 512);
+            CLDokumentMag wz = CLDokumentMag.ZwrocDokumentMagPowiazany(dok.DokId);
+            Assert.Equal(new object[] { wzId, dok.DokId.ToString(), true, true }, new object[] { wz.DokId, wz.DokSprzedazy, wz.CzyOdbiorOsobisty, wz.SprawdzPrzypisanieDoDokSp() });
+            Assert.Equal(dok.Numer, CLDokumentSp.ZwrocDokumentSpPowiazany(wzId).Numer);
+
+            Assert.True(wz.WydajNaMagazynie());
+            Assert.Equal(0, new ZWMagazyn().SprawdzWydanieDokumentu(wzId));
+            wz.ZamknijRezerwacjeInternetowa();
+            Assert.Equal(Tlumaczenie.dokZREALIZOWANA, CLDokumentMag.ZwrocDokumentMag(wzId).Status);
+            Assert.Equal(CLDokumentMag.ZwrocDokumentMag(wzId).Numer, wz.WystawDokumentWZ(CLKontrahent.ZaladujKontrahenta(kontrahent)));
+            Assert.Equal(new object[] { dok.DokId, Tlumaczenie.dokSPRZEDAZ_INTERNETOWA }, new object[] { wz.DokId, wz.Rodzaj });
+
+            int pzk = ZWDokument.DodajDokumentMag(ZWDokument.RodzajPZK, kontrahent, filia, dok.DokId, 1, 0);
+            int pzm = ZWDokument.DodajDokumentMag(Tlumaczenie.zwPZ_PRZYJECIE_WEWNETRZNE, kontrahent, filia, dok.DokId, 2, 0);
+            Assert.Equal(pzk, CLDokumentMag.ZaladujPzKDlaKorekty(dok.DokId).DokId);
+            CLDokumentMag.ZwrocDokumentyPzMWz_DlaMM(dok.DokId, out CLDokumentMag pz, out CLDokumentMag wzm);
+            Assert.Equal(new object[] { pzm, 2, null }, new object[] { pz.DokId, pz.NrMagazynu, wzm });
+            Assert.Null(CLDokumentMag.ZwrocDokumentMag(int.MaxValue));
+        }
     }
 }

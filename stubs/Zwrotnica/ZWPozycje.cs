@@ -66,9 +66,18 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// The item, with its document's number as it stands.
+        /// </summary>
         public DataTable ZaladujPozycje(int poz_id)
         {
-            return MagazynDanych.Wybierz(PozycjeSp, r => Int(r, "POZid") == poz_id);
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable wynik = MagazynDanych.Wybierz(PozycjeSp, r => Int(r, "POZid") == poz_id);
+                foreach (DataRow p in wynik.Rows)
+                    p[MessageCatalog.mx(-967943013)] = ZWSprzedaz.DokumentSp(Int(p, "DOKSP_ID"))?["dok_nr"] ?? DBNull.Value;
+                return wynik;
+            }
         }
 
         /// <summary>
@@ -139,7 +148,6 @@ namespace SelroTro.Zwrotnica
                 p["docmag_cena_art_kupna"] = cena_zakupu;
                 p["POZ_DATA_MODYFIKACJI"] = DateTime.Now;
                 p["POZ_NIEZWRACALNY"] = "N";
-                p[MessageCatalog.mx(-967943013)] = ZWSprzedaz.DokumentSp(doksp_id)?["dok_nr"] ?? DBNull.Value;
                 PozycjeSp.Rows.Add(p);
                 PrzeliczDokument(doksp_id);
                 return (int)p["POZid"];
