@@ -315,5 +315,138 @@ namespace SelroTro.Tests
             Assert.Equal(new object[] { pzm, 2, null }, new object[] { pz.DokId, pz.NrMagazynu, wzm });
             Assert.Null(CLDokumentMag.ZwrocDokumentMag(int.MaxValue));
         }
+
+        [Fact]
+        public void Kasa_KPKWRozliczenieKartaIStanKasy()
+        {
+            string kp = CLKasa.WystawDokumentKP(0, "N1", 50m, 903, kontrahent, true, false, filia);
+            // One more line on the same KP when no new document is asked for.
+            Assert.Equal(kp, CLKasa.WystawDokumentKP(0, "N2", 10m, 903, kontrahent, false, false, filia));
+            Assert.StartsWith("KP/", kp);
+            Assert.True(CLKasa.SprawdzCzyKwNieSpowodujeStanuUjemnegoKasy(filia, 60m).Status);
+            Assert.False(CLKasa.SprawdzCzyKwNieSpowodujeStanuUjemnegoKasy(filia, 60.01m).Status);
+            Assert.StartsWith("KW/", CLKasa.WystawDokumentKW(0, "N3", 20m, 903, kontrahent, true, false));
+            Assert.False(CLKasa.SprawdzCzyKwNieSpowodujeStanuUjemnegoKasy(filia, 40.01m).Status);
+            // A card settlement is kept apart ('P') and counts in no balance.
+            Assert.NotEqual(kp, CLKasa.WystawDokumentRozliczeniePolcardKP(0, "N4", 30m, 903, kontrahent, false, filia));
+            Assert.Equal(new[] { "P60W", "W20W", "P30P" }, DokumentyKasowe().Select(d => "" + d.Rodzaj + d.Wartosc.ToString("0.##") + d.Status));
+            Assert.True(CLKasa.SprawdzCzyKwNieSpowodujeStanuUjemnegoKasy(filia, 40m).Status);
+        }
+
+        [Fact]
+        public void DokumentKasowy_PozycjeUwagiKontrahentWydrukUsuniecie()
+        {
+            CLKasa.WystawDokumentKP(0, "N1", 50m, 903, kontrahent, true, false, filia);
+            CLDokumentKasowy dok = DokumentyKasowe().Single();
+            new CLPozycjaDokumentuKasowego(dok.Dok_id, 0, "N2", 5m).Zapisz();
+            dok.ZwrocPozycjeDokumentu();
+            CLPozycjaDokumentuKasowego[] linie = dok.ListaPozycji.Values.ToArray();
+            linie[0].Wartosc = 45m;
+            Assert.True(linie[0].Edytuj());
+            Assert.True(linie[1].Usun(true));
+            Assert.False(linie[1].Usun(true));
+            dok.Uwagi = "U" + znacznik;
+            Assert.True(dok.AktualizujUwagi());
+            dok.Kontr_id = 0;
+            dok.AktualizujKontrahenta();
+            Assert.True(dok.Drukuj(false));
+            CLDokumentKasowy po = DokumentyKasowe().Single();
+            Assert.Equal(new object[] { 45m, "U" + znacznik, 0, 'T', "N1" }, new object[] { po.Wartosc, po.Uwagi, po.Kontr_id, po.StanWydruku, po.Opis });
+            dok.Usun();
+            Assert.Empty(DokumentyKasowe());
+        }
+
+        [Fact]
+        public void RaportyKasowe_ZamkniecieKasyStanowiskoweIProtokol()
+        {
+            CLRaportKasowy rap = CLRaportKasowy.ZwrocOtwartyLubNowy(kasa);
+            CLKasa.WystawDokumentKP(0, "N1", 70m, 903, kontrahent, true, false, filia);
+            CLKasa.WystawDokumentKW(0, "N2", 20m, 903, kontrahent, true, false);
+            rap.Wydrukuj();
+            Assert.True(rap.Zamknij());
+            Assert.False(rap.Zamknij());
+            Assert.Null(CLRaportKasowy.ZwrocOtwarty1(kasa));
+            CLRaportKasowy nowy = CLRaportKasowy.ZwrocOtwartyLubNowy(kasa);
+            Assert.Equal(new object[] { 50m, 50m, 2 }, new object[] { new CLRaportKasowy(CLRaportKasowy.ZwrocRaporty(kasa).Rows[0]).KwotaZamkniecia, nowy.KwotaOtwarcia,
+                CLRaportKasowy.ZwrocRaporty(kasa).Rows.Count });
+
+            // A branch with workstation tills: cash needs this PC's till and its open report.
+            int kasa2 = kasa + 500000;
+            Assert.Equal('s', new CLFilia(0, "Filia", "S" + znacznik, "Prosta 1", "00-001", "Warszawa", "N", "", kasa2, "", "f@x.pl", 0, "", "", "", "", "", "T", "", "Punkt", 'N').ZapiszFilie());
+            int filia2 = CLListaFilii.ZwrocSlownikIdFilia(true).Values.Single(f => f.Skrot == "S" + znacznik).FiliaId;
+            string pc = CLOgolne.KasaPCID;
+            try
+            {
+                CLOgolne.KasaPCID = "PC" + znacznik;
+                Assert.False(CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(gotowka, filia2).Status);
+                int kasaWew = ZWKasa.DodajKaseWew("Stanowisko", CLOgolne.KasaPCID, kasa2, filia2);
+                Assert.Equal(filia2, CLKasaWew.ZwrocKaseDlaPC(CLOgolne.KasaPCID).FiliaId);
+                Assert.False(CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(gotowka, filia2).Status);
+                CLRaportKasowy rap2 = CLRaportKasowy.ZwrocOtwartyLubNowy(kasa2);
+                ClRaportKasowyWew wew = ClRaportKasowyWew.OtworzNowyRaportKasowy(0, 903, kasaWew, rap2.Rap_id);
+                Assert.True(CLKasa.SprawdzCzyMoznaWystawicDokGotowkowy(gotowka, filia2).Status);
+                CLKasa.WystawDokumentKP(0, "N3", 15m, 903, kontrahent, true, false, filia2);
+                Assert.Equal(new object[] { 15m, wew.Rapwew_id, wew.Rapwew_id }, new object[] { wew.PrzeliczBilansRaportu(),
+                    ClRaportKasowyWew.ZwrocRaportKasowyWew(903).Rapwew_id, ClRaportKasowyWew.ZwrocRaportWew(kasaWew, rap2.Rap_id, true).Rapwew_id });
+                CLOgolne.AktualnieWybranaFilia = filia2;
+                Assert.Equal(kasaWew, CLKasaWew.ZwrocDostepneKasy().Single().KasaWew_id);
+                new CLProtokolRaportowy(rap.Rap_id, rap2.Rap_id, 50m).Zapisz();
+                Assert.Single(MagazynDanych.Tabela("protokoly_raportowe").Select("raport_zrodlo_id = " + rap.Rap_id + " AND wartosc = 50"));
+            }
+            finally
+            {
+                CLOgolne.KasaPCID = pc;
+            }
+        }
+
+        [Fact]
+        public void TaxFree_DlaParagonuZmianaSprawdzenieZapisOdczyt()
+        {
+            CLDokumentSp paragon = Utworz(kontrahent, gotowka, CLJezykCorel.TytulDokumentu_PAR), drugi = Utworz(kontrahent, gotowka, CLJezykCorel.TytulDokumentu_PAR);
+            Pozycja(paragon.DokId, 10m, 100m);
+            Pozycja(drugi.DokId, 1m, 10m);
+            var podrozny = new CLTaxFreeKontrahent(int.MinValue, "Nowak", "Jan", "DE", "10115", "Berlin", "Str 1", "P" + znacznik);
+            Assert.True(podrozny.ZapiszKontrahenta());
+
+            var tf = new CLTaxFree(drugi.DokId, filia, drugi.Numer, podrozny);
+            Assert.Equal(CLTaxFree.KodyBledu.WartoscZaMala, tf.SprawdzPozycje());
+            tf.ZmienParagon(paragon.DokId);
+            Assert.Equal(CLTaxFree.KodyBledu.Sukces, tf.SprawdzPozycje());
+            Assert.True(tf.ZapiszTaxFree(out int[] uzyte));
+            var wczytany = new CLTaxFree(tf.Tf_id, filia);
+            Assert.Equal(new object[] { paragon.DokId, paragon.Numer, "Nowak", "P" + znacznik, 1000m, uzyte.Single() },
+                new object[] { wczytany.Doksp_id, wczytany.Numer_Paragonu, wczytany.TaxFreeKontrahent.Nazwisko, wczytany.TaxFreeKontrahent.Nr_paszportu,
+                    wczytany.TaxFreePozycje[1].WartoscNetto, wczytany.TaxFreePozycje[1].Poz_id });
+            // An item not on the receipt is refused.
+            wczytany.Doksp_id = drugi.DokId;
+            Assert.False(wczytany.ZapiszTaxFree(out uzyte));
+        }
+
+        [Fact]
+        public void Rozliczenia_StronaSplatyNadplataNumerPrzewozowy()
+        {
+            CLDokumentSp a = Wystawiona(), b = Wystawiona();
+            new ZWWierzytelnosc().ZaladujNumerPrzewozowy(a.DokId, out int wa);
+            new ZWWierzytelnosc().ZaladujNumerPrzewozowy(b.DokId, out int wb);
+            Func<char, bool, CLRozliczenia[]> strona = (splacona, czesciowo) => CLRozliczenia.WczytajWierzytelnosci(0, "wierz_id", "", false, 'W', 10, kontrahent, splacona,
+                false, new[] { filia }, czesciowo, 0, false, "").Select(w => new CLRozliczenia(w.Split('|'))).ToArray();
+            // Both are paid in full at issue (cash); one payment taken back leaves b partly unpaid.
+            Assert.Equal(new[] { wa, wb }, strona('T', false).Select(r => r.Wierz_id));
+            CLSplata splata = CLSplata.ZwrocListeSplat(wb).Single();
+            Assert.True(splata.UsunSplate(wb, 'N'));
+            Assert.True(new CLSplata(4.714m, 'N', DateTime.Today).ZapiszSplate(wb, 1m, false, gotowka));
+            CLRozliczenia r = strona('N', true).Single();
+            Assert.Equal(new object[] { wb, b.Numer, true, 104.71m, 4.714m, 'W' }, new object[] { r.Wierz_id, r.NumerDok, r.SplataCzesciowa, r.WartoscPLN, r.Splacona_kwota, r.Typ });
+            Assert.Equal(new[] { 4.714m }, CLSplata.ZwrocSlownikSplat(new List<int> { wa, wb })[wb].Select(s => s.Wartosc));
+            Assert.Equal(wb, CLRozliczenia.WczytajWierzytelnosci(wa, "wierz_id", "", false, 'W', 1, kontrahent, ' ', false, null, false, 0, false, "").Select(w => int.Parse(w.Split('|')[0])).Single());
+
+            Assert.True(CLRozliczenia.ZapiszNumerPrzewozowy(new[] { wa, wb }, "LP" + znacznik));
+            Assert.False(CLRozliczenia.ZapiszNumerPrzewozowy(new[] { wa, int.MaxValue }, "X"));
+            Assert.Equal("LP" + znacznik, strona('T', false).Single().NumerPrzewozowy);
+
+            new CLRozliczenia(CLKontrahent.ZaladujKontrahenta(kontrahent), 12.5m).ZapiszNadplateKontrahenta();
+            CLRozliczenia.AktualizujNadplateKontr(kontrahent, 7m, 'T');
+            Assert.Equal(7m, CLRozliczenia.ZwrocNadplateKontrahenta(kontrahent));
+        }
     }
 }

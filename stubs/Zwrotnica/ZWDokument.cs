@@ -10,9 +10,9 @@ namespace SelroTro.Zwrotnica
     public class ZWDokument
     {
         /// <summary>
-        /// Saves the TAX FREE form of a receipt (a new one, id 0, gets its number) with its lines
+        /// Saves the TAX FREE form of a receipt (a new one gets its number) with its lines
         /// ("item id|deleted 1/0|line id"); Int32.MinValue when a line is not on the receipt or
-        /// the form is unknown. poz_id_uzyte: the receipt items the form holds.
+        /// the form is unknown (a new one has no id: Int32.MinValue). poz_id_uzyte: the receipt items the form holds.
         /// </summary>
         public int AktualizujTaxFree(int uzyt_id, int tf_id, int filia_id, string numer, int doksp_id, DateTime data, int tf_kontr_id, string[] pozycje, out int[] poz_id_uzyte)
         {
@@ -22,7 +22,7 @@ namespace SelroTro.Zwrotnica
                 string[][] linie = pozycje.Select(p => p.Split('|')).ToArray();
                 if (linie.Any(l => ZWPozycje.Int(ZWPozycje.Pozycja(int.Parse(l[0])) ?? ZWPozycje.PozycjeSp.NewRow(), "DOKSP_ID") != doksp_id))
                     return int.MinValue;
-                DataRow tf = tf_id == 0 ? TaxFree.Rows.Add(MagazynDanych.NastepnyId(TaxFree.TableName)) : Wiersz(TaxFree, "tf_id", tf_id);
+                DataRow tf = tf_id <= 0 ? TaxFree.Rows.Add(MagazynDanych.NastepnyId(TaxFree.TableName)) : Wiersz(TaxFree, "tf_id", tf_id);
                 if (tf == null)
                     return int.MinValue;
                 tf["numer"] = string.IsNullOrEmpty(numer) ? (tf.IsNull("numer") ? "TF/" + tf["tf_id"] : tf["numer"]) : numer;
