@@ -169,7 +169,8 @@ namespace SelroTro.Tests
                 ZWKontrahent.Kontrahent(kontrahent)["AKTYWNY"] = "TAK";
             Assert.Equal(1, ZKomunikatami(() => wynik = dok.WystawDokumentSp(false, "", false, DateTime.Today, filia)));
             Assert.False(wynik);
-            Assert.True(new ZWSprzedaz().SkasujDokumentSpPrzygotowanie(dok.DokId, true, false, 903));
+            Assert.True(CLDokumentSp.SkasujDokumentSpPrzygotowanie(dok.DokId, true, false));
+            Assert.Null(CLDokumentSp.ZwrocDokumentSp(dok.DokId));
         }
 
         [Fact]
@@ -196,6 +197,14 @@ namespace SelroTro.Tests
             CLDokumentMag wz = CLDokumentMag.ZwrocDokumentMag(ZWDokument.DodajDokumentMag(MessageCatalog.mx(-967952965), drugi, filia, dok.DokId, 1, 0));
             wz.DrukujOryginal("");
             Assert.Equal("R", MagazynDanych.Tabela("wydruki_dokumentow").Select("dok_id = " + wz.DokId).Single()["rodzaj_wydruku"]);
+            // "Ask": FmWydrukWZ asks, its first kind is taken.
+            CLKontrahent.ZaladujKontrahenta(drugi).ZapiszRodzajWydrukuWZ("P");
+            Okna.NaWatkuSTA(() =>
+            {
+                using (Okna.Zamknij(DialogResult.OK))
+                    wz.DrukujOryginal("");
+            });
+            Assert.Equal("B", MagazynDanych.Tabela("wydruki_dokumentow").Select("dok_id = " + wz.DokId, "data").Last()["rodzaj_wydruku"]);
         }
 
         [Fact]
@@ -447,6 +456,63 @@ namespace SelroTro.Tests
             new CLRozliczenia(CLKontrahent.ZaladujKontrahenta(kontrahent), 12.5m).ZapiszNadplateKontrahenta();
             CLRozliczenia.AktualizujNadplateKontr(kontrahent, 7m, 'T');
             Assert.Equal(7m, CLRozliczenia.ZwrocNadplateKontrahenta(kontrahent));
+        }
+
+        [Fact]
+        public void PozycjaKoszyka_RabatyBruttoVatMarzaRegeneracja()
+        {
+            const int mag = 9611;
+            Func<decimal, CLArtykul> zapisany = cena =>
+            {
+                string indeks = "K" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+                var a = new CLArtykul { Prefiks = "TK", Indeks = indeks, PrefiksIndeks = "TK" + indeks, Nazwa = "Art " + indeks, Rodzaj = 'T', Aktywny = true,
+                    PodstawowaCenaZbytu = cena, WysylkaKurier = "N", WyprzedazStan = -1 };
+                Assert.Equal('s', a.ZapiszArtykul(0));
+                return CLArtykul.ZwrocArtykul(a.Art_id, 0, 0, true, mag);
+            };
+            CLArtykul art = zapisany(100m), rdzen = zapisany(15m);
+            CLDaneMagazynowe stan = art.Magazyny[mag];
+            stan.CenaZakupuFIFO = 40m;
+            Assert.Equal('s', stan.AktualizujDaneMagazynowe(stan.Mag_id));
+            int eksport = kursy.ZapiszEdytujTabeleKursow('E', "E/" + znacznik, DateTime.Now.Date, DateTime.Now.Date);
+            MarzaNarzut marzaNarzut = CLOgolne.MarzaNarzut;
+            try
+            {
+                kursy.EdytujKurs(eksport, waluta, 4m);
+                KursExportowy.OdswiezKursyExportowe();
+                SlownikiTests.Zeruj(typeof(StawkiVat), "_this");
+                var linia = new CLArtykulWKoszyku(CLArtykul.ZwrocArtykul(art.Art_id, 0, 0, true, mag), 3m, 'N', "", waluta, "", 0, vat, "K", DateTime.Now, "Jan", 903, 0);
+                linia.UstawRabat(66.67m, true);
+                // Gross per line rounds once; otherwise the unit gross is rounded first.
+                Assert.Equal(new object[] { 33.33m, 66.67m, 122.99m, 123.00m, 23.00m }, new object[] { linia.Cena, linia.Rabat,
+                    linia.WartoscBrutto(PrzeliczanieDok.DlaKazdejPozycji), linia.WartoscBrutto(PrzeliczanieDok.Brutto), linia.WartoscVAT(PrzeliczanieDok.Brutto) });
+                linia.UstawRabatBrutto(12.3m, true);
+                Assert.Equal(new object[] { 90m, 10m }, new object[] { linia.Cena, linia.Rabat });
+                // Margin on the purchase cost in the line's currency: 40 / 4 = 10.
+                CLOgolne.MarzaNarzut = MarzaNarzut.MARZA;
+                linia.WyliczCeneMarza(20m);
+                Assert.Equal(12.5m, linia.Cena);
+                CLOgolne.MarzaNarzut = MarzaNarzut.Narzut;
+                linia.WyliczCeneMarza(20m);
+                Assert.Equal(12m, linia.Cena);
+
+                // The core is priced in the line's currency: 15 / 4.
+                CLArtykulWKoszyku reg = CLArtykulWKoszyku.DodajRegeneracje(linia, rdzen.Art_id, 0, vat, 1m, "K");
+                Assert.Equal(new object[] { true, 3.75m, reg }, new object[] { reg.Regeneracja, reg.Cena, linia.ArtkReg });
+                Assert.Null(CLArtykulWKoszyku.DodajRegeneracje(linia, int.MaxValue, 0, vat, 1m, "K"));
+
+                // A customer from abroad pays no VAT; the price comes back from the article.
+                CLKontrahent kontr = CLKontrahent.ZaladujKontrahenta(kontrahent);
+                kontr.Rodzaj_kraj = "U";
+                linia.OdswiezDaneArtykulu(kontr, true);
+                Assert.Equal(new object[] { 0m, 100m, 300m }, new object[] { linia.ProcentVat, linia.Cena, linia.WartoscBrutto(PrzeliczanieDok.Brutto) });
+            }
+            finally
+            {
+                CLOgolne.MarzaNarzut = marzaNarzut;
+                kursy.UsunTabKursow(eksport);
+                KursExportowy.OdswiezKursyExportowe();
+            }
         }
     }
 }
