@@ -257,6 +257,13 @@ namespace SelroTro.Tests
             Assert.True(k2.UsunKorektePrzygot());
             Assert.Null(CLDokumentSp.ZwrocDokumentSp(k2.DokId));
             Assert.True(poz.CzyJestKorekta());
+
+            // A correction up, issued the delivery way, pays the difference out in a KW.
+            CLDokumentSp k3 = korekta();
+            poz.UtworzPozycjeKorekty(k3.DokId, 1m, 12m, 0m, 10m, 1m, false);
+            Assert.True(k3.WystawKorekteDostawy());
+            poz.ZwrocCeneIloscPoKorektach(out cena, out ilosc, false);
+            Assert.Equal(new[] { 12m, 1m, 2m, kw + 2 }, new[] { cena, ilosc, k3.Netto, DokumentyKasowe().Count(d => d.Rodzaj == 'W') });
         }
 
         [Fact]

@@ -283,7 +283,7 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
-        private static DataTable Pozycje
+        internal static DataTable Pozycje
         {
             get { return MagazynDanych.Tabela("pozycje_kasowe", "POZid:int", "pkp_nr:int", "pkp_dkp_id:int", "DOKSP_ID:int", "pkp_opis", "pkp_status", "pkp_wartosc:decimal", "uzyt_id:int"); }
         }

@@ -100,7 +100,7 @@ namespace SelroTro.Zwrotnica
         {
             throw new NotImplementedException();
         }
-    
+
         /// <summary>
         /// Sales items (no caller in these parts writes them: DodajPozycjeSp puts them in), with
         /// every column CLPozycja reads. A correction line points at the corrected item through
