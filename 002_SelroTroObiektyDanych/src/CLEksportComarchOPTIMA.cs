@@ -7,6 +7,11 @@ using SelroTro.ObiektyDanych.EksportComarchOptima;
 using SelroTro.Ogolne;
 using SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly;
 using SelroTro.ObiektyDanych.EksportComarchOptima.v2.kolekcje;
+using Kontrahent = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Kontrahent;
+using RejestrZakupuVat = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.RejestrZakupuVat;
+using Platnosc = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Platnosc;
+using DokumentInnyRozchod = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.DokumentInnyRozchod;
+using SelroTro.ObiektyDanych.Aktyw;
 using System.Xml;
 using System.Xml.Serialization;
 

@@ -11,6 +11,7 @@ using SelroTro.Ogolne;
 using SelroTro.ObiektyDanych.EksportComarchOptima;
 using SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje;
 using SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly;
+using SelroTro.ObiektyDanych.Aktyw;
 
 namespace SelroTro.ObiektyDanych
 {
@@ -379,9 +380,8 @@ namespace SelroTro.ObiektyDanych
             return xmlPartSb.ToString();
         }
         /// <summary>
-        /// Opening and closing tags can differ in case. For example, "KOLEKCJE" and "Optima" give
-        /// &lt;KOLEKCJE_LISTA&gt; … &lt;/OPTIMA_LISTA&gt;. That output is well-formed only when
-        /// both names are equal once converted to upper case.
+        /// Opening and closing tags can differ in case; the output is well-formed only when both
+        /// names are equal once converted to upper case.
         /// </summary>
         private string ZbudujListe(string typeExport, string typeExport2, string[] innerXml)
         {
@@ -409,7 +409,7 @@ namespace SelroTro.ObiektyDanych
             var dokumentyInneRozchod = _czyDokumentyInneRozchod ? ZbudujListe("DOKUMENTY_INNE_ROZCHOD", new[] { xmlKolekcjeBazowa, xmlDokumentyInneRozchod }) : string.Empty;
             // Currencies are placed before document definitions here. Unselected sets add empty
             // strings, so their wrapper elements are left out entirely.
-            var innerParts = ZbudujListe("KOLEKCJE", "Optima", new[] { walutyLista, definicjeDokumentow, formyPlatnosci, kontrahenci, rejestrVatSprzedaz, rejestrVatZakup, raportyKb, platnosci, dokumentyInneRozchod });
+            var innerParts = ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { walutyLista, definicjeDokumentow, formyPlatnosci, kontrahenci, rejestrVatSprzedaz, rejestrVatZakup, raportyKb, platnosci, dokumentyInneRozchod });
             return innerParts;
         }
 
@@ -417,7 +417,7 @@ namespace SelroTro.ObiektyDanych
         {
             // In the single-list form, the base node content comes after the list items.
             var innerParts = ZbudujListe(export, new[] { xmlPart, xmlKolekcjeBazowa });
-            var xmlExportuOptima = ZbudujListe("KOLEKCJE", "Optima", new[] { innerParts });
+            var xmlExportuOptima = ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { innerParts });
             return xmlExportuOptima;
         }
     }

@@ -4,5 +4,9 @@ namespace SelroTro.Zwrotnica
 {
     public class Ustawienia
     {
+        /// <summary>
+        /// Key of the setting "works off the network" (ZWInne.OdczytajWartoscUstawienia).
+        /// </summary>
+        public static string PracPoza = "PracPoza";
     }
 }

@@ -240,5 +240,23 @@ namespace SelroTro.Zwrotnica
                 Wydruki.Rows.Add(dok_id, rodzaj, uzyt_id, nazwa_komputera, rodzaj_wydruku, druk_pdf, DateTime.Now);
             }
         }
+
+        // Export members (Optima, CDN Klasyka, RAKS): they read document numbering and lines, which
+        // the store has no tables for yet.
+
+        public DataTable ZwrocNumeracjeDokumenty()
+        {
+            throw new NotImplementedException();
+        }
+
+        public DataTable ZaladujPozycjeDokumentu(int dok_id, string rodzaj, string tryb)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string[] ZwrocDaneZrodloweDokumentuZD(int dok_id)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -93,5 +93,17 @@ namespace SelroTro.Zwrotnica
                     wiersze[0]["wartosc"] = wartosc;
             }
         }
+
+        // Export members (Xpertis settlement import): repayments of receivables.
+
+        public bool UsunSplatyWierzytelnosciNew(int wierz_id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public char ZapiszSplateImport(int wierz_id, decimal wartosc, decimal wartosc_pln, DateTime data_splaty, bool splata_calkowita, char import, int uzyt_id)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using Zwrotnica;
+using SelroTro.Zwrotnica;
 using SelroTro;
 
 

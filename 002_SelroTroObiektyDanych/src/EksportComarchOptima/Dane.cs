@@ -9,6 +9,27 @@ using SelroTro.MotoDB.SVRaport;
 using SelroTro.Ogolne;
 using SelroTro.Zwrotnica;
 using SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly;
+using ZapisKb = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.ZapisKb;
+using Atrybut = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Atrybut;
+using PozycjaKd = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaKd;
+using Rolnik = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Rolnik;
+using Przedstawiciel = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Przedstawiciel;
+using PozycjaZakup = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaZakup;
+using Adres = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Adres;
+using AdresKorespondencyjny = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.AdresKorespondencyjny;
+using DefinicjaDokumentu = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.DefinicjaDokumentu;
+using DokumentInnyRozchod = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.DokumentInnyRozchod;
+using FormaPlatnosci = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.FormaPlatnosci;
+using Grupa = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Grupa;
+using Kontrahent = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Kontrahent;
+using Platnosc = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Platnosc;
+using PozycjaInnyRozchod = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaInnyRozchod;
+using PozycjaSprzedaz = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaSprzedaz;
+using RejestrZakupuVat = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.RejestrZakupuVat;
+using Waluta = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Waluta;
+using Opiekun = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Opiekun;
+using OdbiorcaOdb = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.OdbiorcaOdb;
+using KntRachunek = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.KntRachunek;
 
 namespace SelroTro.ObiektyDanych.EksportComarchOptima
 {
@@ -1450,10 +1471,10 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 KB1(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
 
 
-                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", nrDeitl[i], WierzytelnosciAgregacja.OpcjeSplacenia.no);
+                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", nrDeitl[i], WierzytelnosciAgregacja.OpcjeSplacenia.Niesplacone);
                 KB1(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
 
-                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", nrDeitl[i], WierzytelnosciAgregacja.OpcjeSplacenia.paid);
+                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", nrDeitl[i], WierzytelnosciAgregacja.OpcjeSplacenia.Splacone);
                 KB1(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
 
             }

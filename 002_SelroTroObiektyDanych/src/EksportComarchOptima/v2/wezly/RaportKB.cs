@@ -1,4 +1,6 @@
 using System.Xml.Serialization;
+using ZapisKb = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.ZapisKb;
+
 
 namespace SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly
 {

@@ -1,4 +1,10 @@
 using System.Xml.Serialization;
+using Atrybut = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Atrybut;
+using Platnosc = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Platnosc;
+using PozycjaKd = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaKd;
+using PozycjaSprzedaz = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaSprzedaz;
+using Rolnik = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Rolnik;
+
 
 namespace SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly
 {

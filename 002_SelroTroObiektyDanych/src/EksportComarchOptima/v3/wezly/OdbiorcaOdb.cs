@@ -40,7 +40,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly
         /// Lista rachunków przypisanych do odbiorcy.
         /// /// </summary>
         [XmlIgnore]
-        [XmlElement("KNT_RACHUNKI", typeof(List<SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly.KntRachunek>), Order = 4)]
-        public ListEksportCSV<SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly.KntRachunek> KNT_RACHUNKI { get; set; }
+        [XmlElement("KNT_RACHUNKI", typeof(List<SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.KntRachunek>), Order = 4)]
+        public ListEksportCSV<SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.KntRachunek> KNT_RACHUNKI { get; set; }
     }
 }

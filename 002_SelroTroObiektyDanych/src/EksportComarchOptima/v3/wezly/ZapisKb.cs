@@ -319,8 +319,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly
         /// <summary>
         /// Uses the v2 PozycjaKd type with its full name. Ignored by the serializer.
         /// </summary>
-        [System.Xml.Serialization.XmlElement("KWOTY_DODATKOWE", typeof(ListEksportCSV<SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly.PozycjaKd>), Order = 50)]
+        [System.Xml.Serialization.XmlElement("KWOTY_DODATKOWE", typeof(ListEksportCSV<SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaKd>), Order = 50)]
         [XmlIgnore]
-        public ListEksportCSV<SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly.PozycjaKd> KWOTY_DODATKOWE { get; set; }
+        public ListEksportCSV<SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaKd> KWOTY_DODATKOWE { get; set; }
     }
 }
