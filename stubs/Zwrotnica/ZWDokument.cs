@@ -241,12 +241,36 @@ namespace SelroTro.Zwrotnica
             }
         }
 
-        // Export members (Optima, CDN Klasyka, RAKS): they read document numbering and lines, which
-        // the store has no tables for yet.
+        // Export members (Optima, CDN Klasyka, RAKS). Document lines and source data: the store has no
+        // tables for them yet.
 
+        private static DataTable Numeracje
+        {
+            get { return MagazynDanych.Tabela("NUMERACJE_DOKUMENTOW", "Id_rejestruNumeracji:int", "RodzajDokumentu", "Format", "ZerowanieNumeracji"); }
+        }
+
+        /// <summary>
+        /// Fill-in (no caller writes numbering): the number format of a kind of document in a
+        /// numbering register, e.g. "FV/{n}/{rrrr}".
+        /// </summary>
+        internal static void DodajNumeracje(int rejnum_id, char rodzaj, string format, string zerowanie)
+        {
+            lock (MagazynDanych.Blokada)
+                Numeracje.Rows.Add(rejnum_id, rodzaj.ToString(), format, zerowanie);
+        }
+
+        /// <summary>
+        /// Every numbering register row, under the column names of the v3 export and of the v2 one
+        /// (Rejnum_id, EdRej, EdShort, Zerowanie).
+        /// </summary>
         public DataTable ZwrocNumeracjeDokumenty()
         {
-            throw new NotImplementedException();
+            DataTable wynik = MagazynDanych.Wybierz(Numeracje, r => true);
+            wynik.Columns.Add("Rejnum_id", typeof(int), "Id_rejestruNumeracji");
+            wynik.Columns.Add("EdRej", typeof(string), "RodzajDokumentu");
+            wynik.Columns.Add("EdShort", typeof(string), "Format");
+            wynik.Columns.Add("Zerowanie", typeof(string), "ZerowanieNumeracji");
+            return wynik;
         }
 
         public DataTable ZaladujPozycjeDokumentu(int dok_id, string rodzaj, string tryb)

@@ -149,8 +149,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
         }
 
         /// <summary>
-        /// One cell followed by the separator: CDATA nodes write themselves; other values are
-        /// filtered and delimited by CSVKonfiguracja (numbers in the thread's culture).
+        /// One cell followed by the separator: CDATA nodes write themselves; texts are filtered, and
+        /// values delimited by CSVKonfiguracja (numbers in the thread's culture).
         /// </summary>
         private static void DopiszWartosc(StringBuilder linia, object wartosc, Type typ, object element)
         {
@@ -161,7 +161,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 return;
             }
             string dane = wartosc == null ? string.Empty : Convert.ToString(wartosc);
-            CSVKonfiguracja.FiltrujNiedozwoloneZnaki(ref dane);
+            if (!typ.IsValueType)
+                CSVKonfiguracja.FiltrujNiedozwoloneZnaki(ref dane);
             CSVKonfiguracja.OgraniczTekst(ref dane, typ);
             linia.Append(dane + CSVKonfiguracja.Separator);
         }

@@ -1,0 +1,230 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using SelroTro.ObiektyDanych;
+using SelroTro.ObiektyDanych.EksportComarchOptima;
+using SelroTro.ObiektyDanych.EksportComarchOptima.CDN;
+using SelroTro.Ogolne;
+using Xunit;
+
+namespace SelroTro.Tests
+{
+    /// <summary>
+    /// Exports to accounting programs: the line formatters, the Mazovia CSV, the Optima date-range
+    /// check and the Aktyw contractors file, with the export folder pointed at a temporary one.
+    /// </summary>
+    [Collection("StanGlobalny")]
+    public class EksportKsiegoweTests : IDisposable
+    {
+        private readonly string znacznik = "E" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string katalog = Path.Combine(Path.GetTempPath(), "selrotro-ek-" + Guid.NewGuid().ToString("N"));
+        private readonly string poprzedniKatalog = CLOgolne.SciezkaImportEksport;
+        private readonly User poprzedni = User.CurrentUser;
+        private static readonly DateTime Wystawienie = new DateTime(2026, 3, 9), Transakcja = new DateTime(2026, 3, 8), Termin = new DateTime(2026, 3, 23);
+
+        public EksportKsiegoweTests()
+        {
+            Directory.CreateDirectory(katalog);
+            CLOgolne.SciezkaImportEksport = katalog + Path.DirectorySeparatorChar;
+            User.CurrentUser = new User { Uzyt_id = 908, NazwiskoImie = "Eksportowy Jan" };
+        }
+
+        public void Dispose()
+        {
+            CLOgolne.SciezkaImportEksport = poprzedniKatalog;
+            User.CurrentUser = poprzedni;
+            Directory.Delete(katalog, true);
+        }
+
+        private static T Dokument<T>(string numer, string rodzajKontr = null) where T : CLEksportDokument, new()
+        {
+            return new T
+            {
+                Numer = numer, DataWystawienia = Wystawienie, DataTransakcji = Transakcja, TerminPlatnosci = Termin, Fiks = "42",
+                SposobPlatnosci = "Przelew", Nip = "1234563218", NazwaKontrahenta = "Firma", Kurs = 1m, Netto = 100m, Vat = 23m,
+                KontrRodzaj = rodzajKontr
+            };
+        }
+
+        private static string Naglowek(string typ, string numer, string kod, decimal wartosc, string reszta)
+        {
+            return string.Join("\t", typ, numer, "20260308", "20260309", "00042", kod, wartosc.ToString("0.00", CultureInfo.InvariantCulture),
+                "20260323", "0", "PLN", "1", "Przelew", reszta);
+        }
+
+        [Fact]
+        public void Formatery_NaglowkiIPozycjeDokumentow()
+        {
+            var fv = Dokument<CLEksportFaktura>("0012/AB/FS/2026", "Odbiorca_dostawca");
+            fv.Pozycje.Add(fv.NowaPozycja(10m, 3m, "23", 1m));
+            fv.Pozycje.Add(fv.NowaPozycja(2.5m, 4m, "8", 1m));
+            fv.Pozycje.Add(fv.NowaPozycja(5m, 2m, "23", 1m));
+            Assert.Equal(Naglowek("S", "FVS/12/AB/26", "2", 123m, "1234563218\tFirma"), fv.ZwrocLinieNaglowka());
+            // One line per VAT rate: net 30 + 10 at 23 %, net 10 at 8 %.
+            string[] pozycje = fv.zwrocLiniePozycji();
+            Assert.Equal(2, pozycje.Length);
+            Assert.Contains("numer=\"FVS/12/AB/26\"", pozycje[0]);
+            Assert.Contains("cena_n=\"" + 23m.ToString("0.00") + "\"", pozycje[0]);
+            Assert.Contains("netto_PLN=\"40.00\" vat_PLN=\"9.20\" wartosc_brutto_PLN=\"49.20\"", pozycje[0]);
+            Assert.Contains("netto_PLN=\"10.00\" vat_PLN=\"0.80\" wartosc_brutto_PLN=\"10.80\"", pozycje[1]);
+            Assert.Equal("7/AB/FS/2026", fv.ZwrocDlugiNumer("0007/AB/FS/2026"));
+
+            var kor = Dokument<CLEksportKorekta>("3/AB/FS-KOR/2026");
+            kor.NumerKorygowanej = "0012/AB/FS/2026";
+            Assert.Equal(Naglowek("FVK", "FKI//3/AB/26", "9", 123m, "FVS/12/AB/26\t1234563218\tFirma"), kor.ZwrocLinieNaglowka());
+
+            var zakup = Dokument<CLEksportDokumentZakupu>("15/KR/2026");
+            zakup.NrFaktDostawcy = "FD/" + 77;
+            Assert.EndsWith("/15/KR/26", zakup.ZwrocNumer());
+            Assert.Equal(Naglowek("S", zakup.ZwrocNumer(), "2", 123m, "FD/77\t1234563218"), zakup.ZwrocLinieNaglowka());
+            var zwrot = Dokument<CLEksportDokumentZwrotuZakupu>("4/KR/MZ-2026/9");
+            zwrot.NrFaktDostawcy = "FD/78";
+            Assert.Equal(Naglowek("S", zwrot.ZwrocNumer(), "2", -123m, "FD/78\t1234563218"), zwrot.ZwrocLinieNaglowka());
+            Assert.EndsWith("/4/MAG/KR/26", zwrot.ZwrocNumer());
+            zwrot.Pozycje.Add(zwrot.NowaPozycja(10m, 2m, "23", 1m));
+            Assert.Contains("netto_PLN=\"-20.00\" vat_PLN=\"-4.60\"", zwrot.zwrocLiniePozycji().Single());
+
+            // Receipts of one day go into one document: the first header carries both, the next is empty.
+            DateTime dzien = new DateTime(2040, 1, 1).AddDays(new Random().Next(3000));
+            var par1 = new CLEksportParagon { Numer = "DW_ODPL " + znacznik, DataWystawienia = dzien, DataTransakcji = dzien, SposobPlatnosci = "Gotowka", NettoPLN = 10m, Vat = 2.3m };
+            var par2 = new CLEksportParagon { Numer = "WZ_PARAG " + znacznik, DataWystawienia = dzien, DataTransakcji = dzien, SposobPlatnosci = "Gotowka", NettoPLN = 20m, Vat = 4.6m };
+            par1.Pozycje.Add(par1.NowaPozycja(10m, 1m, "23", 1m));
+            par2.Pozycje.Add(par2.NowaPozycja(20m, 1m, "23", 1m));
+            par1.ScalParagony();
+            par2.ScalParagony();
+            string numer = "O_" + dzien.ToString("yyyyMMdd");
+            string[] pola = par1.ZwrocLinieNaglowka().Split('\t');
+            Assert.Equal(new[] { "RW", numer, "36.90" }, new[] { pola[0], pola[1], pola[6] });
+            Assert.Equal(string.Empty, par2.ZwrocLinieNaglowka());
+            Assert.Contains("netto_PLN=\"30.00\"", par2.zwrocLiniePozycji().Single());
+
+            var rk = new CLEksportRaportKasowy { Numer = "WDG: 0012 (Kasa glowna)", DataOtwarcia = Transakcja, DataZamkniecia = Wystawienie };
+            Assert.Equal(PL.Otwarcie, rk.Rodzaj);
+            Assert.Equal("OTWARCIE;\"" + string.Format(SelroTro.ObiektyDanych.Format.Arkusz, 12, "") + "\";" + Transakcja.ToString(SelroTro.ObiektyDanych.Format.Data) + ";" + Wystawienie.ToString(SelroTro.ObiektyDanych.Format.Data), rk.ZwrocLinieNaglowka());
+            rk.Numer = "WDG: 7 KP";
+            Assert.Equal(string.Format(SelroTro.ObiektyDanych.Format.ArkuszStary, 7, ""), rk.ZwrocNumer());
+            Assert.Empty(rk.zwrocLiniePozycji());
+        }
+
+        [Fact]
+        public void Formatery_NumerBezWzorca_CLEksportException()
+        {
+            string zly = "X-" + znacznik;
+            foreach (CLEksportDokument dok in new CLEksportDokument[] { new CLEksportFaktura(), new CLEksportKorekta(), new CLEksportParagon(),
+                new CLEksportParagonZwrot(), new CLEksportDokumentZakupu(), new CLEksportDokumentZwrotuZakupu(), new CLEksportRaportKasowy() })
+            {
+                dok.Numer = zly;
+                Assert.Contains(zly, Assert.Throws<CLEksportException>(() => dok.ZwrocNumer()).Message);
+            }
+            // A correction of an invoice whose number has no pattern; an invoice without a payment term.
+            var kor = Dokument<CLEksportKorekta>("3/AB/FS-KOR/2026");
+            kor.NumerKorygowanej = zly;
+            Assert.Throws<CLEksportException>(() => kor.ZwrocLinieNaglowka());
+            var fv = Dokument<CLEksportFaktura>("12/AB/FS/2026");
+            fv.TerminPlatnosci = null;
+            Assert.Contains(fv.Numer, Assert.Throws<CLEksportException>(() => fv.ZwrocLinieNaglowka()).Message);
+            Assert.Throws<CLEksportException>(() => fv.ZwrocDlugiNumer("x/FS/" + znacznik));
+            Assert.Null(fv.ZwrocDlugiNumer(znacznik));
+            // A cash-report line of a kind that has no number class.
+            var e = Assert.Throws<CLEksportException>(() => new CLEksportRaportKasowyPozycja(5m, "7", zly, "CENNIK_II", "", "", "", Wystawienie));
+            Assert.Equal(string.Format(CLEksportImportApp.ZleOkreslenieDokumentuRK, zly), e.Message);
+        }
+
+        [Fact]
+        public void Mazovia_PolskieLiteryNaBajtachStrony()
+        {
+            string tekst = "Zażółć gęślą jaźń ĄĆĘŁŃÓŚŹŻ";
+            byte[] bajty = MazoviaEncoding.Konwertuj(tekst);
+            Assert.Equal(tekst.Length, bajty.Length);
+            Assert.Equal(new byte[] { 0x5A, 0x61, 0xA7, 0xA2, 0x92, 0x8D }, bajty.Take(6).ToArray());
+            Assert.Equal(new byte[] { 0x8F, 0x95, 0x90, 0x9C, 0xA5, 0xA3, 0x98, 0xA0, 0xA1 }, bajty.Skip(18).ToArray());
+            Assert.Equal(tekst, new MazoviaEncoding790().GetString(bajty));
+            Assert.Equal(new byte[] { (byte)'?' }, MazoviaEncoding.Konwertuj("€"));
+        }
+
+        [Fact]
+        public void ListaCDN_ZapisCSVWMazovii()
+        {
+            // As the CDN Klasyka export sets the CSV up: ',' separated, no header, texts quoted.
+            CSVKonfiguracja.Separator = ',';
+            CSVKonfiguracja.Ogranicznik = '"';
+            CSVKonfiguracja.NumeryczneJakoTekst = false;
+            CSVKonfiguracja.NiedozwoloneZnaki = new[] { ';', '"', ',' };
+            CSVKonfiguracja.CzyNaglowek = false;
+            CSVKonfiguracja.ZmienSeparatorDziesietny(".");
+            var lista = new CDNKlasykaXXXXDoKhKasa_Pozycje();
+            try
+            {
+                lista.Add(new CDNKlasykaXXXXDoKH_Pozycja { FLAGA = 2, DATA = 82000, KWOTA = 12.5m, WALUTA = "PLN", NRDOK = "KP/1", TYP = 3, KNAZWA = "Łódź, Żółta", OPIS = znacznik });
+                lista.Add(new CDNKlasykaXXXXDoKH_Pozycja { KWOTA = -3m, NRDOK = "KW;2" });
+                lista.ZapiszCSVWybraneProp(new MazoviaEncoding790());
+            }
+            finally
+            {
+                CSVKonfiguracja.PrzywrocSeparatorDziesietny();
+                CSVKonfiguracja.CzyNaglowek = true;
+            }
+            byte[] bajty = File.ReadAllBytes(Path.Combine(katalog, "CDNKhKasa_Pozycja.csv"));
+            Assert.Contains((byte)0x9C, bajty);
+            string[] linie = new MazoviaEncoding790().GetString(bajty).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, linie.Length);
+            Assert.Equal("2,82000,12.5,0,\"PLN\",\"KP/1\",\"\",0,0,0,3,\"\",0,\"\",\"\",\"\",\"Łódź_ Żółta\",\"" + znacznik + "\",", linie[0]);
+            Assert.StartsWith("0,0,-3,0,\"\",\"KW_2\",", linie[1]);
+        }
+
+        [Fact]
+        public void OptimaV3IV2_OkresPonad31Dni_Odmowa()
+        {
+            var komunikaty = new CLKomunikaty();
+            Okna.NaWatkuSTA(() =>
+            {
+                using (var fmMain = new Form { Name = "FmMain", Text = "FmMain" })
+                {
+                    fmMain.Show();
+                    DateTime od = new DateTime(2026, 1, 1);
+                    string tytul3 = null, tytul2 = null;
+                    using (Okna.Zamknij(DialogResult.OK, f => tytul3 = f.Text))
+                        new CLEksportComarchOPTIMAV3().EksportOptima(od, od.AddDays(32), true, true, true, true, true, true, true, "Z", "D", false);
+                    using (Okna.Zamknij(DialogResult.OK, f => tytul2 = f.Text))
+                        new CLEksportComarchOPTIMA().EksportOptima(od, od.AddDays(32), true, true, true, true, true, true, true, "Z", "D", false);
+                    Assert.Equal(new[] { komunikaty.ZwrocTekst(115), komunikaty.ZwrocTekst(115) }, new[] { tytul3, tytul2 });
+                }
+            });
+            // Refused before any folder or file is made.
+            Assert.Empty(Directory.GetFileSystemEntries(katalog));
+        }
+
+        [Fact]
+        public void Aktyw_KontrahenciZapisaniPrzezCLKontrahent_WPlikuXml()
+        {
+            var k = new CLKontrahent
+            {
+                Nazwa = "Firma " + znacznik, Skrot = znacznik, Nip = "5260250274", Kod = "90-001", Miejscowosc = "Łódź",
+                Ulica_nr = "Piotrkowska 1", Wojewodztwo = "łódzkie", Panstwo = "Polska", Termin_platnosci = 14,
+                Rabaty = new System.Collections.Generic.Dictionary<int, CLRabat>()
+            };
+            Assert.Equal('s', k.ZapiszKontrahenta(out int id));
+
+            Okna.NaWatkuSTA(() =>
+            {
+                string tekst = null;
+                using (Okna.Zamknij(DialogResult.OK, f => tekst = f.Text))
+                    new SelroTro.ObiektyDanych.Aktyw.CLEksportComarchOPTIMA().EksportOptima(DateTime.Today.AddDays(-1), DateTime.Today, true, false, false, false, "ZRD" + znacznik, "DOK");
+            });
+
+            Assert.False(File.Exists(Path.Combine(katalog, "Eksport_HS.xml")));
+            XDocument xml = XDocument.Load(Path.Combine(katalog, "Eksport_K.xml"));
+            Assert.Equal("ZRD" + znacznik, xml.Descendants("BAZA_ZRD_ID").First().Value);
+            XElement kontrahent = xml.Descendants("KONTRAHENT").Single(x => x.Element("AKRONIM").Value == znacznik);
+            Assert.Equal(new[] { id.ToString(), "N", "14", "POL", id.ToString() },
+                new[] { "ID_ZRODLA", "NIEAKTYWNY", "MAX_ZWLOKA", "KRAJ_ISO", "FORMA_PLATNOSCI_ID" }.Select(n => kontrahent.Element(n).Value));
+            XElement adres = kontrahent.Elements("ADRESY").Single();
+            Assert.Equal(new[] { "Polska", "łódzkie", "90-001", "Łódź", "Piotrkowska 1", "POL", "5260250274" },
+                new[] { "KRAJ", "WOJEWODZTWO", "KOD_POCZTOWY", "MIASTO", "ULICA", "NIP_KRAJ", "NIP" }.Select(n => adres.Element(n).Value));
+        }
+    }
+}
