@@ -201,13 +201,7 @@ namespace SelroTro.Tests
         [Fact]
         public void Aktyw_KontrahenciZapisaniPrzezCLKontrahent_WPlikuXml()
         {
-            var k = new CLKontrahent
-            {
-                Nazwa = "Firma " + znacznik, Skrot = znacznik, Nip = "5260250274", Kod = "90-001", Miejscowosc = "Łódź",
-                Ulica_nr = "Piotrkowska 1", Wojewodztwo = "łódzkie", Panstwo = "Polska", Termin_platnosci = 14,
-                Rabaty = new System.Collections.Generic.Dictionary<int, CLRabat>()
-            };
-            Assert.Equal('s', k.ZapiszKontrahenta(out int id));
+            int id = ZapiszKontrahenta();
 
             Okna.NaWatkuSTA(() =>
             {
@@ -225,6 +219,46 @@ namespace SelroTro.Tests
             XElement adres = kontrahent.Elements("ADRESY").Single();
             Assert.Equal(new[] { "Polska", "łódzkie", "90-001", "Łódź", "Piotrkowska 1", "POL", "5260250274" },
                 new[] { "KRAJ", "WOJEWODZTWO", "KOD_POCZTOWY", "MIASTO", "ULICA", "NIP_KRAJ", "NIP" }.Select(n => adres.Element(n).Value));
+        }
+
+        private int ZapiszKontrahenta()
+        {
+            var k = new CLKontrahent
+            {
+                Nazwa = "Firma " + znacznik, Skrot = znacznik, Nip = "5260250274", Kod = "90-001", Miejscowosc = "Łódź",
+                Ulica_nr = "Piotrkowska 1", Wojewodztwo = "łódzkie", Panstwo = "Polska", Termin_platnosci = 14,
+                Rabaty = new System.Collections.Generic.Dictionary<int, CLRabat>()
+            };
+            Assert.Equal('s', k.ZapiszKontrahenta(out int id));
+            return id;
+        }
+
+        [Fact]
+        public void OptimaV3_KontrahenciWJednymPlikuIWPlikuZbioru()
+        {
+            int id = ZapiszKontrahenta();
+            string wyniki = Path.Combine(katalog, "IMPORT_EKSPORT_COMARCH", "WYNIKI_IMPORTU_EKSPORTU");
+            foreach (bool jedenPlik in new[] { true, false })
+            {
+                Okna.NaWatkuSTA(() =>
+                {
+                    using (Okna.Zamknij(DialogResult.OK))
+                        new CLEksportComarchOPTIMAV3().EksportOptima(DateTime.Today.AddDays(-1), DateTime.Today, true, false, false, false, false, false, jedenPlik, "ZRD" + znacznik, "DOK", false);
+                });
+                string plik = Path.Combine(wyniki, jedenPlik ? "Optima.xml" : "XML_KONTRAHENCI_output.xml");
+                XDocument xml = XDocument.Load(plik);
+                Assert.Equal("KOLEKCJE_LISTA", xml.Root.Name.LocalName);
+                XElement lista = xml.Descendants("XML_KONTRAHENCI_LISTA").Single();
+                Assert.Equal("ZRD" + znacznik, lista.Element("BAZA_ZRD_ID").Value);
+                XElement kontrahent = lista.Descendants("KONTRAHENT").Single(x => x.Element("AKRONIM").Value == znacznik);
+                Assert.Equal(id.ToString(), kontrahent.Element("ID_ZRODLA").Value);
+                Assert.Equal(new[] { "Łódź", "90-001", "Firma " + znacznik },
+                    new[] { "MIASTO", "KOD_POCZTOWY", "NAZWA1" }.Select(n => kontrahent.Element("ADRESY").Element("ADRES").Element(n).Value));
+                // The CSV of the set: a header of the chosen fields, then the contractor's line.
+                string[] csv = File.ReadAllLines(Path.Combine(katalog, "KONTRAHENCI.csv"), Encoding.Default);
+                Assert.StartsWith("\"ID_ZRODLA\";\"AKRONIM\";", csv[0]);
+                Assert.Contains(csv, l => l.StartsWith("\"" + id + "\";\"" + znacznik + "\";"));
+            }
         }
     }
 }

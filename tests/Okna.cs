@@ -30,14 +30,14 @@ namespace SelroTro.Tests
 
         /// <summary>
         /// A timer on the calling UI thread that hands the first open dialog of this thread (any
-        /// visible form but FmMain) to obsluz once; the dialog's modal loop runs the tick.
+        /// visible form but FmMain and the progress windows) to obsluz once; the dialog's modal loop runs the tick.
         /// </summary>
         public static System.Windows.Forms.Timer Obsluz(Action<Form> obsluz)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name != "FmMain" && !f.InvokeRequired);
+                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name != "FmMain" && !f.Name.StartsWith("FmProgress") && !f.InvokeRequired);
                 if (okno == null)
                     return;
                 timer.Stop();

@@ -324,9 +324,7 @@ namespace SelroTro.ObiektyDanych
             var strXml = ZbudujXmlJedenPlik(xmlNodeXmlKontrahenci.InnerXml, xmlNodeXmlRejestrVatSprzedaz.InnerXml, xmlNodeXmlRejestrVatZakup.InnerXml, xmlNodeXmlRaportyKb.InnerXml, xmlNodeDefinicjeDokumentow.InnerXml,
                 xmlWezelWaluty.InnerXml, xmlWezelFormyPlatnosci.InnerXml, xmlNodeXmlPlatnosci.InnerXml, xmlNodeXmlDokumentyInneRozchod.InnerXml, xmlNodeXmlKolekcjeBazowa.InnerXml);
             xDoc.LoadXml(strXml);
-            // Uses different letter case from the folder created in PrzygotujFoldery. On Windows
-            // the file system ignores case, so both refer to the same directory.
-            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\Wyniki_Importu_Eksportu\\";
+            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\WYNIKI_IMPORTU_EKSPORTU\\";
             docPath = Path.Combine(docPath, "Optima.xml");
             using (var outStream = new StreamWriter(docPath))
             {
@@ -351,7 +349,7 @@ namespace SelroTro.ObiektyDanych
             var xDoc = new XmlDocument();
             var strXml = ZbudujXmlPliku(xmlName, xmlNodeDefinicjeDokumentow.InnerXml, xmlNodeXmlKolekcjeBazowa.InnerXml);
             xDoc.LoadXml(strXml);
-            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\Wyniki_Importu_Eksportu\\";
+            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\WYNIKI_IMPORTU_EKSPORTU\\";
             docPath = Path.Combine(docPath, xmlName + "_output.xml");
             using (var outStream = new StreamWriter(docPath))
             {
