@@ -260,5 +260,23 @@ namespace SelroTro.Tests
                 Assert.Contains(csv, l => l.StartsWith("\"" + id + "\";\"" + znacznik + "\";"));
             }
         }
+
+        [Fact]
+        public void OptimaV2_KontrahenciWPakiecie()
+        {
+            int id = ZapiszKontrahenta();
+            Okna.NaWatkuSTA(() =>
+            {
+                using (Okna.Zamknij(DialogResult.OK))
+                    new CLEksportComarchOPTIMA().EksportOptima(DateTime.Today.AddDays(-1), DateTime.Today, true, false, false, false, false, false, true, "ZRD" + znacznik, "DOK", false);
+            });
+            XDocument xml = XDocument.Load(Path.Combine(katalog, "XML", "Pakiet.xml"));
+            Assert.Equal("PAKIET", xml.Root.Name.LocalName);
+            XElement sekcja = xml.Root.Element("KH_KONTRAHENT");
+            Assert.Equal("ZRD" + znacznik, sekcja.Element("BAZA_ZRD_ID").Value);
+            XElement kontrahent = sekcja.Descendants("KONTRAHENT").Single(x => x.Element("AKRONIM").Value == znacznik);
+            Assert.Equal(new[] { id.ToString(), "Łódź" }, new[] { kontrahent.Element("ID_ZRODLA").Value, kontrahent.Descendants("MIASTO").First().Value });
+            Assert.Contains(File.ReadAllLines(Path.Combine(katalog, "KONTRAHENCI.csv"), Encoding.Default), l => l.StartsWith("\"" + id + "\";\"" + znacznik + "\";"));
+        }
     }
 }

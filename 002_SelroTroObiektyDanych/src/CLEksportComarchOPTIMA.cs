@@ -342,6 +342,8 @@ namespace SelroTro.ObiektyDanych
 				foreach (string filePath in filePaths)
 					File.Delete(filePath);
 				}
+			// The XML files are written here.
+			Directory.CreateDirectory(sciezka + @"XML");
 			fmProgress.Krok();
             }
 

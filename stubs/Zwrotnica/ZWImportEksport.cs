@@ -56,11 +56,12 @@ namespace SelroTro.Zwrotnica
                     string limit = k.IsNull("MAX_KWOTA_NIESPLACONA") ? "0" : ((decimal)k["MAX_KWOTA_NIESPLACONA"]).ToString(CultureInfo.CurrentCulture);
                     bool aktywny = k["AKTYWNY"].ToString() != "NIE";
                     bool blokada = !k.IsNull("RODZAJ_BLOKADY") && k["RODZAJ_BLOKADY"].ToString() != string.Empty;
+                    string priorytet = k["PRIORYTET"].ToString() == string.Empty ? "0" : k["PRIORYTET"].ToString();
                     string blokadaSprzedazy = k.IsNull("BLOKADA_SPRZEDAZY") ? "NIE" : k["BLOKADA_SPRZEDAZY"].ToString();
                     wynik.Rows.Add(k["KONTR_ID"], k["SKROT"], k["UWAGI"], aktywny ? "Otwarty" : "Zamkniety", forma, termin, limit,
                         k["KONTR_ID"], k["SKROT"], k["UWAGI"], blokada.ToString(), k["TYP_KONTRAHENTA"], string.Empty, false.ToString(), aktywny.ToString(),
                         forma, nrSposobu, termin, limit, blokadaSprzedazy,
-                        k["KONTR_ID"], k["SKROT"], k["UWAGI"], k["PRIORYTET"], k["TYP_KONTRAHENTA"], k["PANSTWO"], aktywny ? "1" : "0", blokada ? "1" : "0",
+                        k["KONTR_ID"], k["SKROT"], k["UWAGI"], priorytet, k["TYP_KONTRAHENTA"], k["PANSTWO"], aktywny ? "1" : "0", blokada ? "1" : "0",
                         nrSposobu, forma, limit, blokadaSprzedazy);
                 }
             }
