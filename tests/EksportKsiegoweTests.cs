@@ -202,15 +202,17 @@ namespace SelroTro.Tests
         public void Aktyw_KontrahenciZapisaniPrzezCLKontrahent_WPlikuXml()
         {
             int id = ZapiszKontrahenta();
+            foreach (bool jedenPlik in new[] { false, true })
+                Okna.NaWatkuSTA(() =>
+                {
+                    using (Okna.Zamknij(DialogResult.OK))
+                        new SelroTro.ObiektyDanych.Aktyw.CLEksportComarchOPTIMA().EksportOptima(DateTime.Today.AddDays(-1), DateTime.Today, true, false, false, jedenPlik, "ZRD" + znacznik, "DOK");
+                });
 
-            Okna.NaWatkuSTA(() =>
-            {
-                string tekst = null;
-                using (Okna.Zamknij(DialogResult.OK, f => tekst = f.Text))
-                    new SelroTro.ObiektyDanych.Aktyw.CLEksportComarchOPTIMA().EksportOptima(DateTime.Today.AddDays(-1), DateTime.Today, true, false, false, false, "ZRD" + znacznik, "DOK");
-            });
-
+            // Registers not chosen: no register file; in one file the (empty) register sections come along.
             Assert.False(File.Exists(Path.Combine(katalog, "Eksport_HS.xml")));
+            Assert.Equal(XDocument.Load(Path.Combine(katalog, "Eksport_K.xml")).Descendants("KONTRAHENT").Count(),
+                XDocument.Load(Path.Combine(katalog, "Eksport_KH.xml")).Root.Element("KONTRAHENCI").Elements("KONTRAHENT").Count());
             XDocument xml = XDocument.Load(Path.Combine(katalog, "Eksport_K.xml"));
             Assert.Equal("ZRD" + znacznik, xml.Descendants("BAZA_ZRD_ID").First().Value);
             XElement kontrahent = xml.Descendants("KONTRAHENT").Single(x => x.Element("AKRONIM").Value == znacznik);
