@@ -9,6 +9,7 @@ using SelroTro.ObiektyDanych;
 using SelroTro.ObiektyDanych.EksportComarchOptima;
 using SelroTro.ObiektyDanych.EksportComarchOptima.CDN;
 using SelroTro.Ogolne;
+using SelroTro.Zwrotnica;
 using Xunit;
 
 namespace SelroTro.Tests
@@ -239,6 +240,9 @@ namespace SelroTro.Tests
         public void OptimaV3_KontrahenciWJednymPlikuIWPlikuZbioru()
         {
             int id = ZapiszKontrahenta();
+            // A sales-invoice numbering "<symbol>/5/RR4": the symbol, then number, year and month tokens in their order.
+            string symbol = string.Concat(Guid.NewGuid().ToString("N").Take(6).Select(c => (char)('A' + Convert.ToInt32(c.ToString(), 16))));
+            ZWDokument.DodajNumeracje(900, 'P', symbol + "/5/RR4", "R");
             string wyniki = Path.Combine(katalog, "IMPORT_EKSPORT_COMARCH", "WYNIKI_IMPORTU_EKSPORTU");
             foreach (bool jedenPlik in new[] { true, false })
             {
@@ -261,6 +265,10 @@ namespace SelroTro.Tests
                 Assert.StartsWith("\"ID_ZRODLA\";\"AKRONIM\";", csv[0]);
                 Assert.Contains(csv, l => l.StartsWith("\"" + id + "\";\"" + znacznik + "\";"));
             }
+            XElement definicja = XDocument.Load(Path.Combine(wyniki, "DEFINICJE_DOKUMENTOW_output.xml")).Descendants("DEFINICJA_DOKUMENTU")
+                .Single(d => d.Element("SYMBOL").Value == symbol);
+            Assert.Equal(new[] { "FVSprzedazy", CLOgolne.SlownikRodzDokumentow()['F'], "WEW003WEW04WEW02TEX52TEX52" },
+                new[] { "KLASA", "NAZWA", "NUMERACJA" }.Select(n => definicja.Element(n).Value));
         }
 
         [Fact]
