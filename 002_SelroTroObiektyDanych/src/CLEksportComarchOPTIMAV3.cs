@@ -11,6 +11,7 @@ using SelroTro.Ogolne;
 using SelroTro.ObiektyDanych.EksportComarchOptima;
 using SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje;
 using SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly;
+using SelroTro.ObiektyDanych.Aktyw;
 
 namespace SelroTro.ObiektyDanych
 {
@@ -323,9 +324,7 @@ namespace SelroTro.ObiektyDanych
             var strXml = ZbudujXmlJedenPlik(xmlNodeXmlKontrahenci.InnerXml, xmlNodeXmlRejestrVatSprzedaz.InnerXml, xmlNodeXmlRejestrVatZakup.InnerXml, xmlNodeXmlRaportyKb.InnerXml, xmlNodeDefinicjeDokumentow.InnerXml,
                 xmlWezelWaluty.InnerXml, xmlWezelFormyPlatnosci.InnerXml, xmlNodeXmlPlatnosci.InnerXml, xmlNodeXmlDokumentyInneRozchod.InnerXml, xmlNodeXmlKolekcjeBazowa.InnerXml);
             xDoc.LoadXml(strXml);
-            // Uses different letter case from the folder created in PrzygotujFoldery. On Windows
-            // the file system ignores case, so both refer to the same directory.
-            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\Wyniki_Importu_Eksportu\\";
+            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\WYNIKI_IMPORTU_EKSPORTU\\";
             docPath = Path.Combine(docPath, "Optima.xml");
             using (var outStream = new StreamWriter(docPath))
             {
@@ -350,7 +349,7 @@ namespace SelroTro.ObiektyDanych
             var xDoc = new XmlDocument();
             var strXml = ZbudujXmlPliku(xmlName, xmlNodeDefinicjeDokumentow.InnerXml, xmlNodeXmlKolekcjeBazowa.InnerXml);
             xDoc.LoadXml(strXml);
-            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\Wyniki_Importu_Eksportu\\";
+            var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\WYNIKI_IMPORTU_EKSPORTU\\";
             docPath = Path.Combine(docPath, xmlName + "_output.xml");
             using (var outStream = new StreamWriter(docPath))
             {
@@ -379,9 +378,8 @@ namespace SelroTro.ObiektyDanych
             return xmlPartSb.ToString();
         }
         /// <summary>
-        /// Opening and closing tags can differ in case. For example, "KOLEKCJE" and "Optima" give
-        /// &lt;KOLEKCJE_LISTA&gt; … &lt;/OPTIMA_LISTA&gt;. That output is well-formed only when
-        /// both names are equal once converted to upper case.
+        /// Opening and closing tags can differ in case; the output is well-formed only when both
+        /// names are equal once converted to upper case.
         /// </summary>
         private string ZbudujListe(string typeExport, string typeExport2, string[] innerXml)
         {
@@ -409,7 +407,7 @@ namespace SelroTro.ObiektyDanych
             var dokumentyInneRozchod = _czyDokumentyInneRozchod ? ZbudujListe("DOKUMENTY_INNE_ROZCHOD", new[] { xmlKolekcjeBazowa, xmlDokumentyInneRozchod }) : string.Empty;
             // Currencies are placed before document definitions here. Unselected sets add empty
             // strings, so their wrapper elements are left out entirely.
-            var innerParts = ZbudujListe("KOLEKCJE", "Optima", new[] { walutyLista, definicjeDokumentow, formyPlatnosci, kontrahenci, rejestrVatSprzedaz, rejestrVatZakup, raportyKb, platnosci, dokumentyInneRozchod });
+            var innerParts = ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { walutyLista, definicjeDokumentow, formyPlatnosci, kontrahenci, rejestrVatSprzedaz, rejestrVatZakup, raportyKb, platnosci, dokumentyInneRozchod });
             return innerParts;
         }
 
@@ -417,7 +415,7 @@ namespace SelroTro.ObiektyDanych
         {
             // In the single-list form, the base node content comes after the list items.
             var innerParts = ZbudujListe(export, new[] { xmlPart, xmlKolekcjeBazowa });
-            var xmlExportuOptima = ZbudujListe("KOLEKCJE", "Optima", new[] { innerParts });
+            var xmlExportuOptima = ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { innerParts });
             return xmlExportuOptima;
         }
     }

@@ -476,5 +476,47 @@ namespace SelroTro.Zwrotnica
                 Wydruki.Rows.Add(dok_id, rodzaj, uzyt_id, nazwa_komputera, rodzaj_wydruku, druk_pdf, DateTime.Now);
             }
         }
+
+        // Export members (Optima, CDN Klasyka, RAKS). Document lines and source data: the store has no
+        // tables for them yet.
+
+        private static DataTable Numeracje
+        {
+            get { return MagazynDanych.Tabela("NUMERACJE_DOKUMENTOW", "Id_rejestruNumeracji:int", "RodzajDokumentu", "Format", "ZerowanieNumeracji"); }
+        }
+
+        /// <summary>
+        /// Fill-in (no caller writes numbering): the number format of a kind of document in a
+        /// numbering register, e.g. "FV/{n}/{rrrr}".
+        /// </summary>
+        internal static void DodajNumeracje(int rejnum_id, char rodzaj, string format, string zerowanie)
+        {
+            lock (MagazynDanych.Blokada)
+                Numeracje.Rows.Add(rejnum_id, rodzaj.ToString(), format, zerowanie);
+        }
+
+        /// <summary>
+        /// Every numbering register row, under the column names of the v3 export and of the v2 one
+        /// (Rejnum_id, EdRej, EdShort, Zerowanie).
+        /// </summary>
+        public DataTable ZwrocNumeracjeDokumenty()
+        {
+            DataTable wynik = MagazynDanych.Wybierz(Numeracje, r => true);
+            wynik.Columns.Add("Rejnum_id", typeof(int), "Id_rejestruNumeracji");
+            wynik.Columns.Add("EdRej", typeof(string), "RodzajDokumentu");
+            wynik.Columns.Add("EdShort", typeof(string), "Format");
+            wynik.Columns.Add("Zerowanie", typeof(string), "ZerowanieNumeracji");
+            return wynik;
+        }
+
+        public DataTable ZaladujPozycjeDokumentu(int dok_id, string rodzaj, string tryb)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string[] ZwrocDaneZrodloweDokumentuZD(int dok_id)
+        {
+            throw new NotImplementedException();
+        }
     }
 }
