@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using SelroTro.Ogolne;
@@ -14,39 +12,19 @@ namespace SelroTro.Tests
     /// </summary>
     public class ApiClientTests : IDisposable
     {
-        private readonly HttpListener _serwer = new HttpListener();
-        private string _sciezka, _autoryzacja;
+        private readonly SerwerHttp _serwer = new SerwerHttp();
 
         public ApiClientTests()
         {
-            var wolny = new TcpListener(IPAddress.Loopback, 0);
-            wolny.Start();
-            int port = ((IPEndPoint)wolny.LocalEndpoint).Port;
-            wolny.Stop();
-            CLOgolne.PelledorAdres1 = "http://127.0.0.1:" + port + "/";
+            CLOgolne.PelledorAdres1 = _serwer.Adres;
             CLOgolne.PelledorHaslo = "klucz-testowy";
-            _serwer.Prefixes.Add(CLOgolne.PelledorAdres1);
-            _serwer.Start();
-            Task.Run(() =>
-            {
-                while (_serwer.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = _serwer.GetContext(); } catch { return; }
-                    _sciezka = ctx.Request.Url.AbsolutePath;
-                    _autoryzacja = ctx.Request.Headers["Authorization"];
-                    string nip = _sciezka.Substring(_sciezka.LastIndexOf('/') + 1);
-                    ctx.Response.StatusCode = nip == "0000000000" ? 404 : 200;
-                    byte[] tresc = Encoding.UTF8.GetBytes(nip == "1111111111" ? "null" : "{\"Nazwa\":\"Firma\",\"Nip\":\"" + nip + "\"}");
-                    ctx.Response.OutputStream.Write(tresc, 0, tresc.Length);
-                    ctx.Response.Close();
-                }
-            });
+            _serwer.Pliki["/firm/GetFirmBirByNip/5260250995"] = Encoding.UTF8.GetBytes("{\"Nazwa\":\"Firma\",\"Nip\":\"5260250995\"}");
+            _serwer.Pliki["/firm/GetFirmBirByNip/1111111111"] = Encoding.UTF8.GetBytes("null");
         }
 
         public void Dispose()
         {
-            _serwer.Close();
+            _serwer.Dispose();
             CLOgolne.PelledorAdres1 = null;
             CLOgolne.PelledorHaslo = null;
         }
@@ -61,8 +39,8 @@ namespace SelroTro.Tests
 
             Assert.Null(blad);
             Assert.NotNull(firma);
-            Assert.Equal("/firm/GetFirmBirByNip/5260250995", _sciezka);
-            Assert.Equal("klucz-testowy", _autoryzacja);
+            Assert.Equal("/firm/GetFirmBirByNip/5260250995", _serwer.OstatniaSciezka);
+            Assert.Equal("klucz-testowy", _serwer.OstatniaAutoryzacja);
         }
 
         [Theory]

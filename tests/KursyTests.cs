@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Text;
+using SelroTro.Ogolne;
 using SelroTro.ObiektyDanych;
 using SelroTro.Zwrotnica;
 using Xunit;
@@ -42,19 +44,34 @@ namespace SelroTro.Tests
         }
 
         [Fact]
-        public void KursyNbpZTabeliNbp_WedlugSymboluWaluty()
+        public void KursyNbp_PobraneZWykazuITabeliNbp_ZapisaneWedlugSymboluWaluty()
         {
             int waluta = NowaWaluta();
-            var ds = new DataSet();
-            ds.Tables.Add("tabela_kursow").Columns.AddRange(new[] { new DataColumn("numer_tabeli"), new DataColumn("data_notowania") });
-            ds.Tables.Add("pozycja").Columns.AddRange(new[] { new DataColumn("kod_waluty"), new DataColumn("kurs_sredni"), new DataColumn("przelicznik") });
-            ds.Tables[0].Rows.Add("029/A/NBP/" + waluta, "1993-02-10");
-            ds.Tables[1].Rows.Add(Waluty.ZwrocNazwyWalut()[waluta], "4,1234", "100");
-            var kursy = new CLKursy();
-            kursy.ZapiszKursyNbp(ds);
-            var nbp = new KursNBP(new DateTime(1993, 2, 10));
-            kursy.UsunTabKursow(nbp.TabelaId);
-            Assert.Equal(new object[] { "029/A/NBP/" + waluta, 0.041234m }, new object[] { nbp.TabelaNumer, nbp.SlownikKursyNBP[waluta] });
+            string adres = CLOgolne.AdresKursowNBP;
+            using (var serwer = new SerwerHttp())
+            {
+                try
+                {
+                    CLOgolne.AdresKursowNBP = serwer.Adres + "kursy/xml/";
+                    // The list names files by kind letter, number and date; only the 'a' table of the day is taken.
+                    serwer.Pliki["/kursy/xml/dir_A.txt"] = Encoding.ASCII.GetBytes("a028z930209\r\nc029z930210\r\na029z930210\r\n");
+                    serwer.Pliki["/kursy/xml/a029z930210.xml"] = Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><tabela_kursow typ=\"A\"><numer_tabeli>029/A/NBP/" + waluta
+                        + "</numer_tabeli><data_notowania>1993-02-10</data_notowania><data_publikacji>1993-02-10</data_publikacji><pozycja><nazwa_waluty>w</nazwa_waluty>"
+                        + "<przelicznik>100</przelicznik><kod_waluty>" + Waluty.ZwrocNazwyWalut()[waluta] + "</kod_waluty><kurs_sredni>4,1234</kurs_sredni></pozycja></tabela_kursow>");
+                    var kursy = new CLKursy();
+                    Assert.Equal(0, kursy.PobierzKursyNBP(new DateTime(1993, 2, 11)).Tables.Count);
+
+                    kursy.ZapiszKursyNbp(kursy.PobierzKursyNBP(new DateTime(1993, 2, 10, 15, 30, 0)));
+                    var nbp = new KursNBP(new DateTime(1993, 2, 10));
+                    kursy.UsunTabKursow(nbp.TabelaId);
+                    Assert.Equal(new object[] { "029/A/NBP/" + waluta, 0.041234m }, new object[] { nbp.TabelaNumer, nbp.SlownikKursyNBP[waluta] });
+                    Assert.Equal("/kursy/xml/a029z930210.xml", serwer.OstatniaSciezka);
+                }
+                finally
+                {
+                    CLOgolne.AdresKursowNBP = adres;
+                }
+            }
         }
 
         [Fact]

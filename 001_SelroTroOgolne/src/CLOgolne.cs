@@ -911,6 +911,12 @@ namespace SelroTro.Ogolne
         public static string AdresSwPdf
         { get; set; }
 
+        /// <summary>
+        /// Adres katalogu tabel kursów NBP (z ukośnikiem na końcu)
+        /// </summary>
+        public static string AdresKursowNBP
+        { get; set; } = "https://www.nbp.pl/kursy/xml/";
+
         #region TDShop
 
         public static string TDShopFtpServer

@@ -48,7 +48,7 @@ namespace SelroTro.ObiektyDanych
         public DataSet PobierzKursyNBP( DateTime data )
         {
             WebClient wc = new WebClient();
-            string url = "https://www.nbp.pl/kursy/xml/";
+            string url = CLOgolne.AdresKursowNBP;
             Stream sr = wc.OpenRead( url + "dir_A.txt" );
             StreamReader reader = new StreamReader( sr );
             string NazwaPliku;
