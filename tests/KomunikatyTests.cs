@@ -92,7 +92,7 @@ namespace SelroTro.Tests
 
                     string wybrany = Path.Combine(katalog, "raport.csv");
                     string zapis;
-                    using (Okna.Obsluz(f => WpiszNazweIZatwierdz(f, wybrany)))
+                    using (Okna.Obsluz(f => Okna.WpiszPlik(f, wybrany)))
                         zapis = komunikaty.GetFullPathToSaveFile("Pliki CSV (*.csv)|*.csv");
                     Assert.Equal(wybrany, zapis);
 
@@ -142,25 +142,6 @@ namespace SelroTro.Tests
                 Thread.Sleep(100);
             }
             return null;
-        }
-
-        /// <summary>
-        /// Types the path into the dialog's name box and presses its accept button.
-        /// </summary>
-        private static void WpiszNazweIZatwierdz(Form okno, string sciezka)
-        {
-            Wszystkie(okno).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = sciezka;
-            ((Button)okno.AcceptButton).PerformClick();
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Wszystkie(Control c)
-        {
-            foreach (Control d in c.Controls)
-            {
-                yield return d;
-                foreach (Control e in Wszystkie(d))
-                    yield return e;
-            }
         }
     }
 }

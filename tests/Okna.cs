@@ -30,14 +30,15 @@ namespace SelroTro.Tests
 
         /// <summary>
         /// A timer on the calling UI thread that hands the first open dialog of this thread (any
-        /// visible form but FmMain) to obsluz once; the dialog's modal loop runs the tick.
+        /// visible form but FmMain and the progress windows) to obsluz once; the dialog's modal loop
+        /// runs the tick.
         /// </summary>
         public static System.Windows.Forms.Timer Obsluz(Action<Form> obsluz)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name != "FmMain" && !f.InvokeRequired);
+                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name != "FmMain" && !f.Name.StartsWith("FmProgress") && !f.InvokeRequired);
                 if (okno == null)
                     return;
                 timer.Stop();
@@ -45,6 +46,16 @@ namespace SelroTro.Tests
             };
             timer.Start();
             return timer;
+        }
+
+        /// <summary>
+        /// Answers Mono's Save/Open file dialog: types the path into its file-name box and presses
+        /// its accept button.
+        /// </summary>
+        public static void WpiszPlik(Form dialog, string sciezka)
+        {
+            dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = sciezka;
+            ((Button)dialog.AcceptButton).PerformClick();
         }
 
         public static System.Windows.Forms.Timer Zamknij(DialogResult wynik, Action<Form> podglad = null)

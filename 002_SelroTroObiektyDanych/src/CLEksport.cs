@@ -54,12 +54,12 @@ namespace SelroTro.ObiektyDanych
         public CLEksport()
         {
             this.filtry = new Dictionary<TypyPlikow, string>();
-            this.filtry.Add(TypyPlikow.WSZYSTKIE_PLIKI, info.ZwrocTekst(1474) + " *.*");
-            this.filtry.Add(TypyPlikow.TXT, info.ZwrocTekst(1650) + " *.txt");
-            this.filtry.Add(TypyPlikow.CSV, info.ZwrocTekst(1649) + " *.csv");
-            this.filtry.Add(TypyPlikow.XLS, string.Format(info.ZwrocTekst(1463), "Excel 2003") + " *.xls");
-            this.filtry.Add(TypyPlikow.XLSX, string.Format(info.ZwrocTekst(1463), "Excel 2007 i nowsze") + " *.xlsx");
-            this.filtry.Add(TypyPlikow.XML, info.ZwrocTekst(1605) + " *.xml");
+            this.filtry.Add(TypyPlikow.WSZYSTKIE_PLIKI, info.ZwrocTekst(1474) + "|*.*");
+            this.filtry.Add(TypyPlikow.TXT, info.ZwrocTekst(1650) + "|*.txt");
+            this.filtry.Add(TypyPlikow.CSV, info.ZwrocTekst(1649) + "|*.csv");
+            this.filtry.Add(TypyPlikow.XLS, string.Format(info.ZwrocTekst(1463), "Excel 2003") + "|*.xls");
+            this.filtry.Add(TypyPlikow.XLSX, string.Format(info.ZwrocTekst(1463), "Excel 2007 i nowsze") + "|*.xlsx");
+            this.filtry.Add(TypyPlikow.XML, info.ZwrocTekst(1605) + "|*.xml");
         }
 
         private static string UsunInvalidCharsZNazwyPliku(string input)
@@ -538,10 +538,10 @@ namespace SelroTro.ObiektyDanych
                 }
                 foreach (System.Data.DataTable dtTabela in dsStrona.Tables)
                 {
-                    // The table Prefix is compared with enum member names. A Prefix of NazwaTabeli
-                    // adds a title row and a header row, Naglowek adds only the header row, and
-                    // NazwaKolumn styles every string cell as a header.
-                    if (dtTabela.Prefix == TypDanychExport.NazwaTabeli.ToString())
+                    // The table Prefix is compared with enum member names. A Prefix of DANE_ZN
+                    // adds a title row and a header row, DANE_BN adds only the header row, and
+                    // NAGLOWEK styles every string cell as a header.
+                    if (dtTabela.Prefix == TypDanychExport.DANE_ZN.ToString())
                     {
                         sw.WriteLine("<tr>");
                         sw.Write("<td x:fmla=\": string\">");
@@ -549,7 +549,7 @@ namespace SelroTro.ObiektyDanych
                         sw.WriteLine("</td>");
                         sw.WriteLine("</tr>");
                     }
-                    if (dtTabela.Prefix == TypDanychExport.NazwaTabeli.ToString() || dtTabela.Prefix == TypDanychExport.Naglowek.ToString())
+                    if (dtTabela.Prefix == TypDanychExport.DANE_ZN.ToString() || dtTabela.Prefix == TypDanychExport.DANE_BN.ToString())
                     {
                         sw.WriteLine("<tr>");
                         foreach (System.Data.DataColumn dcKolumna in dtTabela.Columns)
@@ -604,7 +604,7 @@ namespace SelroTro.ObiektyDanych
                                     txt = txt.Trim(); // żeby nie było z tym problemów to nie ma otwierania tagów
                                     txt = txt.Replace('>', ']');
                                     txt = txt.Replace('<', '[');
-                                    if (dtTabela.Prefix == TypDanychExport.NazwaKolumn.ToString())
+                                    if (dtTabela.Prefix == TypDanychExport.NAGLOWEK.ToString())
                                         sw.Write("<td class=\"headline\">");
                                     else
                                         sw.Write("<td x:str>");
@@ -733,7 +733,7 @@ namespace SelroTro.ObiektyDanych
                     // a row. Otherwise RowNumber() is called on nothing.
                     int LastRow = worksheet.LastRowUsed().RowNumber();
                     IXLRange xlData;
-                    if (dtTabela.Prefix == TypDanychExport.NazwaTabeli.ToString())
+                    if (dtTabela.Prefix == TypDanychExport.DANE_ZN.ToString())
                     {
                         // Leaves one empty row between the previous content and the table title.
                         var ws = worksheet.Cell(LastRow + 2, 1);
@@ -741,10 +741,10 @@ namespace SelroTro.ObiektyDanych
                         ws.Style = Styl2;
                     }
                     LastRow = worksheet.LastRowUsed().RowNumber();
-                    if (dtTabela.Prefix == TypDanychExport.NazwaTabeli.ToString() || dtTabela.Prefix == TypDanychExport.Naglowek.ToString())
+                    if (dtTabela.Prefix == TypDanychExport.DANE_ZN.ToString() || dtTabela.Prefix == TypDanychExport.DANE_BN.ToString())
                     {
                         var wse = worksheet.Row(LastRow + 1);
-                        if (dtTabela.Prefix == TypDanychExport.Naglowek.ToString())
+                        if (dtTabela.Prefix == TypDanychExport.DANE_BN.ToString())
                             wse.InsertRowsAbove(1);
                         for (int intNagl = 0; intNagl < dtTabela.Columns.Count; intNagl++)
                         {
@@ -768,7 +768,7 @@ namespace SelroTro.ObiektyDanych
                     // Column widths are fitted only to the first few rows of this table, which
                     // keeps the cost low on large tables.
                     worksheet.Columns().AdjustToContents(LastRow, LastRow + 5);
-                    if (dtTabela.Prefix == TypDanychExport.NazwaKolumn.ToString() || dtTabela.Prefix == TypDanychExport.NaglowekPogrubiony.ToString())
+                    if (dtTabela.Prefix == TypDanychExport.NAGLOWEK.ToString() || dtTabela.Prefix == TypDanychExport.STOPKA.ToString())
                     {
                         // For these prefixes, the first data row is treated as a header. A row is
                         // inserted above the data range and the range is made bold.

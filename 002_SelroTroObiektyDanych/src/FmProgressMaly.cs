@@ -7,9 +7,10 @@ namespace SelroTro.ObiektyDanych
     /// </summary>
     public class FmProgressMaly : Form
     {
-        public FmProgressMaly()
+        /// <param name="kroki">Liczba kroków operacji (pasek przesuwa się bez przerwy)</param>
+        public FmProgressMaly(int kroki = 100)
         {
-            Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, Location = new System.Drawing.Point(12, 10), Size = new System.Drawing.Size(216, 20) });
+            Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, Maximum = kroki, Location = new System.Drawing.Point(12, 10), Size = new System.Drawing.Size(216, 20) });
             ClientSize = new System.Drawing.Size(240, 40);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.CenterScreen;
