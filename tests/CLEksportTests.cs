@@ -46,6 +46,9 @@ namespace SelroTro.Tests
         {
             var raport = new DataSet("Raport");
             raport.Tables.Add(Sprzedaz(TypDanychExport.DANE_ZN.ToString()));
+            DataTable bezTytulu = Sprzedaz(TypDanychExport.DANE_BN.ToString());
+            bezTytulu.TableName = "Zwroty";
+            raport.Tables.Add(bezTytulu);
             string xlsx = Path.Combine(katalog, "raport.xlsx"), pytanie = null;
             Okna.NaWatkuSTA(() =>
             {
@@ -60,7 +63,7 @@ namespace SelroTro.Tests
             using (var skoroszyt = new XLWorkbook(xlsx))
             {
                 IXLWorksheet arkusz = skoroszyt.Worksheet("Raport");
-                Assert.Equal(new[] { "Raport", "", "Sprzedaz", "Nazwa", "<A>", "B;C" }, Enumerable.Range(1, 6).Select(w => arkusz.Cell(w, 1).GetString()));
+                Assert.Equal(new[] { "Raport", "", "Sprzedaz", "Nazwa", "<A>", "B;C", "", "Nazwa", "<A>" }, Enumerable.Range(1, 9).Select(w => arkusz.Cell(w, 1).GetString()));
                 Assert.Equal(new[] { "Ilosc", "3", "1" }, Enumerable.Range(4, 3).Select(w => arkusz.Cell(w, 2).GetString()));
             }
 
