@@ -47,6 +47,16 @@ namespace SelroTro.Tests
             return timer;
         }
 
+        /// <summary>
+        /// Answers Mono's Save/Open file dialog: types the path into its file-name box and presses
+        /// its accept button.
+        /// </summary>
+        public static void WpiszPlik(Form dialog, string sciezka)
+        {
+            dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = sciezka;
+            ((Button)dialog.AcceptButton).PerformClick();
+        }
+
         public static System.Windows.Forms.Timer Zamknij(DialogResult wynik, Action<Form> podglad = null)
         {
             return Obsluz(f =>
