@@ -257,7 +257,7 @@ namespace SelroTro.Zwrotnica
             get { return MagazynDanych.Tabela("numery_dostawcow_online", "DostNumery_ID:int", "Fiks", "Cyvedor", "Pin", "isMain", "DostNumery_Nazwa", "Dos_ID:int", "login_ws", "haslo_ws", "numer"); }
         }
 
-        private static DataTable DostawcyOnline
+        internal static DataTable DostawcyOnline
         {
             get
             {
