@@ -188,7 +188,9 @@ namespace SelroTro.Zwrotnica
         {
             lock (MagazynDanych.Blokada)
             {
-                return MagazynDanych.Usun(PozycjeZwrotu, r => (int)r["poz_id"] == poz_id || (int)r["regen_id"] == poz_id && poz_id != 0) > 0;
+                // An item goes with its core.
+                DataRow p = PozycjeZwrotu.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["poz_id"] == poz_id);
+                return p != null && MagazynDanych.Usun(PozycjeZwrotu, r => (int)r["poz_id"] == poz_id || (int)r["poz_id"] == (int)p["regen_id"]) > 0;
             }
         }
 

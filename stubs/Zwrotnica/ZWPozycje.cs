@@ -51,14 +51,19 @@ namespace SelroTro.Zwrotnica
                     ZWMagazyn.RekordStanu((int)p["art_id"], (int)p["nr_magazynu"]);
                     DataRow s = ZWMagazyn.Stany.Select("art_id = " + p["art_id"] + " AND nr_magazynu = " + p["nr_magazynu"])[0];
                     // CLDaneMagazynowe(mag_id, nr, fifo, last, average, stock, reserved, WZ, min, max, location) in the reader's order.
-                    wynik.Rows.Add(p["poz_id"], p["art_id"], a["Prefiks"], a["Indeks"], a["Nazwa"], p["stawka_vat_nr"], a["Rodzaj"], DBNull.Value, a["Waluta_Zbytu"],
-                        a["Podstawowa_Cena_Zbytu"], a["Cena_Bazowa"], s["mag_id"], s["nr_magazynu"], s["cena_zakupu_fifo"], s["cena_zakupu_ostatnia"],
+                    wynik.Rows.Add(p["poz_id"], p["art_id"], a["Prefiks"], a["Indeks"], a["Nazwa"], p["stawka_vat_nr"], a["Rodzaj"], DBNull.Value, Zero(a["Waluta_Zbytu"]),
+                        Zero(a["Podstawowa_Cena_Zbytu"]), Zero(a["Cena_Bazowa"]), s["mag_id"], s["nr_magazynu"], s["cena_zakupu_fifo"], s["cena_zakupu_ostatnia"],
                         s["cena_zakupu_srednia"], s["stan_calkowity"], s["stan_rezerwacji"], s["stan_wz"], s["stan_min"], s["stan_max"], s["lokalizacja"],
                         p["ilosc"], p["ilosc_w_dostawie"], s["stan_calkowity"], p["cena_zakupu"], (int)p["regen_id"] == 0 ? (object)DBNull.Value : p["regen_id"],
                         p["cena_zbytu"], p["numer_pz"]);
                 }
                 return wynik;
             }
+        }
+
+        private static object Zero(object wartosc)
+        {
+            return wartosc == DBNull.Value ? 0 : wartosc;
         }
     }
 }
