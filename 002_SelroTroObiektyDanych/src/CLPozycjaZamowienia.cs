@@ -370,9 +370,9 @@ namespace SelroTro.ObiektyDanych
             {
                 polaczenie = DostOnLine.Numery.ZwrocGlowneNumery();
             }
-            // The numbers string must split on '|' into at least three parts, or indexing below
-            // throws IndexOutOfRangeException.
-            string[] polazczenie = polaczenie.Split('|');
+            // The numbers string must split on " / " (as CLDostOnLineNumery joins it) into at least
+            // three parts, or indexing below throws IndexOutOfRangeException.
+            string[] polazczenie = polaczenie.Split(new[] { " / " }, StringSplitOptions.None);
 
             // Either flag set to "NIE" selects the MP client; only when both are something else is
             // the PB client used.

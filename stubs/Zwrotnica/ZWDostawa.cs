@@ -240,10 +240,25 @@ namespace SelroTro.Zwrotnica
                 d["wartosc_fakt_dost"] = wartosc_fakt_dost; d["czy_ksiega"] = czy_ksiega.ToString(); d["stawka_vat_exp"] = stawka_vat_exp; d["komis"] = komis;
                 numer = (string)d["numer"];
                 int id = (int)d["dokdost_id"];
-                // Items come as "art_id|quantity|net price|VAT rate no.".
-                foreach (string[] p in pozycje.Select(x => x.Split('|')))
-                    if (UtworzPozycjeDostawy(int.Parse(p[0]), ZWArtykul.Liczba(p[1]), ZWArtykul.Liczba(p[1]), ZWArtykul.Liczba(p[2]), int.Parse(p[3]), uzyt_id, id, 0, 0m) == 0)
+                // Invoice lines come as "##net#VAT#rate no.#quantity#quantity#prefix#index#line id#core line id#0"; a
+                // line names its core by the core's line id.
+                Dictionary<string, int> linie = new Dictionary<string, int>();
+                Dictionary<int, string> rdzenie = new Dictionary<int, string>();
+                foreach (string[] p in pozycje.Select(x => x.Split('#')))
+                {
+                    DataRow a = ZWArtykul.Artykuly.Select("Prefiks_Indeks = '" + (p[7] + p[8]).Replace("'", "''") + "'").FirstOrDefault();
+                    int poz_id = a == null ? 0 : UtworzPozycjeDostawy((int)a["Art_Id"], ZWArtykul.Liczba(p[5]), ZWArtykul.Liczba(p[6]), ZWArtykul.Liczba(p[2]), int.Parse(p[4]), uzyt_id, id, 0, 0m);
+                    if (poz_id == 0)
+                    {
+                        SkasujDokumentDostawy(id, false, false, uzyt_id);
                         return 0;
+                    }
+                    linie[p[9]] = poz_id;
+                    rdzenie[poz_id] = p[10];
+                }
+                foreach (KeyValuePair<int, string> r in rdzenie)
+                    if (linie.ContainsKey(r.Value))
+                        Pozycja(r.Key)["regen_id"] = linie[r.Value];
                 return id;
             }
         }

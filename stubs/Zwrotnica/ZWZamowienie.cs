@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 namespace SelroTro.Zwrotnica
 {
@@ -25,7 +26,7 @@ namespace SelroTro.Zwrotnica
 
         public void AktualizujStatusPozycji(int poz_id, int art_id, int nr_magazynu, int status)
         {
-            throw new NotImplementedException();
+            ZmienPozycje(poz_id, "status", status);
         }
 
         public void AktualizujStatusZamowienia(int zam_id, int status, DateTime data)
@@ -39,12 +40,23 @@ namespace SelroTro.Zwrotnica
 
         public bool EdytujPozycjeZamowienia(int art_id, int nr_magazynu, int poz_id, int zam_id, decimal ilosc_zam, decimal ilosc_potw, int status_old, string uwagi)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                return ZmienPozycje(poz_id, "ilosc_zamawiana", ilosc_zam) && ZmienPozycje(poz_id, "ilosc_zamowiona", ilosc_potw) && ZmienPozycje(poz_id, "uwagi", uwagi);
+            }
         }
 
         public void EdytujZamowionePozycje(int poz_id, int art_id, int nr_magazynu, int zam_id, decimal cena_zakupu, decimal ilosc_zamowiona, decimal ilosc_zamawiana, int status_old, int ilosc_zamowiona_mp, string uwagi)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                if (ZmienPozycje(poz_id, "cena_zakupu", cena_zakupu) && ZmienPozycje(poz_id, "ilosc_zamowiona", ilosc_zamowiona))
+                {
+                    ZmienPozycje(poz_id, "ilosc_zamawiana", ilosc_zamawiana);
+                    ZmienPozycje(poz_id, "ilosc_zamowiona_mp", (decimal)ilosc_zamowiona_mp);
+                    ZmienPozycje(poz_id, "uwagi", uwagi);
+                }
+            }
         }
 
         public void OdblokujZamowienieDoEdycji(int zam_id, int uzyt_id, bool wszystkie)
@@ -90,12 +102,36 @@ namespace SelroTro.Zwrotnica
 
         public bool UsunNiezrealizowanaCzescZamownienia(int zam_id, bool czy_nowe_zam, int magazyn_glowny, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow zam = Zamowienia.Select("zam_id = " + zam_id).FirstOrDefault();
+                if (zam == null)
+                    return false;
+                // What was not ordered goes; an ordered line keeps what the supplier took. With
+                // czy_nowe_zam the rest goes to a new unsent order for the same supplier.
+                int nowe_id = 0;
+                foreach (DataRow p in PozycjeZam.Select("zam_id = " + zam_id))
+                {
+                    decimal reszta = (int)p["status"] == 0 ? (decimal)p["ilosc_zamawiana"] - (decimal)p["ilosc_zamowiona"] : (decimal)p["ilosc_zamawiana"];
+                    if (reszta > 0 && czy_nowe_zam)
+                    {
+                        string numer = null;
+                        if (nowe_id == 0)
+                            nowe_id = ZapiszZamowienie((int)zam["dostawca_id"], DateTime.Now, uzyt_id, Guid.NewGuid().ToString(), 0, (bool)zam["specjalne"], (int)zam["kontr_id_zam"], ref numer);
+                        ZapiszPozycjeZamowienia((int)p["art_id"], (int)p["nr_magazynu"], nowe_id, reszta, (decimal)p["cena"], 1, (string)p["zrodlo"], uzyt_id, (string)p["uwagi"], (int)p["uzyt_id_rzo"]);
+                    }
+                    if ((int)p["status"] == 0)
+                        p["ilosc_zamawiana"] = p["ilosc_zamowiona"];
+                    else
+                        PozycjeZam.Rows.Remove(p);
+                }
+                return true;
+            }
         }
 
         public bool UsunPozycjeZamowienia(int art_id, int nr_magazynu, int poz_id, int zam_id, decimal ilosc_zamawiana, decimal cena)
         {
-            throw new NotImplementedException();
+            return MagazynDanych.Usun(PozycjeZam, r => (int)r["poz_id"] == poz_id && (int)r["zam_id"] == zam_id) > 0;
         }
 
         public bool UsunZamowienie(int zam_id, int magazyn_glowny)
@@ -105,6 +141,7 @@ namespace SelroTro.Zwrotnica
                 DataRow[] wiersze = Zamowienia.Select("zam_id = " + zam_id);
                 foreach (DataRow wiersz in wiersze)
                     Zamowienia.Rows.Remove(wiersz);
+                MagazynDanych.Usun(PozycjeZam, r => (int)r["zam_id"] == zam_id);
                 return wiersze.Length > 0;
             }
         }
@@ -177,7 +214,14 @@ namespace SelroTro.Zwrotnica
 
         public bool ZapiszPozycjeZamowienia(int art_id, int nr_magazynu, int zam_id, decimal ilosc_zamawiana, decimal cena, int status, string zrodlo, int uzyt_id, string uwagi, int uzyt_id_rzo)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                if (Zamowienia.Select("zam_id = " + zam_id).Length == 0 || ZWArtykul.Artykuly.Select("Art_Id = " + art_id).Length == 0)
+                    return false;
+                PozycjeZam.Rows.Add(MagazynDanych.NastepnyId(PozycjeZam.TableName), zam_id, art_id, nr_magazynu, ilosc_zamawiana, cena, 0m, 0m, 0m, 0m,
+                    status, zrodlo ?? string.Empty, uzyt_id, uwagi ?? string.Empty, uzyt_id_rzo, 0);
+                return true;
+            }
         }
 
         public bool ZapiszUwagiZamowienia(int zam_id, string uwagi)
@@ -192,39 +236,58 @@ namespace SelroTro.Zwrotnica
                 int zam_id = MagazynDanych.NastepnyId(Zamowienia.TableName);
                 if (string.IsNullOrEmpty(numer))
                     numer = MagazynDanych.NastepnyId("numery_zamowien").ToString();
-                Zamowienia.Rows.Add(zam_id, numer, dostawca_id, data_utworzenia, uzyt_id, guid, status, zamowienie_specjalne, kontr_id_zam, 0, string.Empty, data_utworzenia);
+                // The order belongs to the branch the client works in.
+                Zamowienia.Rows.Add(zam_id, numer, dostawca_id, data_utworzenia, uzyt_id, guid, status, zamowienie_specjalne, kontr_id_zam, 0, string.Empty, data_utworzenia, Ogolne.CLOgolne.AktualnieWybranaFilia);
                 return zam_id;
             }
         }
 
         public void ZapiszZastepnikArtykulNaPozycji(int art_id, int poz_id)
         {
-            throw new NotImplementedException();
+            ZmienPozycje(poz_id, "zast_art_id", art_id);
         }
 
         public DataTable ZwrocDaneDostawcyOnline(int dost_id, int filia_id)
         {
-            return MagazynDanych.Wybierz(DostawcyOnline, w => (int)w["AktNaz_aktyw_id"] == dost_id && (int)w["filia_id"] == filia_id);
+            return ZFlagamiDostawcy(MagazynDanych.Wybierz(DostawcyOnline, w => (int)w["AktNaz_aktyw_id"] == dost_id && (int)w["filia_id"] == filia_id));
         }
 
         public DataTable ZwrocDostawceMPF(int filia_id)
         {
-            throw new NotImplementedException();
+            return DostawcyMPF(w => (int)w["filia_id"] == filia_id);
         }
 
         public DataTable ZwrocDostawceMPFGlownaFilia()
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                int[] glowne = UserService.Filie().Rows.Cast<DataRow>().Where(f => f["centrala"] as string == "T" || f["centrala"] as string == "TAK").Select(f => (int)f["filia_id"]).ToArray();
+                return DostawcyMPF(w => glowne.Contains((int)w["filia_id"]));
+            }
         }
 
         public DataTable ZwrocListeOczekujacychDoZamowienia()
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                // Lines not yet ordered, of orders not yet sent.
+                int[] niewyslane = Zamowienia.Select("status = 0").Select(z => (int)z["zam_id"]).ToArray();
+                return Pozycje(p => (int)p["status"] == 1 && niewyslane.Contains((int)p["zam_id"]));
+            }
         }
 
         public string[] ZwrocListeZamowien(char status, bool specjalne, object id_od_ktorego_zaczac, bool kierunek_sort_gora, string kolumna_sort, int wskaznik_od, int wskaznik_do, int zam_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                // Orders of that realisation status (' ' = any) and kind, or the one order zam_id,
+                // numbered in zam_id order (descending unless kierunek_sort_gora); the page is
+                // rows wskaznik_od..wskaznik_do.
+                IEnumerable<DataRow> zamowienia = Zamowienia.Rows.Cast<DataRow>().Where(z => zam_id > 0 ? (int)z["zam_id"] == zam_id
+                    : (bool)z["specjalne"] == specjalne && (status == ' ' || StatusRealizacji((int)z["zam_id"]) == status));
+                zamowienia = kierunek_sort_gora ? zamowienia.OrderBy(z => (int)z["zam_id"]) : zamowienia.OrderByDescending(z => (int)z["zam_id"]);
+                return zamowienia.Select((z, i) => Rekord(z, i + 1)).Where((r, i) => i + 1 >= wskaznik_od && i + 1 <= wskaznik_do).ToArray();
+            }
         }
 
         public DataTable ZwrocNumeryDostawcyOnline(int dos_id)
@@ -234,17 +297,21 @@ namespace SelroTro.Zwrotnica
 
         public DataTable ZwrocPozycjeZamowienia(int zam_id)
         {
-            throw new NotImplementedException();
+            return Pozycje(p => (int)p["zam_id"] == zam_id);
         }
 
         public string[] ZwrocZamowienie(int zam_id, string guid)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow z = Zamowienia.Select("zam_id = " + zam_id).FirstOrDefault();
+                return z == null ? null : Rekord(z, 1).Split('|');
+            }
         }
 
         private static DataTable Zamowienia
         {
-            get { return MagazynDanych.Tabela("zamowienia", "zam_id:int", "numer", "dostawca_id:int", "data_utworzenia:DateTime", "uzyt_id:int", "guid", "status:int", "specjalne:bool", "kontr_id_zam:int", "dostnumery_id:int", "uwagi", "data_statusu:DateTime"); }
+            get { return MagazynDanych.Tabela("zamowienia", "zam_id:int", "numer", "dostawca_id:int", "data_utworzenia:DateTime", "uzyt_id:int", "guid", "status:int", "specjalne:bool", "kontr_id_zam:int", "dostnumery_id:int", "uwagi", "data_statusu:DateTime", "filia_id:int"); }
         }
 
         private static DataTable Blokady
@@ -287,6 +354,108 @@ namespace SelroTro.Zwrotnica
                 foreach (DataRow wiersz in wiersze)
                     wiersz[kolumna] = wartosc;
                 return wiersze.Length > 0;
+            }
+        }
+
+        /// <summary>
+        /// Order lines; status as CLPozycjaZamowienia.STATUS (0 ordered, 1 not ordered, 2 not offered).
+        /// </summary>
+        private static DataTable PozycjeZam
+        {
+            get
+            {
+                return MagazynDanych.Tabela("pozycje_zamowien", "poz_id:int", "zam_id:int", "art_id:int", "nr_magazynu:int", "ilosc_zamawiana:decimal", "cena:decimal",
+                    "ilosc_zamowiona:decimal", "ilosc_zamowiona_mp:decimal", "cena_zakupu:decimal", "ilosc_zrealizowana:decimal", "status:int", "zrodlo", "uzyt_id:int",
+                    "uwagi", "uzyt_id_rzo:int", "zast_art_id:int");
+            }
+        }
+
+        private static bool ZmienPozycje(int poz_id, string kolumna, object wartosc)
+        {
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow[] wiersze = PozycjeZam.Select("poz_id = " + poz_id);
+                foreach (DataRow wiersz in wiersze)
+                    wiersz[kolumna] = wartosc;
+                return wiersze.Length > 0;
+            }
+        }
+
+        /// <summary>
+        /// Order lines with their article (and substitute), in the columns CLPozycjaZamowienia(DataRow) reads.
+        /// </summary>
+        private static DataTable Pozycje(Func<DataRow, bool> warunek)
+        {
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable wynik = new DataTable();
+                foreach (string k in ("PozID ZamID ArtID PrefiksKatalog IndksProdu NazwaPrys NumeryCentr IlosZama Cena IlosMag IlosZam IlosZamMpf CenaZakupSkonto " +
+                    "StatusRek ZastArtKodId ZastPrefiksKatalog ZastIndksProdu UwagiPozZan UzytIdRZO UzytNazwaRZO IlosSprze").Split(' '))
+                    wynik.Columns.Add(k, typeof(object));
+                foreach (DataRow p in PozycjeZam.Rows.Cast<DataRow>().Where(warunek).OrderBy(p => (int)p["poz_id"]))
+                {
+                    DataRow a = ZWArtykul.Artykuly.Select("Art_Id = " + p["art_id"])[0];
+                    DataRow z = ZWArtykul.Artykuly.Select("Art_Id = " + p["zast_art_id"]).FirstOrDefault();
+                    DataRow u = UserService.Uzytkownicy().Select("Uzyt_id = " + p["uzyt_id_rzo"]).FirstOrDefault();
+                    wynik.Rows.Add(p["poz_id"], p["zam_id"], p["art_id"], a["Prefiks"], a["Indeks"], a["Nazwa"], a["Nr_Dostawcy"], p["ilosc_zamawiana"], p["cena"],
+                        p["ilosc_zrealizowana"], p["ilosc_zamowiona"], p["ilosc_zamowiona_mp"], p["cena_zakupu"], p["status"], z == null ? DBNull.Value : z["Art_Id"],
+                        z == null ? DBNull.Value : z["Prefiks"], z == null ? DBNull.Value : z["Indeks"], p["uwagi"], p["uzyt_id_rzo"],
+                        u == null ? DBNull.Value : u["NazwiskoImie"], a.IsNull("Ilosc_Sprzedazna") ? 0m : a["Ilosc_Sprzedazna"]);
+                }
+                return wynik;
+            }
+        }
+
+        /// <summary>
+        /// 'N' nothing delivered, 'C' part, 'Z' all that was ordered.
+        /// </summary>
+        private static char StatusRealizacji(int zam_id)
+        {
+            DataRow[] p = PozycjeZam.Select("zam_id = " + zam_id);
+            decimal zamowiono = p.Sum(x => (decimal)x["ilosc_zamowiona"]), zrealizowano = p.Sum(x => (decimal)x["ilosc_zrealizowana"]);
+            return zrealizowano == 0 ? 'N' : zrealizowano < zamowiono ? 'C' : 'Z';
+        }
+
+        /// <summary>
+        /// The order's "|" record in the field order CLZamowienie(string[]) reads (dates as ticks).
+        /// </summary>
+        private static string Rekord(DataRow z, int rownum)
+        {
+            int zam_id = (int)z["zam_id"];
+            DataRow[] p = PozycjeZam.Select("zam_id = " + zam_id);
+            decimal netto = p.Sum(x => (decimal)x["ilosc_zamawiana"] * (decimal)x["cena"]), wartosc = p.Sum(x => (decimal)x["ilosc_zamowiona"] * (decimal)x["cena_zakupu"]);
+            decimal zamowiono = p.Sum(x => (decimal)x["ilosc_zamowiona"]), zrealizowano = p.Sum(x => (decimal)x["ilosc_zrealizowana"]);
+            DataRow dostawca = ZWKontrahent.Kontrahent((int)z["dostawca_id"]), kontr = ZWKontrahent.Kontrahent((int)z["kontr_id_zam"]);
+            DataRow u = UserService.Uzytkownicy().Select("Uzyt_id = " + z["uzyt_id"]).FirstOrDefault();
+            Func<decimal, string> liczba = d => d.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            return string.Join("|", zam_id, z["numer"], ((DateTime)z["data_utworzenia"]).Ticks, liczba(netto), liczba(zamowiono == 0 ? 0 : zrealizowano * 100 / zamowiono),
+                (int)z["status"] == 0 ? "0" : ((DateTime)z["data_statusu"]).Ticks.ToString(), StatusRealizacji(zam_id), z["status"], liczba(wartosc), string.Empty, z["guid"],
+                z["dostawca_id"], dostawca == null ? string.Empty : dostawca["SKROT"], u == null ? string.Empty : u["NazwiskoImie"], z["uzyt_id"], z["filia_id"],
+                (bool)z["specjalne"] ? "T" : "N", z["kontr_id_zam"], kontr == null ? string.Empty : kontr["SKROT"], z["dostnumery_id"], z["uwagi"], rownum);
+        }
+
+        /// <summary>
+        /// MPF and GP of an online supplier are those of its customer record.
+        /// </summary>
+        private static DataTable ZFlagamiDostawcy(DataTable dostawcy)
+        {
+            foreach (DataRow w in dostawcy.Rows)
+            {
+                DataRow k = ZWKontrahent.Kontrahent((int)w["AktNaz_aktyw_id"]);
+                w["DostOln_MPF"] = k == null ? DBNull.Value : k["MPF"];
+                w["DostOln_GP"] = k == null ? DBNull.Value : k["GAZETA_PROMOCJI"];
+            }
+            return dostawcy;
+        }
+
+        private static DataTable DostawcyMPF(Func<DataRow, bool> warunek)
+        {
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable wynik = ZFlagamiDostawcy(MagazynDanych.Wybierz(DostawcyOnline, warunek));
+                foreach (DataRow w in wynik.Select("DostOln_MPF IS NULL OR DostOln_MPF <> 'TAK'"))
+                    wynik.Rows.Remove(w);
+                return wynik;
             }
         }
     }

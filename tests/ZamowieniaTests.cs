@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SelroTro.ObiektyDanych;
+using SelroTro.Ogolne;
+using SelroTro.UslugiZewnetrzne;
+using SelroTro.UslugiZewnetrzne.WCFProfiKlient;
+using Xunit;
+
+namespace SelroTro.Tests
+{
+    /// <summary>
+    /// Purchase orders of a branch with its main warehouse, for a supplier saved through
+    /// CLKontrahent, and the supplier's online settings and web service (DostawcaWS). The current
+    /// user, the selected branch and the open orders are set and restored.
+    /// </summary>
+    [Collection("StanGlobalny")]
+    public class ZamowieniaTests : IDisposable
+    {
+        private readonly User poprzedni = User.CurrentUser;
+        private readonly int poprzedniaFilia = CLOgolne.AktualnieWybranaFilia;
+        private readonly string znacznik = "Q" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+        private readonly string ws;
+        private readonly int filia, mag, dostawca;
+
+        public ZamowieniaTests()
+        {
+            User.CurrentUser = new User { Uzyt_id = 905, NazwiskoImie = "Zamawiajacy Jan", Admin = true };
+            ws = "http://ws.test/" + znacznik;
+            var f = new CLFilia(0, "Filia", znacznik, "Prosta 1", "00-001", "Warszawa", "N", "", 0, "", "f@x.pl", 0, "", "", "", "", "", "T", "", "Punkt", 'N');
+            Assert.Equal('s', f.ZapiszFilie());
+            filia = CLListaFilii.ZwrocWszystkieFilie().Values.Single(x => x.Skrot == znacznik).FiliaId;
+            Assert.Equal('s', new CLMagazyn(0, true, "Mag " + znacznik, true, false, false, 3, false, "opis", "T", filia, false).ZapiszMagazyn());
+            CLOgolne.AktualnieWybranaFilia = filia;
+            mag = CLListaFilii.ZwrocSlownikIdFilia(true)[filia].ZwrocMagazynGlowny().NrMagazynu;
+            dostawca = Kontrahent("TAK");
+        }
+
+        public void Dispose()
+        {
+            CLZamowienie.OtwarteZamowienieDlaKontrahenta.Remove(filia);
+            DostawcaWS.Usun(ws);
+            CLOgolne.AktualnieWybranaFilia = poprzedniaFilia;
+            User.CurrentUser = poprzedni;
+        }
+
+        private int Kontrahent(string gp)
+        {
+            var k = new CLKontrahent { Nazwa = "Dostawca " + znacznik, Skrot = znacznik + gp, Nipx = "1234563218", Fiks = znacznik, Kod = "00-950", Miejscowosc = "Warszawa",
+                GP = gp, MPF = "TAK", Rabaty = new Dictionary<int, CLRabat>() };
+            Assert.Equal('s', k.ZapiszKontrahenta(out int id));
+            return id;
+        }
+
+        private CLArtykul Artykul()
+        {
+            string indeks = "I" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            var a = new CLArtykul { Prefiks = "ZM", Indeks = indeks, PrefiksIndeks = "ZM" + indeks, Nazwa = "Art " + indeks, Rodzaj = 'T', NrDostawcy = "D-" + indeks,
+                Aktywny = true, PodstawowaCenaZbytu = 50m, WysylkaKurier = "N", WyprzedazStan = -1 };
+            Assert.Equal('s', a.ZapiszArtykul(0));
+            return a;
+        }
+
+        private CLZamowienie Zamowienie(params CLArtykul[] arty)
+        {
+            var zam = new CLZamowienie(dostawca, znacznik, User.CurrentUser);
+            Assert.True(zam.Zapisz());
+            foreach (CLArtykul a in arty)
+                Assert.True(new CLPozycjaZamowienia(a.Art_id, zam.Zam_id, 5, 0, 10m, "R", "uwagi", 905, 0).Zapisz(mag));
+            zam.WczytajPozycje();
+            return zam;
+        }
+
+        private static CLZamowienie Wczytane(int zamId) =>
+            new CLZamowienie(CLZamowienie.ZwrocListeZamowien(' ', false, null, true, string.Empty, 1, 10, zamId).Single().Split('|'));
+
+        private static List<CLPozycjaZamowienia> Pozycje(int zamId) =>
+            CLPozycjaZamowienia.ZwrocPozycjeZamowienia(zamId).Rows.Cast<System.Data.DataRow>().Select(r => new CLPozycjaZamowienia(r)).ToList();
+
+        [Fact]
+        public void Zamowienie_OtwartePozycjeListaKopiaBlokadaUsuniecie()
+        {
+            CLArtykul a = Artykul(), b = Artykul(), zastepnik = Artykul();
+            var zam = new CLZamowienie(dostawca, znacznik, User.CurrentUser);
+            Assert.True(zam.Zapisz());
+            CLZamowienie.UstawOtwarteZamowienie(dostawca, zam.Zam_id);
+            Assert.Equal(zam.Numer, CLZamowienie.DodajPozycjeDoZamowienia(dostawca, znacznik, 905, "Jan", a.Art_id, 5, 10m, "R", "pilne", 905, 1m));
+            CLZamowienie.DodajPozycjeDoZamowienia(dostawca, znacznik, 905, "Jan", b.Art_id, 3, 20m, "R", string.Empty, 905, 0m);
+
+            CLZamowienie otwarte = CLZamowienie.ZwrocOtwarteZamowienie(dostawca);
+            otwarte.WczytajPozycje();
+            Assert.Equal(new[] { a.PrefiksIndeks + "|5|pilne|D-" + a.Indeks, b.PrefiksIndeks + "|3||D-" + b.Indeks },
+                otwarte.PozycjeZamowienia.Select(p => p.Prefiks + p.Indeks + "|" + p.IloscZamawiana + "|" + p.Uwagi + "|" + p.Nr_dostawcy));
+            // The open order is locked for its user: another user gets the holder.
+            User.CurrentUser = new User { Uzyt_id = 906, Admin = true };
+            Assert.Equal("905", otwarte.ZablokuDoEdycji());
+            User.CurrentUser = new User { Uzyt_id = 905, NazwiskoImie = "Zamawiajacy Jan", Admin = true };
+
+            CLZamowienie z = Wczytane(zam.Zam_id);
+            Assert.Equal(new object[] { zam.Numer, dostawca, znacznik + "TAK", 110m, filia, 'N', CLZamowienie.STATUS.niewysłane, zam.Guid, 1 },
+                new object[] { z.Numer, z.Dostawca_id, z.Dostawca_skrot, z.Netto, z.Filia_id, z.StatusRealizacji, z.StatusZamowienia, z.Guid, z.Rownum });
+            Assert.Equal(2, CLZamowienie.ZwrocListeOczekujacychDoZamowienia().Select("ZamID = " + zam.Zam_id).Length);
+
+            CLPozycjaZamowienia pa = otwarte.PozycjeZamowienia[0], pb = otwarte.PozycjeZamowienia[1];
+            pa.Uwagi = "zmienione";
+            Assert.True(pa.Edytuj(7, 0, mag, CLPozycjaZamowienia.STATUS.niezamówiony));
+            pa.ZapiszZastepnikArtykulNaPozycji(zastepnik);
+            Assert.True(pb.Usun(zam.Zam_id, mag));
+            CLPozycjaZamowienia po = Pozycje(zam.Zam_id).Single();
+            Assert.Equal(new object[] { 7m, "zmienione", zastepnik.Art_id, zastepnik.Indeks }, new object[] { po.IloscZamawiana, po.Uwagi, po.Zastepnik_id, po.Zastepnik_indeks });
+
+            Assert.True(otwarte.ZapiszUwagiZamowienia("Uwagi " + znacznik));
+            Assert.Equal("Uwagi " + znacznik, Wczytane(zam.Zam_id).Uwagi);
+            otwarte.PozycjeZamowienia = Pozycje(zam.Zam_id);
+            otwarte.Kopiuj(User.CurrentUser, false);
+            CLZamowienie kopia = new CLZamowienie(CLZamowienie.ZwrocListeZamowien(' ', false, null, false, string.Empty, 1, 1, 0).Single().Split('|'));
+            Assert.Equal(new object[] { dostawca, 7m }, new object[] { kopia.Dostawca_id, Pozycje(kopia.Zam_id).Single().IloscZamawiana });
+
+            int inny = Kontrahent("NIE");
+            otwarte.Dostawca_id = inny;
+            otwarte.AktualizujDostawce();
+            Assert.Equal(inny, Wczytane(zam.Zam_id).Dostawca_id);
+            CLZamowienie.UsunOtwarteZamowienie(dostawca);
+            Assert.Null(CLZamowienie.ZwrocOtwarteZamowienie(dostawca));
+            // An unsent order goes whole, with its lines.
+            Assert.True(otwarte.Usun(false));
+            Assert.Empty(CLZamowienie.ZwrocListeZamowien(' ', false, null, true, string.Empty, 1, 10, zam.Zam_id));
+            Assert.Empty(Pozycje(zam.Zam_id));
+            Assert.False(otwarte.Usun(false));
+        }
+    }
+}
