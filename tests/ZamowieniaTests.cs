@@ -128,5 +128,101 @@ namespace SelroTro.Tests
             Assert.Empty(Pozycje(zam.Zam_id));
             Assert.False(otwarte.Usun(false));
         }
+        /// <summary>
+        /// The supplier's online settings saved as the settings form saves them, with a main
+        /// account F1/C1/P1 and a second one with a wrong PIN.
+        /// </summary>
+        private CLDostawcaOnLine Online(int kontr)
+        {
+            Assert.True(new CLDostawcaOnLine(kontr, true, ws, ws + "/2", true, "REF", "STD", "KF", "KC", "KP").Zapisz());
+            CLDostawcaOnLine d = CLDostawcaOnLine.ZwrocDostawceOnline(kontr);
+            Assert.True(d.Numery.DodajNumery("F1", "C1", "P1", "Konto"));
+            Assert.True(d.Numery.DodajNumery("F1", "C1", "ZLY", "Zle"));
+            Assert.True(d.Numery.UstawGlowneNumery(0, "Konto"));
+            Assert.True(d.Numery.ZapiszNumery());
+            return CLDostawcaOnLine.ZwrocDostawceOnline(kontr);
+        }
+
+        private static int Id(CLDostawcaOnLine d, string nazwa) => d.Numery.ZwrocNazwyDoCombo().Single(x => x.Value == nazwa).Key;
+
+        [Fact]
+        public void DostawcaOnLine_UstawieniaINumery()
+        {
+            CLDostawcaOnLine d = Online(dostawca);
+            Assert.Equal(new object[] { true, true, ws, "TAK", "TAK", "REF", "KF", "KC", "KP", "N" },
+                new object[] { d.Aktywny, d.PobierzDok, d.WS1, d.MPF, d.GP, d.EdiMpRef, d.KomisFiks, d.KomisCyvedor, d.KomisPin, d.SprawdzajStanCene });
+            int konto = Id(d, "Konto"), zle = Id(d, "Zle");
+            Assert.Equal(new object[] { konto, "F1 / C1 / P1", "F1 / C1 / P1", "F1", "C1", "P1" }, new object[] { d.Numery.ZwrocGlownyNumerID(),
+                d.Numery.ZwrocNumery(konto), d.Numery.ZwrocGlowneNumery(), d.NrFiks, d.NrCyvedor, d.Pin });
+            Assert.False(d.Numery.DodajNumery("F2", "C2", "P2", "Konto"));
+            Assert.False(d.Numery.EdytujNumery("F1", "C1", "P9", "Zle", "Konto"));
+            Assert.True(d.Numery.EdytujNumery("F1", "C1", "P9", "Zle", "Zle2"));
+            Assert.True(d.Numery.ZapiszNumery());
+            Assert.True(d.Numery.UstawGlowneNumery(zle, string.Empty));
+            Assert.Equal(new object[] { zle, "F1 / C1 / P9" }, new object[] { d.Numery.ZwrocGlownyNumerID(), d.Numery.ZwrocGlowneNumery() });
+            Assert.False(d.Numery.UstawGlowneNumery(int.MaxValue, string.Empty));
+
+            // In use once an order names the account.
+            Assert.False(d.Numery.SprawdzUzycieNumerowDostawcyOnLine(konto));
+            CLZamowienie zam = Zamowienie();
+            zam.Dostnumery_id = konto;
+            zam.AktualizujDostNumery();
+            Assert.True(d.Numery.SprawdzUzycieNumerowDostawcyOnLine(konto));
+            d.Numery.UsunNumery("Zle2");
+            Assert.True(d.Numery.ZapiszNumery());
+            Assert.Equal(new[] { "Konto" }, CLDostawcaOnLine.ZwrocDostawceOnline(dostawca).Numery.ZwrocNazwyDoCombo().Values);
+
+            // The active address is the first the service answers on.
+            Assert.Equal(string.Empty, d.ZwrocAktywnyAdresWS());
+            DostawcaWS.DodajKonto(ws + "/2", "F1", "C1", "P1");
+            Assert.Equal(ws + "/2", d.ZwrocAktywnyAdresWS());
+            DostawcaWS.Usun(ws + "/2");
+
+            Assert.Equal(d.Dos_id, CLDostawcaOnLine.ZwrocDostawceMPF().Dos_id);
+            Assert.Equal(1, CLDostawcaOnLine.UsunDostawceOnline(d.Dos_id));
+            Assert.Null(CLDostawcaOnLine.ZwrocDostawceOnline(dostawca));
+            Assert.Null(CLDostawcaOnLine.ZwrocDostawceMPF());
+        }
+
+        [Fact]
+        public void Zamowienie_WyslijPotwierdzStanCenaIUsunNiezrealizowane()
+        {
+            CLArtykul a = Artykul(), b = Artykul();
+            CLDostawcaOnLine d = Online(dostawca);
+            DostawcaWS.DodajKonto(ws, "F1", "C1", "P1");
+            DostawcaWS.DodajOferte(ws, a.PrefiksIndeks, new StanCenaZamowienie { Stan = 2, CenaKontrahent = 9.5m });
+            CLZamowienie zam = Zamowienie(a, b);
+            zam.DostOnLine = d;
+            Assert.Equal(Id(d, "Konto"), zam.Dostnumery_id);
+
+            zam.Wyslij(null);
+            Assert.Equal(CLZamowienie.STATUS.wysłane, zam.StatusZamowienia);
+            CLZamowienie z = Wczytane(zam.Zam_id);
+            Assert.Equal(new object[] { CLZamowienie.STATUS.wysłane, Id(d, "Konto"), 19m }, new object[] { z.StatusZamowienia, z.Dostnumery_id, z.WartoscZamowienia });
+            Assert.Equal(new[] { "0|2|9.5", "2|0|0" }, Pozycje(zam.Zam_id).Select(p => (int)p.Status + "|" + p.IloscZamowiona + "|" + p.CenaZakupu));
+            zam.Potwierdz();
+            Assert.Equal(CLZamowienie.STATUS.wysłane, Wczytane(zam.Zam_id).StatusZamowienia);
+
+            // Stock and price from the service; the order took the 2 in stock.
+            CLOdpowiedz odp = CLPozycjaZamowienia.ZwrocStanCene(d, new[] { a.PrefiksIndeks, b.PrefiksIndeks }, 0);
+            Assert.Equal(new object[] { true, 0m, 9.5m, -1m }, new object[] { odp.Autoryzacja, odp.ListaPozycji[0].Stan, odp.ListaPozycji[0].CenaKontrahent, odp.ListaPozycji[1].IloscZamowiona });
+            Assert.False(CLPozycjaZamowienia.ZwrocStanCene(d, new[] { a.PrefiksIndeks }, Id(d, "Zle")).Autoryzacja);
+            DostawcaWS.UstawBlokade(ws, "E5");
+            Assert.Equal("E5", CLPozycjaZamowienia.ZwrocStanCene(d, new[] { a.PrefiksIndeks }, 0).Blokada);
+
+            // The sent order keeps what was taken; the rest goes to a new order.
+            Assert.True(zam.Usun(true));
+            Assert.Equal(new[] { 2m }, Pozycje(zam.Zam_id).Select(p => p.IloscZamawiana));
+            CLZamowienie reszta = new CLZamowienie(CLZamowienie.ZwrocListeZamowien(' ', false, null, false, string.Empty, 1, 1, 0).Single().Split('|'));
+            Assert.Equal(new[] { a.Art_id + "|3", b.Art_id + "|5" }, Pozycje(reszta.Zam_id).Select(p => p.Art_id + "|" + p.IloscZamawiana));
+
+            // TecCom: the lines count as ordered at their own price, the order as exported.
+            reszta.WczytajPozycje();
+            CLZamowienie.UstawOtwarteZamowienie(dostawca, reszta.Zam_id);
+            reszta.EksportujTecCom();
+            Assert.Equal(new[] { "0|3|10", "0|5|10" }, Pozycje(reszta.Zam_id).Select(p => (int)p.Status + "|" + p.IloscZamowiona + "|" + p.CenaZakupu));
+            Assert.Equal(CLZamowienie.STATUS.wyeksportowane, Wczytane(reszta.Zam_id).StatusZamowienia);
+            Assert.Null(CLZamowienie.ZwrocOtwarteZamowienie(dostawca));
+        }
     }
 }

@@ -24,7 +24,8 @@ namespace SelroTro.ObiektyDanych
         /// </summary>
         public CLOdpowiedz()
         {
-            // inicjalizacja mapowania
+            // inicjalizacja mapowania (AutoMapper 8 initializes once: the registration is made anew)
+            Mapper.Reset();
             Mapper.Initialize(cfg => cfg.CreateMap<SelroTro.UslugiZewnetrzne.WCFProfiKlient.StanCenaZamowienie, CLOdpowiedzPozycja>());
         }
         #endregion
