@@ -22,6 +22,7 @@ namespace SelroTro.Tests
         private readonly string znacznik = "Q" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
         private readonly string ws;
         private readonly int filia, mag, dostawca;
+        private readonly List<int> online = new List<int>();
 
         public ZamowieniaTests()
         {
@@ -39,14 +40,15 @@ namespace SelroTro.Tests
         public void Dispose()
         {
             CLZamowienie.OtwarteZamowienieDlaKontrahenta.Remove(filia);
+            online.ForEach(d => CLDostawcaOnLine.UsunDostawceOnline(d));
             DostawcaWS.Usun(ws);
             CLOgolne.AktualnieWybranaFilia = poprzedniaFilia;
             User.CurrentUser = poprzedni;
         }
 
-        private int Kontrahent(string gp)
+        private int Kontrahent(string gp, int waluta = 0)
         {
-            var k = new CLKontrahent { Nazwa = "Dostawca " + znacznik, Skrot = znacznik + gp, Nipx = "1234563218", Fiks = znacznik, Kod = "00-950", Miejscowosc = "Warszawa",
+            var k = new CLKontrahent { Nr_waluty = waluta, Nazwa = "Dostawca " + znacznik, Skrot = znacznik + gp, Nipx = "1234563218", Fiks = znacznik, Kod = "00-950", Miejscowosc = "Warszawa",
                 GP = gp, MPF = "TAK", Rabaty = new Dictionary<int, CLRabat>() };
             Assert.Equal('s', k.ZapiszKontrahenta(out int id));
             return id;
@@ -139,7 +141,15 @@ namespace SelroTro.Tests
             Assert.True(d.Numery.DodajNumery("F1", "C1", "P1", "Konto"));
             Assert.True(d.Numery.DodajNumery("F1", "C1", "ZLY", "Zle"));
             Assert.True(d.Numery.UstawGlowneNumery(0, "Konto"));
+            // The e-invoice account of each set (no form writes it).
+            foreach (System.Data.DataRow r in d.Numery.ZwrocWszystkieNumery().Rows)
+            {
+                r["login_ws"] = "L-" + r["Pin"];
+                r["haslo_ws"] = "H1";
+                r["numer"] = "N1";
+            }
             Assert.True(d.Numery.ZapiszNumery());
+            online.Add(d.Dos_id);
             return CLDostawcaOnLine.ZwrocDostawceOnline(kontr);
         }
 
@@ -223,6 +233,87 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { "0|3|10", "0|5|10" }, Pozycje(reszta.Zam_id).Select(p => (int)p.Status + "|" + p.IloscZamowiona + "|" + p.CenaZakupu));
             Assert.Equal(CLZamowienie.STATUS.wyeksportowane, Wczytane(reszta.Zam_id).StatusZamowienia);
             Assert.Null(CLZamowienie.ZwrocOtwarteZamowienie(dostawca));
+        }
+        private static PozycjaFaktury Linia(string prefiks, string indeks, decimal cena, decimal ilosc, int pozId, int regId = 0) =>
+            new PozycjaFaktury { Prefiks = prefiks, Indeks = indeks, ProcentVat = 23m, OznaczenieVat = "A", Cena = cena, Ilosc = ilosc, PozId = pozId, RegId = regId };
+
+        private static NiepobranaFaktura Faktura(string numer, int dokumentId) =>
+            new NiepobranaFaktura { Numer = numer, DokumentID = dokumentId, WartoscNetto = 100m, DataWystawienia = DateTime.Today, TerminPlatnosci = DateTime.Today.AddDays(14), StatusPobrania = "N" };
+
+        /// <summary>
+        /// Runs akcja on an STA thread over a shown FmMain, answering every message box; gives their titles.
+        /// </summary>
+        private static List<string> Komunikaty(Action akcja)
+        {
+            var tytuly = new List<string>();
+            Okna.NaWatkuSTA(() =>
+            {
+                using (var fmMain = new System.Windows.Forms.Form { Name = "FmMain", Text = "FmMain" })
+                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    fmMain.Show();
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToList())
+                        {
+                            tytuly.Add(f.Text);
+                            f.DialogResult = System.Windows.Forms.DialogResult.OK;
+                        }
+                    };
+                    timer.Start();
+                    akcja();
+                }
+            });
+            return tytuly;
+        }
+
+        [Fact]
+        public void EFaktury_PobranieMapowanieKsiegowanieIPotwierdzenie()
+        {
+            int waluta = new Zwrotnica.ZWSlowniki().ZapiszWalute(znacznik.Substring(0, 4), "P", true, false);
+            Waluty.OdswiezWaluty();
+            int vat = new Zwrotnica.ZWSlowniki().ZapiszStawkeVat("A", 23m, false, 0);
+            SlownikiTests.Zeruj(typeof(StawkiVat), "_this");
+            SlownikiTests.Zeruj(typeof(Prefiksy), "pojedynczy");
+            CLArtykul znany = Artykul();
+            string prefiks = "N" + znacznik.Substring(1, 5);
+            int kontr = Kontrahent("TAK", waluta);
+            Online(kontr);
+            DostawcaWS.DodajKonto(ws, "L-P1", "H1", "N1");
+            DostawcaWS.DodajArtykul(ws, new ArtykulDane { ArtId = 501, Prefiks = prefiks, Indeks = "A1", Nazwa = "Nowy 'A'", Rodzaj = "T", NumerDostawcy = "ND", NumerOryginalu = "NO" });
+            DostawcaWS.DodajFakture(ws, "L-P1", Faktura("FV/" + znacznik, 77), Linia(znany.Prefiks, znany.Indeks, 12.5m, 3, 1), Linia(prefiks, "A1", 2m, 10, 2));
+
+            var dokumenty = new CLDokumentyDostawcy(false);
+            dokumenty.UstawKontrahenta(kontr);
+            var klient = new CLDostawcaFakturaMP(ws, string.Empty, "L-P1", "H1", "N1");
+            string[] zaksiegowane = dokumenty.DodanieFaktur(klient, klient.ZwrocNiepobraneFaktury(), false, false);
+
+            // The invoice is booked as one internet delivery of both lines; the unknown article
+            // is made from the supplier's data, at the prefix's margin.
+            var dostawa = Zwrotnica.MagazynDanych.Wybierz(Zwrotnica.MagazynDanych.Tabela("dokumenty_dostawy"), r => r["numer"].Equals(zaksiegowane.Single())).Rows[0];
+            Assert.Equal(new object[] { kontr, "FV/" + znacznik, "T", 100m, waluta }, new[] { dostawa["kontr_id"], dostawa["numer_fakt_dost"], dostawa["internetowa"], dostawa["wartosc_fakt_dost"], dostawa["nr_waluty"] });
+            CLArtykul nowy = CLArtykul.ZwrocArtykul(prefiks + "A1", 0, 0, true, mag);
+            Assert.Equal(new object[] { "Nowy A", "ND", kontr }, new object[] { nowy.Nazwa, nowy.NrDostawcy, nowy.DostawcaId });
+            Assert.Equal(nowy.Art_id + "#" + prefiks + "#A1#Nowy 'A'", dokumenty.NoweArtykuly.Single());
+            Assert.Equal(new[] { znany.Art_id + "|3|12.5|" + vat, nowy.Art_id + "|10|2|" + vat }, Zwrotnica.MagazynDanych.Wybierz(Zwrotnica.ZWDostawa.Pozycje, r => r["dokdost_id"].Equals(dostawa["dokdost_id"]))
+                .Rows.Cast<System.Data.DataRow>().Select(r => r["art_id"] + "|" + r["ilosc"] + "|" + r["cena_zakupu"] + "|" + r["stawka_vat_nr"]));
+
+            // Receipt confirmed: the invoice is not booked again.
+            Assert.Equal("T", klient.ZwrocNiepobraneFaktury().Faktury.Single().StatusPobrania);
+            Assert.Empty(dokumenty.DodanieFaktur(klient, klient.ZwrocNiepobraneFaktury(), false, false));
+            Assert.False(new CLDostawcaFakturaPB(ws, string.Empty, "L-P1", "ZLE", "N1").ZwrocNiepobraneFaktury().Autoryzacja);
+
+            // Downloading from every supplier: a line whose article neither side knows stops that
+            // supplier's booking with an error; the account with the wrong PIN gets the
+            // authorisation warning, and a supplier whose accounts gave nothing the notice.
+            DostawcaWS.DodajFakture(ws, "L-P1", Faktura("FV2/" + znacznik, 78), Linia(prefiks, "BRAK", 1m, 1, 1));
+            var komunikaty = new CLKomunikaty();
+            List<string> tytuly = Komunikaty(() => new CLDokumentyDostawcy(true).PobierzFaktury());
+            Assert.Equal(new[] { komunikaty.ZwrocTekst(114) }, tytuly);
+            DostawcaWS.Usun(ws);
+            DostawcaWS.DodajKonto(ws, "L-P1", "H1", "N1");
+            tytuly = Komunikaty(() => new CLDokumentyDostawcy(false).PobierzFaktury());
+            Assert.Equal(new[] { komunikaty.ZwrocTekst(115), komunikaty.ZwrocTekst(113) }, tytuly);
         }
     }
 }

@@ -24,9 +24,13 @@ namespace SelroTro.ObiektyDanych
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Hides the window: CLDokumentyDostawcy.PobierzFaktury shows the same window again for
+        /// each account.
+        /// </summary>
         public void Zamknij()
         {
-            Close();
+            Hide();
         }
     }
 }
