@@ -315,5 +315,42 @@ namespace SelroTro.Tests
             tytuly = Komunikaty(() => new CLDokumentyDostawcy(false).PobierzFaktury());
             Assert.Equal(new[] { komunikaty.ZwrocTekst(115), komunikaty.ZwrocTekst(113) }, tytuly);
         }
+        [Fact]
+        public void Zamowienie_EksportDoPlikuJakoWyslane()
+        {
+            CLArtykul a = Artykul(), b = Artykul();
+            CLZamowienie zam = Zamowienie(a, b);
+            CLPozycjaZamowienia pb = zam.PozycjeZamowienia[1];
+            pb.Status = CLPozycjaZamowienia.STATUS.brak_w_ofercie;
+            pb.AktualizujStatusPozycji(mag);
+            CLZamowienie.UstawOtwarteZamowienie(dostawca, zam.Zam_id);
+            string plik = System.IO.Path.Combine(System.IO.Path.GetTempPath(), znacznik + ".csv");
+            try
+            {
+                Okna.NaWatkuSTA(() =>
+                {
+                    // The save dialog gets the path and its Save button.
+                    using (Okna.Obsluz(f =>
+                    {
+                        var kontrolki = f.Controls.Cast<System.Windows.Forms.Control>().ToList();
+                        kontrolki.OfType<System.Windows.Forms.ComboBox>().Single(c => c.Text == zam.Numer.Replace('/', '_')).Text = plik;
+                        kontrolki.OfType<System.Windows.Forms.Button>().Single(x => x.Text == "Save").PerformClick();
+                    }))
+                        zam.Eksportuj(true);
+                });
+                string[] linie = System.IO.File.ReadAllLines(plik, System.Text.Encoding.Default);
+                Assert.Equal(new[] { "Numer zamówienia:" + zam.Numer, "", "Nabywca", "Filia" }, linie.Take(4));
+                Assert.Contains("Dostawca " + znacznik, linie);
+                // Only the line not yet ordered is sent, and it counts as ordered.
+                Assert.Equal(a.Prefiks + ";" + a.Indeks + ";D-" + a.Indeks + ";5;" + a.Nazwa + ";uwagi", linie.Last());
+                Assert.Equal(new[] { "0|5|10", "2|0|0" }, Pozycje(zam.Zam_id).Select(p => (int)p.Status + "|" + p.IloscZamowiona + "|" + p.CenaZakupu));
+                Assert.Equal(CLZamowienie.STATUS.wyeksportowane, Wczytane(zam.Zam_id).StatusZamowienia);
+                Assert.Null(CLZamowienie.ZwrocOtwarteZamowienie(dostawca));
+            }
+            finally
+            {
+                System.IO.File.Delete(plik);
+            }
+        }
     }
 }
