@@ -19,7 +19,7 @@ namespace SelroTro.Tests
         private readonly User poprzedni = User.CurrentUser;
         private readonly CLKursy kursy = new CLKursy();
         internal readonly string znacznik = "Z" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
-        internal readonly int waluta, tabela, kontrahent, vat, vat0;
+        internal readonly int waluta, tabela, kontrahent, vat;
 
         public ZakupyTests()
         {
@@ -30,7 +30,7 @@ namespace SelroTro.Tests
             tabela = kursy.ZapiszEdytujTabeleKursow('K', "NBP/" + znacznik, DateTime.Now.Date, DateTime.Now.Date);
             kursy.EdytujKurs(tabela, waluta, 4.25m);
             vat = zw.ZapiszStawkeVat("A", 23m, false, 0);
-            vat0 = zw.ZapiszStawkeVat("0", 0m, false, 0);
+            zw.ZapiszStawkeVat("0", 0m, false, 0);
             SlownikiTests.Zeruj(typeof(StawkiVat), "_this");
             var k = new CLKontrahent { Nazwa = "Dostawca " + znacznik, Skrot = znacznik, Nipx = "1234563218", Fiks = znacznik, Kod = "00-950", Miejscowosc = "Warszawa",
                 Rabaty = new Dictionary<int, CLRabat>() };
@@ -84,6 +84,10 @@ namespace SelroTro.Tests
             Assert.True(dok.DodajPozycje(p, null, true));
             Assert.True(dok.DodajPozycje(glowna, rdzen, true));
             Assert.Equal(new[] { rdzen.Poz_id, 3 }, new[] { glowna.Regeneracja_id, rdzen.Lp });
+            // An article the server does not know gives no item; no pair means nothing to remove.
+            Assert.False(dok.DodajPozycje(new CLPozycjaDostawy(new CLArtykul { Art_id = int.MaxValue }, 1, 1, 1m, vat, string.Empty, 0m), null, true));
+            Assert.False(dok.UsunPozycje(null, null, false));
+            Assert.Equal(3, dok.Lista_Pozycji.Count);
 
             dok.PrzeliczDokument(out bool zerowaCena, out bool zerowaCenaReg);
             Assert.Equal(new object[] { false, true, 3, 14m, 325m, 74.75m }, new object[] { zerowaCena, zerowaCenaReg, dok.Podsumowanie.LiczbaPozycji,
@@ -146,8 +150,11 @@ namespace SelroTro.Tests
             Assert.True(dok.Zapisz());
             var b = new CLPozycjaDostawy(Artykul(lokalizacja: "B-1"), 5, 4, 10m, vat, string.Empty, 0m);
             var a = new CLPozycjaDostawy(Artykul(lokalizacja: "A-1"), 3, 3, 20m, vat, string.Empty, 0m);
+            var glowna = new CLPozycjaDostawy(Artykul(lokalizacja: "C-1"), 2, 2, 100m, vat, string.Empty, 0m);
+            var rdzen = new CLPozycjaDostawy(Artykul('K', "C-2"), 2, 2, 30m, vat, string.Empty, 0m);
             dok.DodajPozycje(b, null, true);
             dok.DodajPozycje(a, null, true);
+            dok.DodajPozycje(glowna, rdzen, true);
 
             Assert.True(dok.UstawDostawaSprawdzona(magazyn, string.Empty));
             Assert.True(dok.UstawDostawaSprawdzona(sklep, string.Empty));
@@ -158,17 +165,18 @@ namespace SelroTro.Tests
             Assert.StartsWith("904|", (string)Naglowek(dok.DokDost_id)["sprawdzona_pm"]);
 
             dok.SortujListePoLokalizacji();
-            Assert.Equal(new[] { a.Poz_id, b.Poz_id }, dok.Lista_Pozycji.Keys);
+            Assert.Equal(new[] { a.Poz_id, b.Poz_id, glowna.Poz_id, rdzen.Poz_id }, dok.Lista_Pozycji.Keys);
 
-            // Only the marked item is received, at its delivered quantity; then the rest.
-            b.ZaznaczoneDoPZ = true;
+            // Only the marked items are received, at their delivered quantity, a core with its
+            // item; then the rest.
+            b.ZaznaczoneDoPZ = glowna.ZaznaczoneDoPZ = true;
             Assert.Equal('o', dok.UtworzCzesciowePZ(false, "PZ " + znacznik, 'N'));
-            Assert.Equal(new[] { 4m, 0m }, new[] { Stan(b.Artykul), Stan(a.Artykul) });
+            Assert.Equal(new[] { 4m, 0m, 2m, 2m }, new[] { Stan(b.Artykul), Stan(a.Artykul), Stan(glowna.Artykul), Stan(rdzen.Artykul) });
             Assert.NotEqual(0, dok.DokPz_id);
-            b.ZaznaczoneDoPZ = false; a.ZaznaczoneDoPZ = true;
+            b.ZaznaczoneDoPZ = glowna.ZaznaczoneDoPZ = false; a.ZaznaczoneDoPZ = true;
             Assert.Equal('c', dok.UtworzCzesciowePZ(false, "PZ " + znacznik, 'N'));
-            Assert.Equal(new[] { 4m, 3m }, new[] { Stan(b.Artykul), Stan(a.Artykul) });
-            Assert.Equal(2, MagazynDanych.Wybierz(ZWDostawa.Pozycje, r => (int)r["dokdost_id"] == dok.DokDost_id && (string)r["numer_pz"] != string.Empty).Rows.Count);
+            Assert.Equal(new[] { 4m, 3m, 2m }, new[] { Stan(b.Artykul), Stan(a.Artykul), Stan(glowna.Artykul) });
+            Assert.Equal(4, MagazynDanych.Wybierz(ZWDostawa.Pozycje, r => (int)r["dokdost_id"] == dok.DokDost_id && (string)r["numer_pz"] != string.Empty).Rows.Count);
         }
 
         private CLPozycjaZwrotu Zwrot(CLArtykul a, decimal ilosc, decimal cena) =>
@@ -234,6 +242,7 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { 4m, 2m }, new[] { Stan(a), Stan(b) });
             Assert.True(zt.Usun());
             Assert.False(zt.Usun());
+            Assert.False(zt.Edytuj());
         }
     }
 }

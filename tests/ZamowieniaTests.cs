@@ -89,6 +89,8 @@ namespace SelroTro.Tests
             Assert.Equal(zam.Numer, CLZamowienie.DodajPozycjeDoZamowienia(dostawca, znacznik, 905, "Jan", a.Art_id, 5, 10m, "R", "pilne", 905, 1m));
             CLZamowienie.DodajPozycjeDoZamowienia(dostawca, znacznik, 905, "Jan", b.Art_id, 3, 20m, "R", string.Empty, 905, 0m);
 
+            // A line of an article the server does not know is refused.
+            Assert.False(new CLPozycjaZamowienia(int.MaxValue, zam.Zam_id, 1, 0, 1m, "R", string.Empty, 905, 0).Zapisz(mag));
             CLZamowienie otwarte = CLZamowienie.ZwrocOtwarteZamowienie(dostawca);
             otwarte.WczytajPozycje();
             Assert.Equal(new[] { a.PrefiksIndeks + "|5|pilne|D-" + a.Indeks, b.PrefiksIndeks + "|3||D-" + b.Indeks },
