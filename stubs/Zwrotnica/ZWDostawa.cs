@@ -110,7 +110,7 @@ namespace SelroTro.Zwrotnica
                 DataRow d = Dokument(dokwzd_id, WzD);
                 if (d == null)
                     return false;
-                d["uzyt_id"] = uzyt_id; d["filia_id"] = filia_id; d["uwagi"] = uwagi; d["drukowanie_uwag"] = drukowanie_uwag.ToString();
+                d["uzyt_id"] = uzyt_id; d["filia_id"] = filia_id; d["uwagi"] = uwagi ?? string.Empty; d["drukowanie_uwag"] = drukowanie_uwag.ToString();
                 if (drukuj_wzd)
                     d["wydrukow"] = (int)d["wydrukow"] + 1;
                 return true;
@@ -327,7 +327,7 @@ namespace SelroTro.Zwrotnica
                 DataRow d = Dokument(dokwzd_id, WzD);
                 if (d == null)
                     return string.Empty;
-                d["uzyt_id"] = uzyt_id; d["filia_id"] = filia_id; d["uwagi"] = uwagi; d["kontr_id"] = kontr_id;
+                d["uzyt_id"] = uzyt_id; d["filia_id"] = filia_id; d["uwagi"] = uwagi ?? string.Empty; d["kontr_id"] = kontr_id;
                 d["drukowanie_uwag"] = drukowanie_uwag.ToString(); d["nr_magazynu"] = nr_magazynu; d["status"] = "W";
                 // The WZ issues the returned goods from stock.
                 foreach (DataRow p in PozycjeZwrotu.Select("dokwzd_id = " + dokwzd_id))
@@ -372,9 +372,10 @@ namespace SelroTro.Zwrotnica
             lock (MagazynDanych.Blokada)
             {
                 DataRow d = Nowy(WzD, kontr_id, uzyt_id);
-                d["netto"] = netto; d["vat"] = wartosc_vat; d["uwagi"] = uwagi; d["drukowanie_uwag"] = drukowanie_uwag.ToString();
+                // A new WzD comes before its remarks and linked number are set (null).
+                d["netto"] = netto; d["vat"] = wartosc_vat; d["uwagi"] = uwagi ?? string.Empty; d["drukowanie_uwag"] = drukowanie_uwag.ToString();
                 d["kurs"] = kurs; d["nr_waluty"] = nr_waluty; d["id_tab_kursu"] = id_tab_kursu; d["filia_id"] = filia_id;
-                d["nr_magazynu"] = nr_magazynu; d["numer_fakt_dost"] = nr_dok_powiazanego;
+                d["nr_magazynu"] = nr_magazynu; d["numer_fakt_dost"] = nr_dok_powiazanego ?? string.Empty;
                 dokwzd_id = (int)d["dokdost_id"];
             }
         }
