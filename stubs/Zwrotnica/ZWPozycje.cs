@@ -41,6 +41,7 @@ namespace SelroTro.Zwrotnica
         {
             lock (MagazynDanych.Blokada)
             {
+                Func<object, object> Zero = w => w == DBNull.Value ? 0 : w;
                 DataTable wynik = new DataTable();
                 foreach (string k in ("PozID ArtID PrefiksKatalog IndksProdu NazwaPrys StawkaVATNr Rodzaj ZastArtKodId VersD2ID BazCena BazCeRo ArtMagId Alternatywny " +
                     "IlosWTran SaldoZak SaldoRez Zapotrze ZapKZam CenaRoczn Srednia WybraFRoz Polka Ilosc IloscWDostawie IloscNaStanie CenaZakupu RegenID CenaZbytu numerPZ").Split(' '))
@@ -59,11 +60,6 @@ namespace SelroTro.Zwrotnica
                 }
                 return wynik;
             }
-        }
-
-        private static object Zero(object wartosc)
-        {
-            return wartosc == DBNull.Value ? 0 : wartosc;
         }
     }
 }
