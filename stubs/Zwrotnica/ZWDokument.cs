@@ -4,6 +4,7 @@ using System;
 using System.Data;
 using System.Linq;
 using SelroTro.ObiektyDanych;
+using SelroTro.Ogolne;
 
 namespace SelroTro.Zwrotnica
 {
@@ -509,9 +510,61 @@ namespace SelroTro.Zwrotnica
             return wynik;
         }
 
+        /// <summary>
+        /// The items of a document for the exports: of a purchase delivery (kind "D", its items in
+        /// pozycje_dostawy), of a return to the supplier (kind "Z", pozycje_zwrotu), else of the
+        /// sales document. One table carries the columns of every caller (Optima v3 "W", v2 "1"/"2",
+        /// CDN Klasyka "dok"); each caller hands its columns to DocumentLine(net price, quantity,
+        /// VAT %, VAT label, net price before correction, quantity before, discount, deleted, ..)
+        /// in its own order, so a column holds what stands in that place, whatever its name. The
+        /// key columns (poz_NKIdentyfikator, Id_rabat, ZwrId) carry the item's id; stanDok "K"
+        /// marks an item of a document in a foreign currency. The tryb selects nothing.
+        /// </summary>
         public DataTable ZaladujPozycjeDokumentu(int dok_id, string rodzaj, string tryb)
         {
-            throw new NotImplementedException();
+            DataTable wynik = new DataTable("POZYCJE");
+            foreach (string k in ("poz_procVAT poz_cenaNet poz_wartosc poz_waluta poz_CenaWWal poz_CenaWPLN invoiceExBundle poz_ilosc stanDok poz_NKIdentyfikator " +
+                "PoziomStawkiVat KosztJedn PoziomVat KodRodzajuVatu Kurs KwotaRabatuBruttoBonus RabatKwotowyDoUzgodnienia IloscBonus Id_rabat RabatKwotowyJawny " +
+                "IntIdDok WartoscOSpr TowId TowNazwa PrzelicznikM StawkaVAT PkwiU TowSpr ZwrId").Split(' '))
+                wynik.Columns.Add(k, typeof(object));
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (object[] p in PozycjeDoEksportu(dok_id, rodzaj))
+                {
+                    DataRow stawka = ZWSlowniki.StawkiVat.Rows.Cast<DataRow>().FirstOrDefault(s => (int)s["nr"] == (int)p[3]);
+                    decimal procent = stawka == null ? 0m : (decimal)stawka["procent"];
+                    string oznaczenie = stawka == null ? string.Empty : stawka["oznaczenie"].ToString();
+                    // net price, quantity, VAT %, VAT label, price before, quantity before, deleted, net price again, currency, key
+                    object[] linia = { p[1], p[2], procent, oznaczenie, p[4], p[5] };
+                    wynik.Rows.Add(linia.Concat(new object[] { false.ToString(), p[1], (bool)p[6] ? "K" : "P", p[0] })
+                        .Concat(linia).Concat(new object[] { "1", p[1], p[0], "1" })
+                        .Concat(linia).Concat(new object[] { string.Empty, p[1], p[0] }).ToArray());
+                }
+            }
+            return wynik;
+        }
+
+        /// <summary>
+        /// The document's items as { id, net price, quantity, VAT rate number, net price before
+        /// correction, quantity before, in a foreign currency }.
+        /// </summary>
+        private static System.Collections.Generic.IEnumerable<object[]> PozycjeDoEksportu(int dok_id, string rodzaj)
+        {
+            if (rodzaj.StartsWith("D") || rodzaj.StartsWith("Z"))
+            {
+                DataRow d = ZWDostawa.Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["dokdost_id"] == dok_id && (string)r["rodzaj"] == (rodzaj.StartsWith("D") ? "PzD" : "WzD"));
+                bool waluta = d != null && ZWPozycje.Int(d, "nr_waluty") != CLOgolne.WalutaDomyslna;
+                if (rodzaj.StartsWith("D"))
+                    return ZWDostawa.Pozycje.Rows.Cast<DataRow>().Where(r => (int)r["dokdost_id"] == dok_id)
+                        .Select(r => new object[] { r["poz_id"], r["cena_zakupu"], r["ilosc"], r["stawka_vat_nr"], 0m, 0m, waluta }).ToList();
+                return ZWDostawa.PozycjeZwrotu.Rows.Cast<DataRow>().Where(r => (int)r["dokwzd_id"] == dok_id)
+                    .Select(r => new object[] { r["poz_id"], r["cena_netto"], r["ilosc"], r["stawka_vat_nr"], 0m, 0m, waluta }).ToList();
+            }
+            DataRow dok = ZWSprzedaz.DokumentSp(dok_id);
+            bool walutowy = dok != null && ZWPozycje.Int(dok, "dok_waluta_nr") != CLOgolne.WalutaDomyslna;
+            return ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Where(r => ZWPozycje.Int(r, "DOKSP_ID") == dok_id)
+                .Select(r => new object[] { r["POZid"], r["POZ_CENA"], r["POZ_ILOSC"], ZWPozycje.Int(r, "POZ_NR_STAWKI_VAT"),
+                    ZWPozycje.Int(r, "POZ_KORYG_ID") > 0 ? r["docmag_wart_poz_pierw"] : 0m, ZWPozycje.Int(r, "POZ_KORYG_ID") > 0 ? r["docmag_pozwal_odm"] : 0m, walutowy }).ToList();
         }
 
         public string[] ZwrocDaneZrodloweDokumentuZD(int dok_id)

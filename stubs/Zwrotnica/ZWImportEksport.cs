@@ -96,9 +96,21 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// How many sales documents were issued (drafts aside) on the days of the period.
+        /// </summary>
         public int ObliczIloscDokumentow(DateTime data_od, DateTime data_do)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+                return ZWSprzedaz.DokumentySp.Rows.Cast<DataRow>().Count(d => !(bool)d["przygotowanie"] && WOkresie(d["dok_dataWyst"], data_od, data_do));
+        }
+
+        /// <summary>
+        /// Whether the date falls on one of the days from data_od to data_do.
+        /// </summary>
+        internal static bool WOkresie(object data, DateTime data_od, DateTime data_do)
+        {
+            return data is DateTime && ((DateTime)data).Date >= data_od.Date && ((DateTime)data).Date <= data_do.Date;
         }
 
         public DataTable ZaladujDokumentyCDN(DateTime data_od, DateTime data_do, char rodzaj)
