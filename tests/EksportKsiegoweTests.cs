@@ -25,6 +25,7 @@ namespace SelroTro.Tests
         private readonly string katalog = Path.Combine(Path.GetTempPath(), "selrotro-ek-" + Guid.NewGuid().ToString("N"));
         private readonly string poprzedniKatalog = CLOgolne.SciezkaImportEksport;
         private readonly User poprzedni = User.CurrentUser;
+        private readonly int poprzedniaWaluta = CLOgolne.WalutaDomyslna;
         private static readonly DateTime Wystawienie = new DateTime(2026, 3, 9), Transakcja = new DateTime(2026, 3, 8), Termin = new DateTime(2026, 3, 23);
 
         public EksportKsiegoweTests()
@@ -38,6 +39,7 @@ namespace SelroTro.Tests
         {
             CLOgolne.SciezkaImportEksport = poprzedniKatalog;
             User.CurrentUser = poprzedni;
+            CLOgolne.WalutaDomyslna = poprzedniaWaluta;
             Directory.Delete(katalog, true);
         }
 
@@ -234,6 +236,211 @@ namespace SelroTro.Tests
             };
             Assert.Equal('s', k.ZapiszKontrahenta(out int id));
             return id;
+        }
+
+        /// <summary>
+        /// What Dane() stored, all on one day of its own: an invoice of two VAT rates (3 x 10.00 at
+        /// 23 %, 2 x 12.50 at 8 %) paid by transfer in full, a supplier delivery (4 x 5.00 at 23 %),
+        /// a KP of 40.00 in the branch's cash register; and an invoice of the next day.
+        /// </summary>
+        private sealed class Zapisane
+        {
+            public DateTime Dzien;
+            public int Kontrahent, Filia, Kasa, Przelew;
+            public string Symbol;
+            public CLDokumentSp Faktura, Nastepna;
+            public CLDokumentDostawy Dostawa;
+            public CLDokumentKasowy Kp;
+        }
+
+        private Zapisane Dane()
+        {
+            var z = new Zapisane { Dzien = new DateTime(2060, 1, 1).AddDays(new Random().Next(20000) * 2), Kontrahent = ZapiszKontrahenta() };
+            var zw = new ZWSlowniki();
+            int waluta = zw.ZapiszWalute(znacznik.Substring(0, 4), "P", true, false);
+            int vat23 = zw.ZapiszStawkeVat("A" + znacznik, 23m, false, 0), vat8 = zw.ZapiszStawkeVat("B" + znacznik, 8m, false, 0);
+            int jm = zw.ZapiszJednostkeMiary("szt" + znacznik, false, 0, true);
+            Waluty.OdswiezWaluty();
+            CLOgolne.WalutaDomyslna = waluta;
+            JednostkiMiary.OdswiezJednMiar();
+            SlownikiTests.Zeruj(typeof(StawkiVat), "_this");
+            // A transfer: no cash, no cash register.
+            new ZWKontrahent().ZaladujSlownikSposobPlatnosci();
+            z.Przelew = 200000 + MagazynDanych.NastepnyId("SPOSOBY_PLATNOSCI");
+            lock (MagazynDanych.Blokada)
+                MagazynDanych.Tabela("SPOSOBY_PLATNOSCI").Rows.Add(z.Przelew, "P" + znacznik, "N", 14, "N", "N", "N", "T", "T", "N", "N", "T", "T", "T");
+            SposobPlatnosci.Odswiez();
+            // A branch with its own register and numbering: invoice P, correction R, receipt W, its return H, delivery Z.
+            int rejnum = 300000 + MagazynDanych.NastepnyId("rejestry_testowe");
+            z.Kasa = 800000 + MagazynDanych.NastepnyId("kasy_testowe");
+            z.Symbol = string.Concat(Guid.NewGuid().ToString("N").Take(6).Select(c => (char)('A' + Convert.ToInt32(c.ToString(), 16))));
+            foreach (char rodzaj in "PRWHZ")
+                ZWDokument.DodajNumeracje(rejnum, rodzaj, z.Symbol + rodzaj + "/5/RR4", "R");
+            Assert.Equal('s', new CLFilia(0, "Filia", znacznik, "Prosta 1", "00-001", "Warszawa", "N", "", z.Kasa, "", "f@x.pl", rejnum, "", "", "", "", "", "N", "", "Punkt", 'N').ZapiszFilie());
+            z.Filia = CLListaFilii.ZwrocWszystkieFilie().Values.Single(f => f.Skrot == znacznik).FiliaId;
+
+            Func<DateTime, CLDokumentSp> faktura = dzien =>
+            {
+                CLDokumentSp dok = CLDokumentSp.UtworzDokumentSpPrzygotowanie(CLJezykCorel.TytulDokumentu_FV, z.Kontrahent, waluta, 0m, z.Przelew, dzien.AddDays(14), "N",
+                    "Uwagi " + znacznik, "T", -1, z.Filia, new System.Collections.Generic.List<int>(), dzien);
+                ZWPozycje.DodajPozycjeSp(dok.DokId, 1, "PR", "IX" + znacznik, "Artykul", 3m, 10m, vat23, jm, 0m);
+                ZWPozycje.DodajPozycjeSp(dok.DokId, 1, "PR", "IY" + znacznik, "Artykul", 2m, 12.5m, vat8, jm, 0m);
+                Assert.True(dok.WystawDokumentSp(false, "", false, dzien, z.Filia));
+                return CLDokumentSp.ZwrocDokumentSp(dok.DokId);
+            };
+            z.Faktura = faktura(z.Dzien);
+            z.Nastepna = faktura(z.Dzien.AddDays(1));
+            new ZWWierzytelnosc().ZaladujNumerPrzewozowy(z.Faktura.DokId, out int wierzId);
+            Assert.True(new CLSplata(63.9m, 'N', z.Dzien).ZapiszSplate(wierzId, 1m, true, z.Przelew));
+
+            var art = new CLArtykul { Prefiks = "EK", Indeks = znacznik, PrefiksIndeks = "EK" + znacznik, Nazwa = "Art " + znacznik, Rodzaj = 'T', NrStawkiVat = vat23,
+                Aktywny = true, PodstawowaCenaZbytu = 50m, WysylkaKurier = "N", WyprzedazStan = -1 };
+            Assert.Equal('s', art.ZapiszArtykul(0));
+            z.Dostawa = new CLDokumentDostawy(z.Kontrahent, waluta, z.Przelew, 1m, 0, "", ZakupyTests.Mag, false, 3) { Numer_FaktDost = "FD/" + znacznik, Data_transakcji = z.Dzien };
+            Assert.True(z.Dostawa.Zapisz());
+            Assert.True(z.Dostawa.DodajPozycje(new CLPozycjaDostawy(CLArtykul.ZwrocArtykul(art.Art_id, 0, 0, true, ZakupyTests.Mag), 4, 4, 5m, vat23, string.Empty, 0m), null, true));
+            z.Dostawa.PrzeliczDokument(out bool _, out bool _);
+            z.Dostawa.FiliaId = z.Filia;
+            Assert.True(z.Dostawa.Edytuj());
+
+            z.Kp = new CLDokumentKasowy(CLRaportKasowy.ZwrocOtwartyLubNowy(z.Kasa).Rap_id, z.Dzien, z.Kontrahent, 908, 'P', 0, 'W', string.Empty);
+            Assert.True(z.Kp.Zapisz(false, z.Filia));
+            Assert.True(new CLPozycjaDokumentuKasowego(z.Kp.Dok_id, 0, "Wplata " + znacznik, 40m).Zapisz());
+            return z;
+        }
+
+        private static decimal Dec(XElement e, string nazwa) => decimal.Parse(e.Element(nazwa).Value, CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// A register entry's lines as rate, net, VAT, the highest rate first.
+        /// </summary>
+        private static decimal[] Stawki(XElement rejestr) => rejestr.Descendants("POZYCJA").OrderByDescending(p => Dec(p, "STAWKA_VAT"))
+            .SelectMany(p => new[] { Dec(p, "STAWKA_VAT"), Dec(p, "NETTO"), Dec(p, "VAT") }).ToArray();
+
+        private static readonly decimal[] StawkiFaktury = { 23m, 30m, 6.9m, 8m, 25m, 2m }, StawkiDostawy = { 23m, 20m, 4.6m };
+
+        private static XElement Wpis(XElement lista, string nazwa, string element, int id) =>
+            lista.Descendants(nazwa).Single(r => r.Element(element).Value == id.ToString());
+
+        [Fact]
+        public void OptimaV3_RejestryRaportyIPlatnosci_JedenPlikIPlikiZbiorow()
+        {
+            Zapisane z = Dane();
+            string wyniki = Path.Combine(katalog, "IMPORT_EKSPORT_COMARCH", "WYNIKI_IMPORTU_EKSPORTU");
+            foreach (bool jedenPlik in new[] { true, false })
+            {
+                Okna.NaWatkuSTA(() =>
+                {
+                    using (Okna.Zamknij(DialogResult.OK))
+                        new CLEksportComarchOPTIMAV3().EksportOptima(z.Dzien, z.Dzien, false, true, true, true, true, false, jedenPlik, "ZRD" + znacznik, "DOK", false);
+                });
+                Func<string, XElement> xml = zbior => XDocument.Load(Path.Combine(wyniki, jedenPlik ? "Optima.xml" : zbior + "_output.xml")).Root;
+                // The day's invoice, not the next day's: a line per VAT rate, its receivable as the payment.
+                XElement sprzedaz = xml("REJESTRY_VAT_SPRZEDAZ");
+                Assert.DoesNotContain(sprzedaz.Descendants("ID_ZRODLA"), e => e.Value == z.Nastepna.DokId.ToString());
+                XElement fv = Wpis(sprzedaz, "REJESTR_SPRZEDAZY_VAT", "ID_ZRODLA", z.Faktura.DokId);
+                Assert.Equal(new[] { "SF-" + z.Symbol + "P", z.Faktura.Numer, z.Dzien.ToShortDateString(), z.Kontrahent.ToString() },
+                    new[] { "REJESTR", "NUMER", "DATA_SPRZEDAZY", "PODMIOT_ID" }.Select(n => fv.Element(n).Value));
+                Assert.Equal(StawkiFaktury, Stawki(fv));
+                Assert.All(fv.Descendants("PLATNOSC"), p => Assert.Equal(new object[] { 63.9m, z.Dzien.AddDays(14).ToShortDateString() },
+                    new object[] { Dec(p, "KWOTA_PLAT"), p.Element("TERMIN_PLAT").Value }));
+                XElement zakup = Wpis(xml("REJESTRY_VAT_ZAKUP"), "REJESTR_ZAKUPU_VAT", "ID_ZRODLA", z.Dostawa.DokDost_id);
+                Assert.Equal(new[] { "ZF-" + z.Symbol + "Z", "FD/" + znacznik }, new[] { zakup.Element("REJESTR").Value, zakup.Element("NUMER").Value });
+                Assert.Equal(StawkiDostawy, Stawki(zakup));
+                XElement kp = Wpis(xml("RAPORTY_KB"), "ZAPIS_KB", "ID_ZRODLA_ZAPISU", z.Kp.Dok_id);
+                Assert.Equal(new object[] { 40m, "MA", z.Dzien.ToShortDateString() }, new object[] { Dec(kp, "KWOTA"), kp.Element("KIERUNEK").Value, kp.Element("DATA_DOK").Value });
+                Assert.Contains(xml("PLATNOSCI").Descendants("PLATNOSC"), p => Dec(p, "KWOTA_PLAT") == 63.9m && p.Element("TERMIN_PLAT").Value == z.Dzien.AddDays(14).ToShortDateString());
+                Assert.Contains(File.ReadAllLines(Path.Combine(katalog, "REJESTRYSPRZEDAZYVAT.csv"), Encoding.Default),
+                    l => l.StartsWith("\"" + z.Faktura.DokId + "\";\"HAN\";\"SF-" + z.Symbol + "P\";"));
+            }
+        }
+
+        [Fact]
+        public void OptimaV2_RejestryIRaportWPakiecieICsv()
+        {
+            Zapisane z = Dane();
+            Okna.NaWatkuSTA(() =>
+            {
+                using (Okna.Zamknij(DialogResult.OK))
+                    new CLEksportComarchOPTIMA().EksportOptima(z.Dzien, z.Dzien, false, true, true, true, true, false, true, "ZRD" + znacznik, "DOK", false);
+            });
+            XElement pakiet = XDocument.Load(Path.Combine(katalog, "XML", "Pakiet.xml")).Root;
+            XElement fv = Wpis(pakiet.Element("SPRZEDAZVAT"), "REJESTR_SPRZEDAZY_VAT", "ID_ZRODLA", z.Faktura.DokId);
+            Assert.Equal(new[] { "SD", z.Faktura.Numer, znacznik }, new[] { "MODUL", "NUMER", "PODMIOT" }.Select(n => fv.Element(n).Value));
+            Assert.Equal(StawkiFaktury, Stawki(fv));
+            Assert.Contains(fv.Descendants("PLATNOSC"), p => Dec(p, "KWOTA_PLAT") == 63.9m);
+            Assert.Equal(StawkiDostawy, Stawki(Wpis(pakiet.Element("ZAKUPVAT"), "REJESTR_ZAKUPU_VAT", "ID_ZRODLA", z.Dostawa.DokDost_id)));
+            // The KP: its amount as cash-in, the number's digits as its counter.
+            XElement kp = Wpis(pakiet.Element("RAPORTKB"), "ZAPIS_KB", "ID_ZRODLA_ZAPISU", z.Kp.Dok_id);
+            Assert.Equal(new object[] { 40m, "wpłata", z.Kp.Numer.Split('/')[1] }, new object[] { Dec(kp, "KWOTA"), kp.Element("KIERUNEK").Value, kp.Element("NUMERATOR_NUMER_NR_ZAPISU").Value });
+            Assert.Contains(File.ReadAllLines(Path.Combine(katalog, "REJESTRYSPRZEDAZYVAT.csv"), Encoding.Default),
+                l => l.StartsWith("\"" + z.Faktura.DokId + "\";\"SD\";"));
+        }
+
+        [Fact]
+        public void Aktyw_RejestryWJednymIWDwochPlikach()
+        {
+            Zapisane z = Dane();
+            foreach (bool jedenPlik in new[] { false, true })
+                Okna.NaWatkuSTA(() =>
+                {
+                    using (Okna.Zamknij(DialogResult.OK))
+                        new SelroTro.ObiektyDanych.Aktyw.CLEksportComarchOPTIMA().EksportOptima(z.Dzien, z.Dzien, true, true, true, jedenPlik, "ZRD" + znacznik, "DOK");
+                });
+            Assert.True(File.Exists(Path.Combine(katalog, "Eksport_K.xml")));
+            foreach (string plik in new[] { "Eksport_HS.xml", "Eksport_KH.xml" })
+            {
+                XElement xml = XDocument.Load(Path.Combine(katalog, plik)).Root;
+                // One payment of the lines' gross, a line per VAT rate.
+                XElement fv = Wpis(xml.Element("HANDLOWIEC_SPRZ"), "REJESTR_SPRZEDAZY_VAT", "ID_ZRODLA", z.Faktura.DokId);
+                Assert.Equal(StawkiFaktury, Stawki(fv));
+                Assert.Equal(63.9m, Dec(fv.Descendants("PLATNOSC").Single(), "KWOTA_PLAT"));
+                XElement zakup = Wpis(xml.Element("HANDLOWIEC_ZAK"), "REJESTR_ZAKUPU_VAT", "ID_ZRODLA", z.Dostawa.DokDost_id);
+                Assert.Equal(StawkiDostawy, Stawki(zakup));
+                Assert.Equal(24.6m, Dec(zakup.Descendants("PLATNOSC").Single(), "KWOTA_PLAT"));
+            }
+        }
+
+        private string[] LinieMazovii(string plik) =>
+            new MazoviaEncoding790().GetString(File.ReadAllBytes(Path.Combine(katalog, plik))).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+        [Fact]
+        public void CdnKlasyka_KasaIBankWMazovii()
+        {
+            Zapisane z = Dane();
+            try
+            {
+                Okna.NaWatkuSTA(() => new CLEksportComarchCDNKlasyka().EksportKlasyka(z.Dzien, z.Dzien, false));
+            }
+            finally
+            {
+                CSVKonfiguracja.CzyNaglowek = true;
+            }
+            int dzien = (z.Dzien - new DateTime(1800, 12, 28)).Days;
+            string kon = znacznik.Substring(0, 8).ToUpper();
+            // The KP: cash-in (type 3), the report's number, the customer.
+            string kasa = LinieMazovii("zrd_CDNKlasykaDoKhKasa_Pozycja.csv").Single(l => l.Contains(",\"" + z.Kp.Numer + "\",") && l.Contains(kon));
+            Assert.StartsWith("1," + dzien + ",40,40,\"PLN\",\"" + z.Kp.Numer + "\",\"908\",0," + z.Kp.Dok_id + ",", kasa);
+            Assert.Contains(",3,\"    0\"," + CLRaportKasowy.ZwrocOtwartyLubNowy(z.Kasa).Numer + ",", kasa);
+            // The transfer repayment: type 6, the invoice's number, the day of the year, the branch.
+            string bank = LinieMazovii("zrd_CDNKlasykaDoKhBank_Pozycja.csv").Single(l => l.Contains("\"" + z.Faktura.Numer + "\"") && l.Contains(kon));
+            Assert.StartsWith("1," + dzien + ",63.9,63.9,\"" + znacznik.Substring(0, 4) + "\",\"" + z.Faktura.Numer + "\",", bank);
+            Assert.Contains(",0,6,\"    0\"," + z.Dzien.DayOfYear + ",\"-" + z.Dzien.Year + "-" + z.Filia + "\",\"DEFBANK\",\"" + kon + "\",\"Firma " + znacznik + "\",\"P" + znacznik + "\",", bank);
+        }
+
+        [Fact]
+        public void CdnKlasyka_DokumentyWMazovii()
+        {
+            Zapisane z = Dane();
+            Okna.NaWatkuSTA(() => new CLEksportCDNKlasyka().Eksportuj(z.Dzien, z.Dzien, false));
+            Assert.False(File.Exists(Path.Combine(katalog, "eksport_cdn_klasyka_bonus_delikates.csv")));
+            string[] linie = LinieMazovii("eksport_cdn_klasyka_bonus_delikates_MAZOVIA.csv");
+            // The day's invoice only: its gross, the customer, then net and VAT per rate.
+            string[] pola = linie.Single(l => l.Contains(z.Faktura.Numer)).Split(';').Select(p => p.Trim('"')).ToArray();
+            Assert.Equal(new[] { z.Faktura.DokId.ToString(), z.Faktura.Numer, "Firma " + znacznik, "Łódź", "5260250274", "63.9" },
+                new[] { pola[0], pola[4], pola[13], pola[15], pola[17], pola[39] });
+            Assert.Equal(new[] { "23", "30", "6.9", "0", "8", "25.0", "2.0" }, pola.Skip(pola.Length - 8).Take(7));
+            Assert.DoesNotContain(linie, l => l.Contains(z.Nastepna.Numer));
         }
 
         [Fact]

@@ -47,9 +47,10 @@ namespace SelroTro.ObiektyDanych
 			CSVKonfiguracja.NiedozwoloneZnaki = new[] { ';', '"', ',' };
 			CSVKonfiguracja.CzyNaglowek = false;
 			this.platnosciZDokumentow = platnosciZDokumentow;
-            // The decimal separator is swapped globally here; every return path below must call
-            // PrzywrocSeparatorDziesietny or later exports keep the changed separator.
-            CSVKonfiguracja.ZmienSeparatorDziesietny(Komunikaty.ZwrocTekst(1833));
+            // The decimal separator (a point, as ',' separates the fields) is swapped globally here;
+            // every return path below must call PrzywrocSeparatorDziesietny or later exports keep
+            // the changed separator.
+            CSVKonfiguracja.ZmienSeparatorDziesietny(".");
 
 			comarchCDN = new CDNDane(dataOd, dataDo);
 

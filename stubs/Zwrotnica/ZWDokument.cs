@@ -511,14 +511,14 @@ namespace SelroTro.Zwrotnica
         }
 
         /// <summary>
-        /// The items of a document for the exports: of a purchase delivery (kind "D", its items in
-        /// pozycje_dostawy), of a return to the supplier (kind "Z", pozycje_zwrotu), else of the
-        /// sales document. One table carries the columns of every caller (Optima v3 "W", v2 "1"/"2",
-        /// CDN Klasyka "dok"); each caller hands its columns to DocumentLine(net price, quantity,
-        /// VAT %, VAT label, net price before correction, quantity before, discount, deleted, ..)
-        /// in its own order, so a column holds what stands in that place, whatever its name. The
-        /// key columns (poz_NKIdentyfikator, Id_rabat, ZwrId) carry the item's id; stanDok "K"
-        /// marks an item of a document in a foreign currency. The tryb selects nothing.
+        /// The items of a document for the exports: of the sales document, else of the supplier
+        /// delivery (pozycje_dostawy) or return (pozycje_zwrotu) of that id (the two share one id
+        /// run). One table carries the columns of every caller (Optima v3 "W", v2 "1"/"2", CDN
+        /// Klasyka "dok"); each caller hands its columns to DocumentLine(net price, quantity, VAT %,
+        /// VAT label, net price before correction, quantity before, discount, deleted, ..) in its
+        /// own order, so a column holds what stands in that place, whatever its name. The key
+        /// columns (poz_NKIdentyfikator, Id_rabat, ZwrId) carry the item's id; stanDok "K" marks an
+        /// item of a document in a foreign currency. The kind and the tryb select nothing.
         /// </summary>
         public DataTable ZaladujPozycjeDokumentu(int dok_id, string rodzaj, string tryb)
         {
@@ -529,7 +529,7 @@ namespace SelroTro.Zwrotnica
                 wynik.Columns.Add(k, typeof(object));
             lock (MagazynDanych.Blokada)
             {
-                foreach (object[] p in PozycjeDoEksportu(dok_id, rodzaj))
+                foreach (object[] p in PozycjeDoEksportu(dok_id))
                 {
                     DataRow stawka = ZWSlowniki.StawkiVat.Rows.Cast<DataRow>().FirstOrDefault(s => (int)s["nr"] == (int)p[3]);
                     decimal procent = stawka == null ? 0m : (decimal)stawka["procent"];
@@ -548,28 +548,47 @@ namespace SelroTro.Zwrotnica
         /// The document's items as { id, net price, quantity, VAT rate number, net price before
         /// correction, quantity before, in a foreign currency }.
         /// </summary>
-        private static System.Collections.Generic.IEnumerable<object[]> PozycjeDoEksportu(int dok_id, string rodzaj)
+        private static System.Collections.Generic.IEnumerable<object[]> PozycjeDoEksportu(int dok_id)
         {
-            if (rodzaj.StartsWith("D") || rodzaj.StartsWith("Z"))
+            DataRow dok = ZWSprzedaz.DokumentSp(dok_id);
+            DataRow d = ZWDostawa.Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["dokdost_id"] == dok_id);
+            if (dok == null && d != null)
             {
-                DataRow d = ZWDostawa.Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["dokdost_id"] == dok_id && (string)r["rodzaj"] == (rodzaj.StartsWith("D") ? "PzD" : "WzD"));
-                bool waluta = d != null && ZWPozycje.Int(d, "nr_waluty") != CLOgolne.WalutaDomyslna;
-                if (rodzaj.StartsWith("D"))
+                bool waluta = ZWPozycje.Int(d, "nr_waluty") != CLOgolne.WalutaDomyslna;
+                if ((string)d["rodzaj"] != "WzD")
                     return ZWDostawa.Pozycje.Rows.Cast<DataRow>().Where(r => (int)r["dokdost_id"] == dok_id)
                         .Select(r => new object[] { r["poz_id"], r["cena_zakupu"], r["ilosc"], r["stawka_vat_nr"], 0m, 0m, waluta }).ToList();
                 return ZWDostawa.PozycjeZwrotu.Rows.Cast<DataRow>().Where(r => (int)r["dokwzd_id"] == dok_id)
                     .Select(r => new object[] { r["poz_id"], r["cena_netto"], r["ilosc"], r["stawka_vat_nr"], 0m, 0m, waluta }).ToList();
             }
-            DataRow dok = ZWSprzedaz.DokumentSp(dok_id);
             bool walutowy = dok != null && ZWPozycje.Int(dok, "dok_waluta_nr") != CLOgolne.WalutaDomyslna;
             return ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Where(r => ZWPozycje.Int(r, "DOKSP_ID") == dok_id)
                 .Select(r => new object[] { r["POZid"], r["POZ_CENA"], r["POZ_ILOSC"], ZWPozycje.Int(r, "POZ_NR_STAWKI_VAT"),
                     ZWPozycje.Int(r, "POZ_KORYG_ID") > 0 ? r["docmag_wart_poz_pierw"] : 0m, ZWPozycje.Int(r, "POZ_KORYG_ID") > 0 ? r["docmag_pozwal_odm"] : 0m, walutowy }).ToList();
         }
 
+        /// <summary>
+        /// The document's source document (the one a correction corrects, or the purchase
+        /// document it is tied to) as one '|'-joined line: id, kind, date, customer, net, VAT,
+        /// currency, rate, branch, user, payment method, due date, remarks, supplier's invoice
+        /// number and (field 14) number; none when it has no source.
+        /// </summary>
         public string[] ZwrocDaneZrodloweDokumentuZD(int dok_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow sp = ZWSprzedaz.DokumentSp(dok_id);
+                if (sp != null)
+                {
+                    DataRow z = ZWSprzedaz.DokumentSp(ZWPozycje.Int(sp, "id_powiazanego"));
+                    return z == null ? new string[0] : new[] { string.Join("|", new[] { "doksp_id", "dok_rodz", "dok_dataWyst", "dok_kontrah", "dok_N", "dok_V",
+                        "dok_waluta_nr", "dok_kurs", "dok_filia", "dok_uzyt_id", "sposob_plat_id", "termin_platnosci", "dok_uwagi", "nr_fakt_dost", "dok_nr" }.Select(k => z[k].ToString())) };
+                }
+                DataRow d = ZWDostawa.Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["dokdost_id"] == dok_id);
+                DataRow zd = d == null ? null : ZWDostawa.Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["dokdost_id"] == (int)d["powiazany_id"]);
+                return zd == null ? new string[0] : new[] { string.Join("|", new[] { "dokdost_id", "rodzaj", "data_wystawienia", "kontr_id", "netto", "vat",
+                    "nr_waluty", "kurs", "filia_id", "uzyt_id", "sposob_platnosci", "termin_platnosci", "uwagi", "numer_fakt_dost", "numer" }.Select(k => zd[k].ToString())) };
+            }
         }
     }
 }

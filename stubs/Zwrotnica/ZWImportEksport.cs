@@ -68,32 +68,190 @@ namespace SelroTro.Zwrotnica
             return wynik;
         }
 
-        // Members over sales and purchase documents, their lines, cash reports and repayments: the
-        // store has no such tables yet.
-
+        /// <summary>
+        /// The supplier deliveries (PzD) of the period (by their transaction date), one row each
+        /// with the columns of the Optima v3 ("Z" is the delivery's numbering kind), v2 and Aktyw
+        /// exports.
+        /// </summary>
         public DataTable EksportCDNOPtimaZakup(DateTime data_od, DateTime data_do)
         {
-            throw new NotImplementedException();
+            DataTable wynik = Tabela("ZAKUP", "Id_dokumentu Id_filii RodzajDokumentu DataWystawienia DataZatowaru DataNaboru TerminPlatnosci Dokument " +
+                "StatusVATDokumentu DataDokumentu DoksZatow Id_Dok filia_id EdRej Data DataMag DataOper TerminPlatn NrPelny Eksport UWAGI " +
+                "OpisDoRaportuKwotowego BAZA_ZRD_ID DataDok DataJP TermPlatn KlientID");
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (DataRow d in ZWDostawa.Dokumenty.Rows.Cast<DataRow>().Where(r => (string)r["rodzaj"] == "PzD" && WOkresie(r["data_transakcji"], data_od, data_do)))
+                {
+                    DataRow w = wynik.NewRow();
+                    string numer = d["numer_fakt_dost"].ToString() == string.Empty ? d["numer"].ToString() : d["numer_fakt_dost"].ToString();
+                    DateTime data = (DateTime)d["data_transakcji"];
+                    Wypelnij(w, "Id_dokumentu Id_Dok BAZA_ZRD_ID", d["dokdost_id"]);
+                    Wypelnij(w, "Id_filii filia_id", d["filia_id"]);
+                    Wypelnij(w, "RodzajDokumentu EdRej", "Z");
+                    Wypelnij(w, "DataWystawienia DataZatowaru DataNaboru DataDokumentu Data DataMag DataOper DataDok DataJP", data);
+                    Wypelnij(w, "TerminPlatnosci TerminPlatn TermPlatn", d["termin_platnosci"]);
+                    Wypelnij(w, "Dokument NrPelny KlientID", numer);
+                    Wypelnij(w, "DoksZatow", data.Year);
+                    Wypelnij(w, "UWAGI OpisDoRaportuKwotowego", d["uwagi"]);
+                    Wypelnij(w, "StatusVATDokumentu Eksport", "N");
+                    Kontrahent(w, (int)d["kontr_id"]);
+                    Platnosc(w, (int)d["sposob_platnosci"]);
+                    Waluta(w, (int)d["nr_waluty"], (decimal)d["kurs"], data);
+                    wynik.Rows.Add(w);
+                }
+            }
+            return wynik;
         }
 
+        /// <summary>
+        /// The sales documents issued (drafts and cancelled ones aside) on the days of the period:
+        /// "WZ" and "W" the receipts and their returns, any other kind ("R", "F", "SPZ") all of
+        /// them; one row each with the columns of the Optima v3, v2 and Aktyw exports. The kind is
+        /// given as its numbering kind (invoice P, correction R, receipt W, receipt return H).
+        /// </summary>
         public DataTable EksportCDNOPtimaSprzedaz(DateTime data_od, DateTime data_do, string rodzaj)
         {
-            throw new NotImplementedException();
+            DataTable wynik = Tabela("SPRZEDAZ", "SposobRozliczenia RodzajDokumentu IndywidualnaStawkaVAT ID_dokumentu Id_filii DataWystawienia DataDokumentu " +
+                "TerminPlatnosci Dokument NumerFisk zFiskalnym StatusVATdokumentu Notatki Rabat typDokumentu Rozliczony EdRej Id_Dok filia_id Data DataSprzVAT " +
+                "Termin NrPelny NrKorKaucji Eksport OpisDoWydr WartDokWalutaBonus BAZA_ZRD_ID DataDok DataJP TermPlatn KlientID KorektaID DokumentOpis");
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (DataRow d in WystawioneSp(data_od, data_do, rodzaj == "WZ" || rodzaj == "W" ? "GT" : null))
+                {
+                    DataRow w = wynik.NewRow();
+                    string kod = RodzajNumeracji(d["dok_rodz"].ToString());
+                    Wypelnij(w, "SposobRozliczenia", (int)d["sposob_podsumowania"]);
+                    Wypelnij(w, "RodzajDokumentu EdRej", kod);
+                    Wypelnij(w, "IndywidualnaStawkaVAT", false);
+                    Wypelnij(w, "ID_dokumentu Id_Dok BAZA_ZRD_ID", d["doksp_id"]);
+                    Wypelnij(w, "Id_filii filia_id", d["dok_filia"]);
+                    Wypelnij(w, "DataWystawienia DataDokumentu Data DataSprzVAT DataDok DataJP", d["dok_dataWyst"]);
+                    Wypelnij(w, "TerminPlatnosci Termin TermPlatn", d.IsNull("termin_platnosci") ? d["dok_dataWyst"] : d["termin_platnosci"]);
+                    Wypelnij(w, "Dokument NrPelny KlientID typDokumentu", d["dok_nr"]);
+                    Wypelnij(w, "NumerFisk NrKorKaucji KorektaID", d["nr_korygowanej"]);
+                    Wypelnij(w, "zFiskalnym", d["zfiskalizowano"].ToString() == "T");
+                    Wypelnij(w, "StatusVATdokumentu Eksport", "N");
+                    Wypelnij(w, "Notatki OpisDoWydr DokumentOpis", d["dok_uwagi"]);
+                    Wypelnij(w, "Rabat WartDokWalutaBonus", d["dok_skontoWart"]);
+                    Wypelnij(w, "Rozliczony", (bool)d["anulowany"] ? "anulowany" : string.Empty);
+                    Kontrahent(w, (int)d["dok_kontrah"]);
+                    Platnosc(w, ZWPozycje.Int(d, "sposob_plat_id"));
+                    Waluta(w, (int)d["dok_waluta_nr"], (decimal)d["dok_kurs"], d["dok_dataWyst"]);
+                    wynik.Rows.Add(w);
+                }
+            }
+            return wynik;
         }
 
+        /// <summary>
+        /// One row per item of the document (a sales document, else a supplier delivery): its net
+        /// value and VAT in the document's currency and in the default one, with the columns of
+        /// the Optima v3, v2 and Aktyw exports. A correction line counts its change.
+        /// </summary>
         public DataTable EksportCDNOPtimaPozycje(int dok_id)
         {
-            throw new NotImplementedException();
+            DataTable wynik = Tabela("POZYCJE", "WartoscNetto WartoscNettoPLN WartoscVAT WartoscVatPLN wartBruttoDok CenaKatalogowa WartoscVatProc " +
+                "StatusVATdokumentu RodzajDokumentu WartNettoBonus WartPLNBonus WartBruttoBonus WartPLNNettoBonus VAT_BONUS PoziomVat StatusVat Typ " +
+                "KATEGORIA_POS VatStawka NettoWartosc");
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow sp = ZWSprzedaz.DokumentSp(dok_id);
+                DataRow dost = ZWDostawa.Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["dokdost_id"] == dok_id);
+                decimal kurs = sp != null ? (decimal)sp["dok_kurs"] : dost != null ? (decimal)dost["kurs"] : 1m;
+                string kod = sp != null ? RodzajNumeracji(sp["dok_rodz"].ToString()) : "Z";
+                foreach (DataRow p in new ZWDokument().ZaladujPozycjeDokumentu(dok_id, kod, "W").Rows)
+                {
+                    decimal procent = (decimal)p["poz_wartosc"];
+                    decimal netto = Math.Round((decimal)p["poz_procVAT"] * (decimal)p["poz_cenaNet"], 2) - Math.Round((decimal)p["poz_CenaWWal"] * (decimal)p["poz_CenaWPLN"], 2);
+                    decimal nettoPln = Math.Round(netto * kurs, 2), vat = Math.Round(netto * procent / 100m, 2), vatPln = Math.Round(nettoPln * procent / 100m, 2);
+                    DataRow w = wynik.NewRow();
+                    Wypelnij(w, "WartoscNetto WartNettoBonus NettoWartosc", netto);
+                    Wypelnij(w, "WartoscNettoPLN WartPLNNettoBonus", nettoPln);
+                    Wypelnij(w, "WartoscVAT VAT_BONUS", vat);
+                    Wypelnij(w, "WartoscVatPLN", vatPln);
+                    Wypelnij(w, "wartBruttoDok WartBruttoBonus", netto + vat);
+                    Wypelnij(w, "CenaKatalogowa WartPLNBonus", nettoPln + vatPln);
+                    Wypelnij(w, "WartoscVatProc PoziomVat VatStawka", procent);
+                    Wypelnij(w, "StatusVATdokumentu StatusVat", "N");
+                    Wypelnij(w, "RodzajDokumentu Typ", kod);
+                    Wypelnij(w, "KATEGORIA_POS", string.Empty);
+                    wynik.Rows.Add(w);
+                }
+            }
+            return wynik;
         }
 
+        /// <summary>
+        /// The receivables of the documents listed (ids joined with ','), all of them or only the
+        /// paid or unpaid ones: the amount due in the document's currency and in the default one,
+        /// the due date and the payment method, with the columns of the Optima v3 and v2 exports.
+        /// </summary>
         public DataTable EkportCDNOptimaPlatnosci(string znak, string lista_dok_id, WierzytelnosciAgregacja.OpcjeSplacenia splacenie)
         {
-            throw new NotImplementedException();
+            DataTable wynik = Tabela("PLATNOSCI", "ID_dokumentu WartoscPlatDokDomyslna WartVatDoZaplaty identyfikator DataWyplaty Platnosc IdFormyPlatn " +
+                "WalDokumentu DataWystawienia Id_Dok KwotaWal KOD Id_Raz DataRozl NazwaSp typ_p WalutaSym DataDok");
+            int[] dokumenty = lista_dok_id.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (DataRow r in ZWWierzytelnosc.Wierzytelnosci.Rows.Cast<DataRow>().Where(r => dokumenty.Contains((int)r["doksp_id"])
+                    && (splacenie == WierzytelnosciAgregacja.OpcjeSplacenia.Wszystkie || (r["splacona"].ToString() == "T") == (splacenie == WierzytelnosciAgregacja.OpcjeSplacenia.Splacone))))
+                {
+                    DataRow d = ZWSprzedaz.DokumentSp((int)r["doksp_id"]);
+                    DataRow w = wynik.NewRow();
+                    Wypelnij(w, "ID_dokumentu Id_Dok", r["doksp_id"]);
+                    Wypelnij(w, "WartoscPlatDokDomyslna KwotaWal", r["wartosc_wal"]);
+                    Wypelnij(w, "WartVatDoZaplaty KOD", r["wartosc"]);
+                    Wypelnij(w, "identyfikator Id_Raz", r["wierz_id"]);
+                    Wypelnij(w, "DataWyplaty DataRozl", r["termin"]);
+                    Wypelnij(w, "DataWystawienia DataDok", r["data_wyst"]);
+                    Platnosc(w, ZWPozycje.Int(r, "sposob_plat"));
+                    Wypelnij(w, "Platnosc NazwaSp", w["FormaPlatnosci"]);
+                    Wypelnij(w, "typ_p", w["IdformyPlatn"]);
+                    Waluta(w, d == null ? 0 : (int)d["dok_waluta_nr"], d == null ? 1m : (decimal)d["dok_kurs"], r["data_wyst"]);
+                    Wypelnij(w, "WalDokumentu WalutaSym", w["Waluta"]);
+                    wynik.Rows.Add(w);
+                }
+            }
+            return wynik;
         }
 
+        /// <summary>
+        /// The repayments of receivables dated in the period, with their document, customer and
+        /// payment method, in the columns of the CDN Klasyka bank export.
+        /// </summary>
         public DataTable ZwrocSplatyZaOkres(DateTime data_od, DateTime data_do)
         {
-            throw new NotImplementedException();
+            DataTable wynik = Tabela("SPLATY", "ts_typ ts_DataRozl ts_KwotaZaplata tk_Gotowka ts_WalutaNazwaSkroc ts_NrDok ts_UzytkDod ts_id ts_TyR " +
+                "ts_NumerStanowiska KSH_Symbol KSH_Nazwa ts_opisPlatnosci");
+            lock (MagazynDanych.Blokada)
+            {
+                int[] wierzytelnosci = ZWWierzytelnosc.Wierzytelnosci.Rows.Cast<DataRow>().Select(r => (int)r["wierz_id"]).ToArray();
+                foreach (DataRow s in new ZWWierzytelnosc().ZwrocListeSplatWierzytelnosciCala(wierzytelnosci).Rows.Cast<DataRow>()
+                    .Where(r => WOkresie(r["dataSplaty"], data_od, data_do)).OrderBy(r => (int)r["splata_id"]))
+                {
+                    DataRow r = ZWWierzytelnosc.Wierzytelnosci.Rows.Cast<DataRow>().First(x => (int)x["wierz_id"] == (int)s["wierz_id"]);
+                    DataRow d = ZWSprzedaz.DokumentSp((int)r["doksp_id"]);
+                    DataRow w = wynik.NewRow();
+                    Kontrahent(w, (int)r["kontr_id"]);
+                    Platnosc(w, ZWPozycje.Int(s, "sposobPlat"));
+                    Waluta(w, d == null ? 0 : (int)d["dok_waluta_nr"], 1m, s["dataSplaty"]);
+                    Wypelnij(w, "ts_typ", ZWPozycje.Int(s, "sposobPlat"));
+                    Wypelnij(w, "ts_DataRozl", s["dataSplaty"]);
+                    Wypelnij(w, "ts_KwotaZaplata", s["WartoscPLN"]);
+                    Wypelnij(w, "tk_Gotowka", s["Wartosc"]);
+                    Wypelnij(w, "ts_WalutaNazwaSkroc", w["Waluta"]);
+                    Wypelnij(w, "ts_NrDok", r["numer"]);
+                    Wypelnij(w, "ts_UzytkDod", s["Uzyt_id"]);
+                    Wypelnij(w, "ts_id", s["splata_id"]);
+                    Wypelnij(w, "ts_TyR", r["typ"]);
+                    Wypelnij(w, "ts_NumerStanowiska", r["filia_id"]);
+                    Wypelnij(w, "KSH_Symbol", w["AkronimKnt"]);
+                    Wypelnij(w, "KSH_Nazwa", w["NazwaKnt"]);
+                    Wypelnij(w, "ts_opisPlatnosci", w["FormaPlatnosci"]);
+                    wynik.Rows.Add(w);
+                }
+            }
+            return wynik;
         }
 
         /// <summary>
@@ -113,9 +271,139 @@ namespace SelroTro.Zwrotnica
             return data is DateTime && ((DateTime)data).Date >= data_od.Date && ((DateTime)data).Date <= data_do.Date;
         }
 
+        /// <summary>
+        /// The documents of one pass of the CDN Klasyka export, issued on the days of the period,
+        /// oldest first: 'F' invoices and corrections, 'G' receipts and their returns, 'Z' internal
+        /// issues, 'K' deposit notes (sales documents, in the columns CLDokumentSp reads), 'P'
+        /// warehouse receipts (CLDokumentMag's columns); with the customer's, the user's and the
+        /// till's data the export adds to each record.
+        /// </summary>
         public DataTable ZaladujDokumentyCDN(DateTime data_od, DateTime data_do, char rodzaj)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                System.Collections.Generic.List<DataRow> dokumenty = WystawioneSp(data_od, data_do, rodzaj == 'F' ? "FK" : rodzaj == 'G' ? "GT" : rodzaj == 'Z' ? "R" : "#$");
+                DataTable wynik = rodzaj == 'P'
+                    ? MagazynDanych.Wybierz(ZWDokument.DokumentyMag, r => (string)r["dok_rodz"] == "P" && WOkresie(r["dok_dataWyst"], data_od, data_do))
+                    : MagazynDanych.Wybierz(ZWSprzedaz.DokumentySp, dokumenty.Contains);
+                wynik.DefaultView.Sort = "dok_dataWyst";
+                wynik = wynik.DefaultView.ToTable();
+                foreach (string k in "DataDokumentu DokId UtworzonyData NrPelny NrPelny_DokKorygowany UzytkownikNazwa TypKlienta typ_t SumaBezRabatu DataWystawienia KodKasy NIP KlientKodKraju KlientMiejscowosc".Split(' '))
+                    wynik.Columns.Add(k, typeof(object));
+                foreach (string k in KolumnyWspolne.Split(' ').Where(k => !wynik.Columns.Contains(k)))
+                    wynik.Columns.Add(k, typeof(object));
+                DataTable filie = UserService.Filie();
+                foreach (DataRow w in wynik.Rows)
+                {
+                    int id = rodzaj == 'P' ? (int)w[SelroTro.ObiektyDanych.Tlumaczenie.zwDOCZID] : (int)w["doksp_id"];
+                    DataRow u = UserService.Uzytkownicy().Rows.Cast<DataRow>().FirstOrDefault(r => r["Uzyt_id"].Equals(w["dok_uzyt_id"]));
+                    DataRow f = filie.Rows.Cast<DataRow>().FirstOrDefault(r => r["filia_id"].Equals(w["dok_filia"]));
+                    Kontrahent(w, ZWPozycje.Int(w, "dok_kontrah"));
+                    Wypelnij(w, "DataDokumentu DataWystawienia", w["dok_dataWyst"]);
+                    Wypelnij(w, "DokId", id);
+                    Wypelnij(w, "UtworzonyData", w["dok_dataWpr"]);
+                    Wypelnij(w, "NrPelny", w["dok_nr"]);
+                    Wypelnij(w, "NrPelny_DokKorygowany", rodzaj == 'P' ? string.Empty : w["nr_korygowanej"]);
+                    Wypelnij(w, "UzytkownikNazwa", u == null ? string.Empty : u["NazwiskoImie"]);
+                    Wypelnij(w, "NIP", w["KlientNIP"]);
+                    Wypelnij(w, "KlientKodKraju", w["KlientKraj"]);
+                    Wypelnij(w, "KlientMiejscowosc", w["KlientMiasto"]);
+                    Wypelnij(w, "TypKlienta", w["Knt_Status"]);
+                    Wypelnij(w, "typ_t", string.Empty);
+                    // The items' discount: their value at the catalogue price less their value.
+                    Wypelnij(w, "SumaBezRabatu", ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Where(p => rodzaj != 'P' && ZWPozycje.Int(p, "DOKSP_ID") == id && !p.IsNull("POZ_RABAT_PROCENTOWY"))
+                        .Sum(p => Math.Round((decimal)p["POZ_ILOSC"] * (decimal)p["POZ_CENA"] * (decimal)p["POZ_RABAT_PROCENTOWY"] / (100m - (decimal)p["POZ_RABAT_PROCENTOWY"]), 2)));
+                    Wypelnij(w, "KodKasy", f == null ? (object)string.Empty : f["kasa_id"]);
+                }
+                return wynik;
+            }
+        }
+
+        private const string KolumnyWspolne = "Id_kontr NazwaKontra NipKontra KrajKontra Województwo PowiatKontra UlicaKontra MiejscowoscKontra KodPocztowyKontra " +
+            "Knt_Id Knt_Status AkronimKnt NazwaKnt Kraj Nip Region sad_MiejRejNazwa Ulica Miasto KodP KlientSkrot KlientGIDNumer KlientNazwa KlientKraj KlientNIP " +
+            "KlientWojewodztwo KlientUlica KlientMiasto KlientKodPocztowy FormaPlatnosci IdformyPlatn NazwaFormy TypP FormaPlatn Waluta KursWaloty " +
+            "KursWalotyDataZatowaru Symbol Kurs DataKursu KodWaluty";
+
+        /// <summary>
+        /// An export's table: its own columns and those of the customer, the payment method and
+        /// the currency.
+        /// </summary>
+        private static DataTable Tabela(string nazwa, string kolumny)
+        {
+            DataTable wynik = new DataTable(nazwa);
+            foreach (string k in (kolumny + " " + KolumnyWspolne).Split(' '))
+                wynik.Columns.Add(k, typeof(object));
+            return wynik;
+        }
+
+        /// <summary>
+        /// The value under each of the (space-separated) column names.
+        /// </summary>
+        private static void Wypelnij(DataRow w, string kolumny, object wartosc)
+        {
+            foreach (string k in kolumny.Split(' '))
+                w[k] = wartosc ?? DBNull.Value;
+        }
+
+        /// <summary>
+        /// The customer's id, names, tax number and address under the names of every export.
+        /// </summary>
+        private static void Kontrahent(DataRow w, int kontr_id)
+        {
+            DataRow k = ZWKontrahent.Kontrahent(kontr_id);
+            Func<string, object> pole = c => k == null ? string.Empty : k[c];
+            Wypelnij(w, "Id_kontr Knt_Id KlientGIDNumer", kontr_id);
+            Wypelnij(w, "NazwaKontra NazwaKnt KlientNazwa", pole("NAZWA"));
+            Wypelnij(w, "AkronimKnt KlientSkrot", pole("SKROT"));
+            Wypelnij(w, "NipKontra Nip KlientNIP", pole("NIP"));
+            Wypelnij(w, "KrajKontra Kraj KlientKraj", pole("PANSTWO"));
+            Wypelnij(w, "Województwo Region KlientWojewodztwo", pole("WOJEWODZTWO"));
+            Wypelnij(w, "PowiatKontra sad_MiejRejNazwa", pole("POWIAT"));
+            Wypelnij(w, "UlicaKontra Ulica KlientUlica", pole("ULICA_NR"));
+            Wypelnij(w, "MiejscowoscKontra Miasto KlientMiasto", pole("MIEJSCOWOSC"));
+            Wypelnij(w, "KodPocztowyKontra KodP KlientKodPocztowy", pole("KOD"));
+            Wypelnij(w, "Knt_Status", pole("TYP_KONTRAHENTA"));
+        }
+
+        /// <summary>
+        /// The payment method's number and symbol.
+        /// </summary>
+        private static void Platnosc(DataRow w, int nr)
+        {
+            DataRow s = new ZWKontrahent().ZaladujSlownikSposobPlatnosci().Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["ALPH"] == nr);
+            Wypelnij(w, "FormaPlatnosci NazwaFormy FormaPlatn", s == null ? string.Empty : s["SYMBOL"]);
+            Wypelnij(w, "IdformyPlatn TypP", nr);
+        }
+
+        /// <summary>
+        /// The currency's symbol, the rate and its date.
+        /// </summary>
+        private static void Waluta(DataRow w, int nr, decimal kurs, object data)
+        {
+            DataRow waluta = ZWSlowniki.Waluty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["Wal_ID"] == nr);
+            Wypelnij(w, "Waluta Symbol KodWaluty", waluta == null ? string.Empty : waluta["Wal_Symbol"]);
+            Wypelnij(w, "KursWaloty Kurs", kurs);
+            Wypelnij(w, "KursWalotyDataZatowaru DataKursu", data);
+        }
+
+        /// <summary>
+        /// Sales documents issued on the days of the period (drafts and cancelled ones aside), of
+        /// the kinds given (null: any), oldest first.
+        /// </summary>
+        private static System.Collections.Generic.List<DataRow> WystawioneSp(DateTime data_od, DateTime data_do, string rodzaje)
+        {
+            return ZWSprzedaz.DokumentySp.Rows.Cast<DataRow>().Where(d => !(bool)d["przygotowanie"] && !(bool)d["anulowany"] && WOkresie(d["dok_dataWyst"], data_od, data_do)
+                && (rodzaje == null || rodzaje.Contains(d["dok_rodz"].ToString()))).OrderBy(d => (DateTime)d["dok_dataWyst"]).ThenBy(d => (int)d["doksp_id"]).ToList();
+        }
+
+        /// <summary>
+        /// The numbering kind of a sales document's kind, as the Optima exports name them: invoice
+        /// P, correction R, receipt W, receipt return H; any other kind stays.
+        /// </summary>
+        internal static string RodzajNumeracji(string rodzaj)
+        {
+            int i = "FKGT".IndexOf(rodzaj);
+            return rodzaj.Length == 1 && i >= 0 ? "PRWH"[i].ToString() : rodzaj;
         }
 
         public DataTable ZaladujDokumentyRaks(DateTime data_od, DateTime data_do, char rodzaj)

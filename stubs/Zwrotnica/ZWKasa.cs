@@ -278,9 +278,41 @@ namespace SelroTro.Zwrotnica
             return MagazynDanych.Wybierz(Raporty, r => (int)r["kasa_id"] == nr_kasy);
         }
 
+        /// <summary>
+        /// The confirmed ('W') cash documents of the register's reports (rap_id 0: all of them)
+        /// dated on the days of the period, each with its report, customer and value (the sum of
+        /// its lines), in the columns of the Optima v3 and v2 and the CDN Klasyka exports. Cash-in
+        /// (KP) is type "1" (v3), "F" (v2), "w" (CDN); cash-out "2", "W", "r".
+        /// </summary>
         public DataTable ZwrocRaportyKasoweEksport(int rap_id, int kasa_id, DateTime data_od, DateTime data_do)
         {
-            throw new NotImplementedException();
+            DataTable wynik = new DataTable("RAPORTY_KASOWE");
+            foreach (string k in ("ID_KONTR|ID_RAPORTOW KASOWYCH|ID_ZAPISU|TYP|DATA_DOK|NUMER_ZAPISU|wartZaplaty|PLANNUMER|DATA_OTWARCIA|DATA_ZAMKNIECIA|NUMER|" +
+                "KONTRID|rkb_id|KB_Id|Typ|Data|Numer|Kwota|Obcy|Od|Do|Rejestr|" +
+                "DataKarta|tk_Gotowka|Opis|UzytkDod|tk_s_id|tk_u_id|tk_Rodzaj|NrRaportu|NrKontrahenta|NazwaKontrahenta").Split('|'))
+                wynik.Columns.Add(k, typeof(object));
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (DataRow r in Raporty.Rows.Cast<DataRow>().Where(r => (int)r["kasa_id"] == kasa_id && (rap_id == 0 || (int)r["rap_id"] == rap_id)).OrderBy(r => (int)r["rap_id"]))
+                {
+                    foreach (DataRow d in ZwrocDokumentyKasowe((int)r["rap_id"], 0, 0).Rows.Cast<DataRow>().Where(d => (char)d[Tlumaczenie.zwSTATUS] == 'W'
+                        && ((DateTime)d[Tlumaczenie.zwDATA_WYST]).Date >= data_od.Date && ((DateTime)d[Tlumaczenie.zwDATA_WYST]).Date <= data_do.Date).OrderBy(d => (int)d[Tlumaczenie.zwDOK_ID]))
+                    {
+                        bool kp = (char)d[Tlumaczenie.zwRODZAJ] == 'P';
+                        int kontr_id = (int)d[Tlumaczenie.zwKONTR_ID];
+                        DataRow k = ZWKontrahent.Kontrahent(kontr_id);
+                        object kontrahent = kontr_id == 0 ? (object)string.Empty : kontr_id;
+                        object zamkniecie = r["rap_data_zamkniecia"] == DBNull.Value ? (object)string.Empty : r["rap_data_zamkniecia"];
+                        wynik.Rows.Add(kontrahent, r["rap_id"], d[Tlumaczenie.zwDOK_ID], kp ? "1" : "2", d[Tlumaczenie.zwDATA_WYST], d[Tlumaczenie.zwNUMER],
+                            d[Tlumaczenie.zwWARTOSC], d[Tlumaczenie.zwUWAGI], r["rap_data_otwarcia"], zamkniecie, r["Rap_nr"],
+                            kontrahent, r["rap_id"], d[Tlumaczenie.zwDOK_ID], kp ? "F" : "W", d[Tlumaczenie.zwDATA_WYST], d[Tlumaczenie.zwNUMER],
+                            d[Tlumaczenie.zwWARTOSC], d[Tlumaczenie.zwUWAGI], r["rap_data_otwarcia"], zamkniecie, r["Rap_nr"],
+                            d[Tlumaczenie.zwDATA_WYST], d[Tlumaczenie.zwWARTOSC], d[Tlumaczenie.zwNUMER], d[Tlumaczenie.zwUZYT_ID], d[Tlumaczenie.zwDOK_ID],
+                            r["rap_id"], kp ? "w" : "r", r["Rap_nr"], k == null ? string.Empty : k["SKROT"], k == null ? string.Empty : k["NAZWA"]);
+                    }
+                }
+            }
+            return wynik;
         }
 
         internal static DataTable Pozycje

@@ -73,9 +73,9 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima {
                     // uppercase and empty, gives 4.
                     cp.TYP = (short) (dataRow[@"tk_Rodzaj"].ToString().CompareTo("w")==0 ? (short) 3 : (short) 4);
                     cp.D1 = "    0";
-                    // Int32.Parse throws if the matched prefix is empty or not a number. One such
-                    // row aborts the whole export.
-                    cp.D2 = Int32.Parse(regex.Match(dataRow[@"NrRaportu"].ToString()).Value);
+                    // The report's number: its first run of digits. Int32.Parse throws if there is
+                    // none, and one such row aborts the whole export.
+                    cp.D2 = Int32.Parse(Regex.Match(dataRow[@"NrRaportu"].ToString(), @"\d+").Value);
                     // Only the first match is removed, and the rest is cut to 10 characters.
                     cp.D3 = Przytnij(regex.Replace(dataRow[@"NrRaportu"].ToString(), String.Empty, 1),10);
                     // The cut to 5 characters leaves only "DEFBA", so every register gets the same

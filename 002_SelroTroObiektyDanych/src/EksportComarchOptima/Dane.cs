@@ -194,7 +194,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             string adresKraj;
             List<RaportKB> lrkb = new List<RaportKB>();
 
-            Regex nrznak = new Regex("/[^0-9 +]/gi");
+            // The first run of digits of a number.
+            Regex nrznak = new Regex("[0-9]+");
 
             List<Int32> kasy = _filie.Select(e => e.Value.Kasa_id).ToList();
 
