@@ -408,6 +408,13 @@ namespace SelroTro.Tests
         public void CdnKlasyka_KasaIBankWMazovii()
         {
             Zapisane z = Dane();
+            // The next day's invoice paid the same day in cash: no bank record.
+            int gotowka = 200000 + MagazynDanych.NastepnyId("SPOSOBY_PLATNOSCI");
+            lock (MagazynDanych.Blokada)
+                MagazynDanych.Tabela("SPOSOBY_PLATNOSCI").Rows.Add(gotowka, "G" + znacznik, "T", 0, "T", "N", "N", "T", "T", "N", "N", "N", "T", "T");
+            SposobPlatnosci.Odswiez();
+            new ZWWierzytelnosc().ZaladujNumerPrzewozowy(z.Nastepna.DokId, out int wierzId);
+            Assert.True(new CLSplata(10m, 'N', z.Dzien).ZapiszSplate(wierzId, 1m, false, gotowka));
             try
             {
                 Okna.NaWatkuSTA(() => new CLEksportComarchCDNKlasyka().EksportKlasyka(z.Dzien, z.Dzien, false));
@@ -425,6 +432,7 @@ namespace SelroTro.Tests
             // The transfer repayment: type 6, the invoice's number, the day of the year, the branch.
             string bank = LinieMazovii("zrd_CDNKlasykaDoKhBank_Pozycja.csv").Single(l => l.Contains("\"" + z.Faktura.Numer + "\"") && l.Contains(kon));
             Assert.StartsWith("1," + dzien + ",63.9,63.9,\"" + znacznik.Substring(0, 4) + "\",\"" + z.Faktura.Numer + "\",", bank);
+            Assert.DoesNotContain(LinieMazovii("zrd_CDNKlasykaDoKhBank_Pozycja.csv"), l => l.Contains("\"" + z.Nastepna.Numer + "\""));
             Assert.Contains(",0,6,\"    0\"," + z.Dzien.DayOfYear + ",\"-" + z.Dzien.Year + "-" + z.Filia + "\",\"DEFBANK\",\"" + kon + "\",\"Firma " + znacznik + "\",\"P" + znacznik + "\",", bank);
         }
 

@@ -478,8 +478,7 @@ namespace SelroTro.Zwrotnica
             }
         }
 
-        // Export members (Optima, CDN Klasyka, RAKS). Document lines and source data: the store has no
-        // tables for them yet.
+        // Export members (Optima, CDN Klasyka, RAKS): numbering, document lines and source documents.
 
         private static DataTable Numeracje
         {

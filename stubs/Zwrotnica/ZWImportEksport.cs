@@ -310,9 +310,9 @@ namespace SelroTro.Zwrotnica
                     Wypelnij(w, "KlientMiejscowosc", w["KlientMiasto"]);
                     Wypelnij(w, "TypKlienta", w["Knt_Status"]);
                     Wypelnij(w, "typ_t", string.Empty);
-                    // The items' discount: their value at the catalogue price less their value.
+                    // The items' discount at their discount percent.
                     Wypelnij(w, "SumaBezRabatu", ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Where(p => rodzaj != 'P' && ZWPozycje.Int(p, "DOKSP_ID") == id && !p.IsNull("POZ_RABAT_PROCENTOWY"))
-                        .Sum(p => Math.Round((decimal)p["POZ_ILOSC"] * (decimal)p["POZ_CENA"] * (decimal)p["POZ_RABAT_PROCENTOWY"] / (100m - (decimal)p["POZ_RABAT_PROCENTOWY"]), 2)));
+                        .Sum(p => Math.Round((decimal)p["POZ_ILOSC"] * (decimal)p["POZ_CENA"] * (decimal)p["POZ_RABAT_PROCENTOWY"] / 100m, 2)));
                     Wypelnij(w, "KodKasy", f == null ? (object)string.Empty : f["kasa_id"]);
                 }
                 return wynik;
