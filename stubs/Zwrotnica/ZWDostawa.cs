@@ -398,7 +398,7 @@ namespace SelroTro.Zwrotnica
         /// Purchase documents of every kind (rodzaj: PzD delivery, PZ goods receipt, BR shortage,
         /// WzD supplier return, ZT goods exchange); the number runs per kind.
         /// </summary>
-        private static DataTable Dokumenty
+        internal static DataTable Dokumenty
         {
             get
             {
@@ -422,7 +422,7 @@ namespace SelroTro.Zwrotnica
             }
         }
 
-        private static DataTable PozycjeZwrotu
+        internal static DataTable PozycjeZwrotu
         {
             get
             {

@@ -1,10 +1,12 @@
 // Stand-in for the client of the product's data server (SelroTro.Zwrotnica), which can't be had
 // here: its members work on one in-memory store (MagazynDanych).
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
 using SelroTro.MotoDB.SVRaport;
+using SelroTro.ObiektyDanych;
 
 namespace SelroTro.Zwrotnica
 {
@@ -121,24 +123,190 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Xpertis: gathers the branch's documents of the day into one table, one row per document
+        /// and type (F invoice, K correction, @ collective correction once per corrected invoice,
+        /// G receipt, T receipt return, P supplier invoice, Z return to the supplier, $ cash report
+        /// closed that day), which ZaladujDokumentyXpertis and ZaladujPozycjeXpertis then read.
+        /// </summary>
         public void UtworzTabXpertis(DateTime dzien, int filia_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable tab = TabXpertis;
+                tab.Rows.Clear();
+                DataTable sposoby = new ZWKontrahent().ZaladujSlownikSposobPlatnosci();
+                Func<object, string, string> flaga = (nr, kolumna) => sposoby.Rows.Cast<DataRow>().Any(s => s["ALPH"].ToString() == nr.ToString() && s[kolumna].ToString() == "T")
+                    ? MessageCatalog.mx(-967952908) : MessageCatalog.mx(-967953588);
+                foreach (DataRow d in ZWSprzedaz.DokumentySp.Rows.Cast<DataRow>().Where(r => !(bool)r["przygotowanie"] && (int)r["dok_filia"] == filia_id
+                    && ((DateTime)r["dok_dataWyst"]).Date == dzien.Date && "FK@GT".Contains((string)r["dok_rodz"])).ToList())
+                {
+                    DataRow k = ZWKontrahent.Kontrahent((int)d["dok_kontrah"]);
+                    decimal kurs = (decimal)d["dok_kurs"];
+                    // A collective correction comes once for each invoice whose items it corrects.
+                    IEnumerable<object> powiazane = (string)d["dok_rodz"] != "@" ? new[] { d["id_powiazanego"] } : ZWPozycje.PozycjeSp.Rows.Cast<DataRow>()
+                        .Where(p => ZWPozycje.Int(p, "DOKSP_ID") == (int)d["doksp_id"] && ZWPozycje.Int(p, "POZ_KORYG_ID") > 0)
+                        .Select(p => ZWPozycje.Pozycja(ZWPozycje.Int(p, "POZ_KORYG_ID"))["DOKSP_ID"]).Distinct().DefaultIfEmpty(d["id_powiazanego"]);
+                    foreach (object pow in powiazane)
+                    {
+                        DataRow pd = pow is int ? ZWSprzedaz.DokumentSp((int)pow) : null;
+                        DataRow w = tab.Rows.Add(d["dok_rodz"], filia_id, d["doksp_id"], NumerPelny(d), d["dok_rodz"], k?["RODZAJ_KRAJ"], d["dok_dataWyst"],
+                            d.IsNull("data_transakcji") ? d["dok_dataWyst"] : d["data_transakcji"], d.IsNull("termin_platnosci") ? d["dok_dataWyst"] : d["termin_platnosci"],
+                            d["Netto_PLN"], d["VAT_PLN"], flaga(d["sposob_plat_id"], "GOTOWKA_1"), flaga(d["sposob_plat_id"], "WYCOFANA"),
+                            kurs == 0m ? 0m : Math.Round((decimal)d["dok_N"] + (decimal)d["dok_V"] / kurs, 2), kurs, k?["KONTO_FK"], k?["NIP"], k?["FIKS"], d["nr_fakt_dost"],
+                            d["dok_kontrah"], pd == null ? string.Empty : NumerPelny(pd), d["zfiskalizowano"].ToString() == "T" ? MessageCatalog.mx(-967952908) : MessageCatalog.mx(-967953588));
+                        w[MessageCatalog.mx(-967934681)] = (decimal)d["Netto_PLN"] + (decimal)d["VAT_PLN"];
+                    }
+                }
+                foreach (DataRow d in ZWDostawa.Dokumenty.Rows.Cast<DataRow>().Where(r => ((string)r["rodzaj"] == "PzD" || (string)r["rodzaj"] == "WzD")
+                    && (int)r["filia_id"] == filia_id && ((DateTime)r["data_wystawienia"]).Date == dzien.Date).ToList())
+                {
+                    DataRow k = ZWKontrahent.Kontrahent((int)d["kontr_id"]);
+                    string typ = (string)d["rodzaj"] == "PzD" ? "P" : "Z";
+                    decimal kurs = (decimal)d["kurs"];
+                    tab.Rows.Add(typ, filia_id, d["dokdost_id"], NumerPelny(typ, (string)d["numer"], filia_id, (DateTime)d["data_wystawienia"]), typ, k?["RODZAJ_KRAJ"],
+                        d["data_wystawienia"], d["data_transakcji"], d["termin_platnosci"], Math.Round((decimal)d["netto"] * kurs, 2), d["vat"], flaga(d["sposob_platnosci"], "GOTOWKA_1"),
+                        flaga(d["sposob_platnosci"], "WYCOFANA"), kurs == 0m ? 0m : Math.Round((decimal)d["netto"] + (decimal)d["vat"] / kurs, 2), kurs, k?["KONTO_FK"], k?["NIP"],
+                        k?["FIKS"], d["numer_fakt_dost"], d["kontr_id"], string.Empty, MessageCatalog.mx(-967953588));
+                }
+                int kasa = UserService.Filie().Rows.Cast<DataRow>().Where(f => (int)f["filia_id"] == filia_id).Select(f => (int)f["kasa_id"]).FirstOrDefault();
+                foreach (DataRow r in ZWKasa.Raporty.Rows.Cast<DataRow>().Where(r => kasa > 0 && (int)r["kasa_id"] == kasa && (string)r["rap_status"] == "Z"
+                    && ((DateTime)r["rap_data_zamkniecia"]).Date == dzien.Date).ToList())
+                {
+                    DataRow w = tab.Rows.Add("$", filia_id, r["rap_id"], r["Rap_nr"], "$");
+                    w[MessageCatalog.mx(-967934877)] = r["rap_data_otwarcia"];
+                    w[MessageCatalog.mx(-967934881)] = r["rap_data_zamkniecia"];
+                }
+            }
         }
 
+        /// <summary>
+        /// The rows of one type in the table UtworzTabXpertis made for the day and branch.
+        /// </summary>
         public DataTable ZaladujDokumentyXpertis(DateTime dzien, char rodzaj, int filia_id)
         {
-            throw new NotImplementedException();
+            return MagazynDanych.Wybierz(TabXpertis, r => (string)r["typ"] == rodzaj.ToString() && (int)r["filia_id"] == filia_id);
         }
 
+        /// <summary>
+        /// The lines of a document, '|'-joined as the Xpertis export reads them, numbers with the
+        /// decimal separator it parses: sales and purchase items "index|quantity|price|net|VAT|rate"
+        /// (net and VAT in the default currency); for a cash report (dok_id its report) its cash
+        /// items "number|kind|description|document|customer|value|document|date ticks"; for G and T
+        /// (no document) the day's receipts or returns per payment method
+        /// "count|net|gross|VAT|VAT|kind|payment method".
+        /// </summary>
         public string[] ZaladujPozycjeXpertis(int dok_id, char rodzaj, string strona)
         {
-            throw new NotImplementedException();
+            var nf = new NumberFormatInfo { NumberDecimalSeparator = MessageCatalog.mx(-967953740) };
+            Func<decimal, string> l = x => x.ToString(nf);
+            lock (MagazynDanych.Blokada)
+            {
+                if (rodzaj == 'G' || rodzaj == 'T')
+                    return TabXpertis.Rows.Cast<DataRow>().Where(r => (string)r["typ"] == rodzaj.ToString()).Select(r => ZWSprzedaz.DokumentSp((int)r[MessageCatalog.mx(-967955416)]))
+                        .GroupBy(d => d["sposob_plat_id"]).Select(g => string.Join("|", g.Count(), l(g.Sum(d => (decimal)d["Netto_PLN"])),
+                        l(g.Sum(d => (decimal)d["Netto_PLN"] + (decimal)d["VAT_PLN"])), l(g.Sum(d => (decimal)d["VAT_PLN"])), l(g.Sum(d => (decimal)d["VAT_PLN"])), rodzaj, g.Key)).ToArray();
+                if (rodzaj == '$')
+                    return ZWKasa.Dokumenty.Rows.Cast<DataRow>().Where(d => (int)d[Tlumaczenie.zwRAP_ID] == dok_id).SelectMany(d => ZWKasa.Pozycje.Rows.Cast<DataRow>()
+                        .Where(p => (int)p["pkp_dkp_id"] == (int)d[Tlumaczenie.zwDOK_ID]).Select(p =>
+                        {
+                            DataRow s = p.IsNull("DOKSP_ID") ? null : ZWSprzedaz.DokumentSp((int)p["DOKSP_ID"]);
+                            string dokument = s == null ? string.Empty : NumerPelny(s);
+                            return string.Join("|", d[Tlumaczenie.zwNUMER], d[Tlumaczenie.zwRODZAJ], p["pkp_opis"], dokument, d[Tlumaczenie.zwKONTR_ID], l((decimal)p["pkp_wartosc"]),
+                                dokument, ((DateTime)d[Tlumaczenie.zwDATA_WYST]).Ticks);
+                        })).ToArray();
+                if (rodzaj == 'P' || rodzaj == 'Z')
+                {
+                    DataRow d = ZWDostawa.Dokumenty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["dokdost_id"] == dok_id);
+                    if (d == null)
+                        return new string[0];
+                    decimal kurs = (decimal)d["kurs"];
+                    return (rodzaj == 'P' ? ZWDostawa.Pozycje.Rows.Cast<DataRow>().Where(p => (int)p["dokdost_id"] == dok_id).Select(p => new { p, cena = (decimal)p["cena_zakupu"] })
+                        : ZWDostawa.PozycjeZwrotu.Rows.Cast<DataRow>().Where(p => (int)p["dokwzd_id"] == dok_id).Select(p => new { p, cena = (decimal)p["cena_netto"] })).Select(x =>
+                        {
+                            decimal ilosc = (decimal)x.p["ilosc"], netto = Math.Round(ilosc * x.cena * kurs, 2);
+                            return string.Join("|", x.p["art_id"], ilosc, l(x.cena), l(netto), l(Math.Round(netto * ProcentVat((int)x.p["stawka_vat_nr"]) / 100m, 2)), l(kurs));
+                        }).ToArray();
+                }
+                DataRow dok = ZWSprzedaz.DokumentSp(dok_id);
+                return dok == null ? new string[0] : ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Where(p => ZWPozycje.Int(p, "DOKSP_ID") == dok_id).Select(p =>
+                {
+                    // A correction line gives its change: after less before.
+                    decimal ilosc = (decimal)p["POZ_ILOSC"], netto = Math.Round(ilosc * (decimal)p["POZ_CENA"], 2);
+                    if (ZWPozycje.Int(p, "POZ_KORYG_ID") > 0)
+                    {
+                        ilosc -= (decimal)p["docmag_pozwal_odm"];
+                        netto -= Math.Round((decimal)p["docmag_pozwal_odm"] * (decimal)p["docmag_wart_poz_pierw"], 2);
+                    }
+                    return string.Join("|", p["INDEKS"], ilosc, l((decimal)p["POZ_CENA"]), l(Math.Round(netto * (decimal)dok["dok_kurs"], 2)), l((decimal)p["POZ_WART_VAT"]), l((decimal)dok["dok_kurs"]));
+                }).ToArray();
+            }
         }
 
+        /// <summary>
+        /// Xpertis import: the receivables of the document with this number (its full number as
+        /// the export writes it, or the number as stored): id, net and VAT in the document's
+        /// currency (together its value there), the currency, the value in the default currency
+        /// and the customer's bank account.
+        /// </summary>
         public DataTable ZwrocDaneDoZaplatyNew(string numer, string strona)
         {
-            throw new NotImplementedException();
+            var wynik = new DataTable("DO_ZAPLATY");
+            wynik.Columns.Add(MessageCatalog.mx(-967935974), typeof(int));
+            wynik.Columns.Add(MessageCatalog.mx(-967953951), typeof(decimal));
+            wynik.Columns.Add(MessageCatalog.mx(-967935965), typeof(decimal));
+            wynik.Columns.Add(MessageCatalog.mx(-967953630), typeof(int));
+            wynik.Columns.Add(MessageCatalog.mx(-967934996), typeof(decimal));
+            wynik.Columns.Add(MessageCatalog.mx(-967935655));
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (DataRow w in ZWWierzytelnosc.Wierzytelnosci.Rows)
+                {
+                    DataRow d = ZWSprzedaz.DokumentSp((int)w["doksp_id"]);
+                    if (d == null || (string)w["numer"] != numer && NumerPelny(d) != numer)
+                        continue;
+                    wynik.Rows.Add(w["wierz_id"], d["dok_N"], (decimal)w["wartosc_wal"] - (decimal)d["dok_N"], d["dok_waluta_nr"], w["wartosc"],
+                        ZWKontrahent.Kontrahent((int)w["kontr_id"])?["NUMER_KONTA"]);
+                }
+            }
+            return wynik;
+        }
+
+        /// <summary>
+        /// The full number as the accounting side reads it: the kind, a space, the sequence of the
+        /// stored number, the branch and the year ("F 12/3/2026").
+        /// </summary>
+        internal static string NumerPelny(string rodzaj, string numer, object filia_id, DateTime data)
+        {
+            return rodzaj + " " + numer.Split('/').First(c => int.TryParse(c, out int n)) + "/" + filia_id + "/" + data.Year;
+        }
+
+        private static string NumerPelny(DataRow d)
+        {
+            return NumerPelny((string)d["dok_rodz"], (string)d["dok_nr"], d["dok_filia"], (DateTime)d["dok_dataWyst"]);
+        }
+
+        private static decimal ProcentVat(int nr)
+        {
+            DataRow stawka = ZWSlowniki.StawkiVat.Rows.Cast<DataRow>().FirstOrDefault(s => (int)s["nr"] == nr);
+            return stawka == null ? 0m : (decimal)stawka["procent"];
+        }
+
+        /// <summary>
+        /// The day's Xpertis documents of a branch (UtworzTabXpertis): type, branch, then the
+        /// columns the export reads.
+        /// </summary>
+        private static DataTable TabXpertis
+        {
+            get
+            {
+                return MagazynDanych.Tabela("tab_xpertis", "typ", "filia_id:int", MessageCatalog.mx(-967955416) + ":int", MessageCatalog.mx(-967952856), MessageCatalog.mx(-967957512),
+                    MessageCatalog.mx(-967959383), MessageCatalog.mx(-967955065) + ":DateTime", MessageCatalog.mx(-967952455) + ":DateTime", MessageCatalog.mx(-967955008) + ":DateTime",
+                    MessageCatalog.mx(-967957731) + ":decimal", MessageCatalog.mx(-967957747) + ":decimal", MessageCatalog.mx(-967959417), MessageCatalog.mx(-967959415),
+                    MessageCatalog.mx(-967962908) + ":decimal", MessageCatalog.mx(-967955243) + ":decimal", MessageCatalog.mx(-967937218), MessageCatalog.mx(-967958756),
+                    MessageCatalog.mx(-967956046), MessageCatalog.mx(-967955026), MessageCatalog.mx(-967962775), MessageCatalog.mx(-967954623), MessageCatalog.mx(-967934861),
+                    MessageCatalog.mx(-967934681) + ":decimal", MessageCatalog.mx(-967934877) + ":DateTime", MessageCatalog.mx(-967934881) + ":DateTime");
+            }
         }
     }
 }

@@ -191,14 +191,28 @@ namespace SelroTro.Zwrotnica
 
         // Export members (Xpertis settlement import): repayments of receivables.
 
+        /// <summary>
+        /// Removes every repayment of the receivable, which is then unpaid; false when it is unknown.
+        /// </summary>
         public bool UsunSplatyWierzytelnosciNew(int wierz_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow w = Wierzytelnosc(wierz_id);
+                if (w == null)
+                    return false;
+                MagazynDanych.Usun(Splaty, s => (int)s["wierz_id"] == wierz_id);
+                w["splacona"] = "N";
+                return true;
+            }
         }
 
+        /// <summary>
+        /// An imported repayment, stored as ZapiszSplate stores it: 's' saved, 'b' unknown receivable.
+        /// </summary>
         public char ZapiszSplateImport(int wierz_id, decimal wartosc, decimal wartosc_pln, DateTime data_splaty, bool splata_calkowita, char import, int uzyt_id)
         {
-            throw new NotImplementedException();
+            return ZapiszSplate(wierz_id, wartosc, wartosc_pln, data_splaty, splata_calkowita, import, uzyt_id) ? 's' : 'b';
         }
     }
 }
