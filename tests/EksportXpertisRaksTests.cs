@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
 using SelroTro.Zwrotnica;
@@ -141,6 +143,24 @@ namespace SelroTro.Tests
             File.WriteAllText(CLOgolne.SciezkaImportEksport + MessageCatalog.mx(-967935425), "PC" + znacznik + "\n");
             Assert.Equal(new[] { MessageCatalog.mx(-967933981) + "PC" + znacznik }, import.Importuj(false, znacznik));
             Assert.True(File.Exists(plik));
+        }
+
+        [Fact]
+        public void Raks_DokumentyDochodzaDoSkladaniaPliku()
+        {
+            DateTime dzien = new DateTime(2045, 1, 1).AddDays(new Random().Next(3000));
+            Faktura(dzien, 2m, 3m);
+            Exception blad = null;
+            Okna.NaWatkuSTA(() =>
+            {
+                try { new CLEksportRaks().Eksportuj(dzien, dzien); }
+                catch (Exception e) { blad = e; }
+                finally { Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close()); }
+            });
+            // The invoice, its lines (worked out by CLObliczenia), articles and customer are read;
+            // the file's wrapper is made of hidden strings, so the joined text is no XML: no file.
+            Assert.True(blad is XmlException, blad?.ToString());
+            Assert.Empty(Directory.GetFiles(katalog));
         }
     }
 }

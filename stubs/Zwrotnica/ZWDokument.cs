@@ -527,6 +527,9 @@ namespace SelroTro.Zwrotnica
                 "PoziomStawkiVat KosztJedn PoziomVat KodRodzajuVatu Kurs KwotaRabatuBruttoBonus RabatKwotowyDoUzgodnienia IloscBonus Id_rabat RabatKwotowyJawny " +
                 "IntIdDok WartoscOSpr TowId TowNazwa PrzelicznikM StawkaVAT PkwiU TowSpr ZwrId").Split(' '))
                 wynik.Columns.Add(k, typeof(object));
+            // RAKS (J6): the same line under its names, with the item's article, unit, index, kind, discount and VAT rate number.
+            foreach (int k in KolumnyRaks)
+                wynik.Columns.Add(MessageCatalog.mx(k), typeof(object));
             lock (MagazynDanych.Blokada)
             {
                 foreach (object[] p in PozycjeDoEksportu(dok_id, rodzaj))
@@ -540,9 +543,33 @@ namespace SelroTro.Zwrotnica
                         .Concat(linia).Concat(new object[] { "1", p[1], p[0], "1" })
                         .Concat(linia).Concat(new object[] { string.Empty, p[1], p[0] }).ToArray());
                 }
+                foreach (DataRow w in wynik.Rows)
+                    PozycjaRaks(w, rodzaj);
             }
             return wynik;
         }
+
+        /// <summary>
+        /// Fills the RAKS columns of an export line from its first ten (price, quantity, VAT %,
+        /// VAT label, price and quantity before, deleted, ..., item id) and the item's article.
+        /// </summary>
+        private static void PozycjaRaks(DataRow w, string rodzaj)
+        {
+            int poz_id = Convert.ToInt32(w[9]);
+            DataRow sp = rodzaj.StartsWith("D") || rodzaj.StartsWith("Z") ? null : ZWPozycje.Pozycja(poz_id);
+            DataRow dost = sp != null ? null : (rodzaj.StartsWith("D") ? ZWDostawa.Pozycje : ZWDostawa.PozycjeZwrotu).Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["poz_id"] == poz_id);
+            int art_id = sp != null ? ZWPozycje.Int(sp, "STend_ART_ID") : dost == null ? 0 : (int)dost["art_id"];
+            DataRow art = ZWArtykul.Artykuly.Rows.Cast<DataRow>().FirstOrDefault(a => (int)a["Art_Id"] == art_id);
+            object[] wartosci = { w[0], w[1], w[2], w[3], w[4], w[5], w[6], poz_id, art_id,
+                sp != null ? sp[MessageCatalog.mx(-967964221)] : art?["Nr_Jednostki_Miary"], sp != null ? sp["INDEKS"] : art?["Indeks"],
+                sp != null ? sp["ART_RODZAJ"] : art?["Rodzaj"], sp == null || sp.IsNull("POZ_RABAT_PROCENTOWY") ? 0m : sp["POZ_RABAT_PROCENTOWY"],
+                sp != null ? sp["POZ_NR_STAWKI_VAT"] : dost?["stawka_vat_nr"] };
+            for (int i = 0; i < wartosci.Length; i++)
+                w[MessageCatalog.mx(KolumnyRaks[i])] = wartosci[i] ?? DBNull.Value;
+        }
+
+        private static readonly int[] KolumnyRaks = { -967959261, -967959103, -967954042, -967959256, -967959289, -967959170, -967958483, -967959212,
+            -967963507, -967964221, -967951793, -967964358, -967964375, -967964414 };
 
         /// <summary>
         /// The document's items as { id, net price, quantity, VAT rate number, net price before

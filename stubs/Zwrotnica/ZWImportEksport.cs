@@ -120,19 +120,104 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// RAKS: the issued documents of the days, all their own columns (for CLDokumentSp and
+        /// CLDokumentMag) and those of the export: 'F' invoices, 'G' receipts, 'K' corrections,
+        /// 'Z' receipt returns (sales), 'P' warehouse receipts (kinds P, A, B). A correction
+        /// carries the totals of the document it corrects as its values before.
+        /// </summary>
         public DataTable ZaladujDokumentyRaks(DateTime data_od, DateTime data_do, char rodzaj)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                bool mag = rodzaj == 'P';
+                string rodzaje = mag ? "PAB" : rodzaj == 'Z' ? "T" : rodzaj.ToString();
+                DataTable wynik = MagazynDanych.Wybierz(mag ? ZWDokument.DokumentyMag : ZWSprzedaz.DokumentySp, d => rodzaje.Contains(d["dok_rodz"].ToString())
+                    && (mag || !(bool)d["przygotowanie"]) && WOkresie(d["dok_dataWyst"], data_od, data_do));
+                foreach (string k in new[] { "ID_KONTRAHENTA:int", "nazwa", "pelna_nazwa", "numer_faktury", "-967952455:DateTime", "-967955416:int", "-967955082",
+                    "-967962862", "-967962867", "-967952612", "-967952856", "-967952788", "-967959365", "-967952803", "-967959219", "-967963565", "-967962775",
+                    "-967957512", "-967962788", "-967955008:DateTime", "-967955442", "-967957720:decimal", "-967957557:decimal", "-967954029", "-967953951:decimal",
+                    "-967958444:decimal", "-967962908:decimal", "-967957731:decimal", "-967957747:decimal", "-967962921:decimal", "-967963101:DateTime", "-967963107",
+                    "-967963046:decimal", "-967963064:decimal", "-967964232:decimal", "-967964267:decimal", "-967964273:decimal", "-967964165:decimal", "-967964204:decimal" })
+                {
+                    string[] c = k.Split(':');
+                    wynik.Columns.Add(c[0].StartsWith("-") ? MessageCatalog.mx(int.Parse(c[0])) : c[0], c.Length == 1 ? typeof(string) : c[1] == "int" ? typeof(int) : c[1] == "decimal" ? typeof(decimal) : typeof(DateTime));
+                }
+                foreach (DataRow d in wynik.Rows)
+                {
+                    DataRow k = ZWKontrahent.Kontrahent(ZWPozycje.Int(d, "dok_kontrah"));
+                    DataRow f = UserService.Filie().Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["filia_id"] == ZWPozycje.Int(d, "dok_filia"));
+                    DataRow pow = !mag && !d.IsNull("id_powiazanego") ? ZWSprzedaz.DokumentSp((int)d["id_powiazanego"]) ?? d : d;
+                    DataRow sposob = mag ? null : new ZWKontrahent().ZaladujSlownikSposobPlatnosci().Rows.Cast<DataRow>().FirstOrDefault(r => r["ALPH"].ToString() == d["sposob_plat_id"].ToString());
+                    DataRow waluta = ZWSlowniki.Waluty.Rows.Cast<DataRow>().FirstOrDefault(r => (int)r["Wal_ID"] == ZWPozycje.Int(d, "dok_waluta_nr"));
+                    object data = mag || d.IsNull("data_transakcji") ? d["dok_dataWyst"] : d["data_transakcji"];
+                    d["ID_KONTRAHENTA"] = k == null ? DBNull.Value : k["KONTR_ID"];
+                    Ustaw(d, new[] { "nazwa", "pelna_nazwa", "numer_faktury" }, k?["SKROT"], k?["NAZWA"], mag ? string.Empty : d["nr_fakt_dost"]);
+                    Ustaw(d, new[] { -967952455, -967955416, -967955082, -967962862, -967962867, -967952612, -967952856, -967952788, -967959365, -967952803, -967959219,
+                        -967963565, -967962775, -967957512, -967962788, -967955008, -967955442, -967957720, -967957557, -967954029, -967963101, -967963107 }.Select(MessageCatalog.mx).ToArray(),
+                        data, mag ? d[Tlumaczenie.zwDOCZID] : d["doksp_id"], mag ? d[Tlumaczenie.zwNR_MAGAZ] : d["dok_filia"], f?["nazwa"], f?["skrot"], f?["nip"], d["dok_nr"],
+                        k?["ULICA_NR"], k?["NIP"], k?["KOD"], k?["MIEJSCOWOSC"], k?["PANSTWO"], waluta?["Wal_Symbol"], d["dok_ZT_Typ_Przelicz"], sposob?["SYMBOL"],
+                        mag || d.IsNull("termin_platnosci") ? data : d["termin_platnosci"], d["dok_uzyt_id"], d.IsNull("dok_kurs") ? 1m : d["dok_kurs"], d.IsNull("dok_skontoWart") ? 0m : d["dok_skontoWart"], d["dok_rodz"], pow["dok_dataWyst"], pow["dok_nr"]);
+                    Ustaw(d, new[] { -967953951, -967958444, -967962908, -967957731, -967957747, -967962921 }.Select(MessageCatalog.mx).ToArray(), Wartosci(d));
+                    Ustaw(d, new[] { -967963046, -967963064, -967964232, -967964267, -967964273, -967964165 }.Select(MessageCatalog.mx).ToArray(), Wartosci(pow));
+                    d[MessageCatalog.mx(-967964204)] = pow.IsNull("dok_kurs") ? 1m : pow["dok_kurs"];
+                }
+                return wynik;
+            }
         }
 
+        /// <summary>
+        /// RAKS: the articles (each once): id, kind, VAT %, index, name, PKWiU and unit.
+        /// </summary>
         public DataTable ZaladujArtykulyRaks(int[] lista_art_id)
         {
-            throw new NotImplementedException();
+            var wynik = new DataTable("ARTYKULY");
+            foreach (int k in new[] { -967963507, -967954029, -967954042, -967951793, -967962726, -967962634 })
+                wynik.Columns.Add(MessageCatalog.mx(k));
+            wynik.Columns.Add("pelna_nazwa");
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (DataRow a in ZWArtykul.Artykuly.Rows.Cast<DataRow>().Where(a => lista_art_id.Contains((int)a["Art_Id"])))
+                    wynik.Rows.Add(a["Art_Id"], a["Rodzaj"], ProcentVat(ZWPozycje.Int(a, "Nr_Stawki_Vat")), a["Indeks"], a["PKWIU"],
+                        ZWSlowniki.JednostkiMiary.Rows.Cast<DataRow>().FirstOrDefault(j => (int)j["nr"] == ZWPozycje.Int(a, "Nr_Jednostki_Miary"))?["nazwa"], a["Nazwa"]);
+            }
+            return wynik;
         }
 
+        /// <summary>
+        /// RAKS: the customers: id, kind (1 supplier, 2 customer, 3 both: TYP_KONTRAHENTA), names,
+        /// NIP, address and FK account.
+        /// </summary>
         public DataTable ZaladujKontrahentowRaks(int[] lista_kontr_id)
         {
-            throw new NotImplementedException();
+            var wynik = new DataTable("KONTRAHENCI");
+            foreach (string k in new[] { "ID_KONTRAHENTA", "nazwa", "pelna_nazwa" })
+                wynik.Columns.Add(k);
+            foreach (int k in new[] { -967963521, -967952612, -967952788, -967952803, -967959219, -967963547, -967963565, -967956046 })
+                wynik.Columns.Add(MessageCatalog.mx(k));
+            lock (MagazynDanych.Blokada)
+            {
+                foreach (DataRow k in lista_kontr_id.Distinct().Select(ZWKontrahent.Kontrahent).Where(k => k != null))
+                    wynik.Rows.Add(k["KONTR_ID"], k["SKROT"], k["NAZWA"], k["TYP_KONTRAHENTA"].ToString() == string.Empty ? "1" : k["TYP_KONTRAHENTA"], k["NIP"], k["ULICA_NR"], k["KOD"],
+                        k["MIEJSCOWOSC"], k["WOJEWODZTWO"], k["PANSTWO"], k["KONTO_FK"]);
+            }
+            return wynik;
+        }
+
+        /// <summary>
+        /// Net, VAT and gross in the document's currency, then in the default one.
+        /// </summary>
+        private static object[] Wartosci(DataRow d)
+        {
+            Func<string, decimal> w = k => d.IsNull(k) ? 0m : (decimal)d[k];
+            decimal kurs = w("dok_kurs"), netto = w("dok_N"), vat = kurs == 0m ? 0m : Math.Round(w("dok_V") / kurs, 2), nettoPln = w("Netto_PLN"), vatPln = w("VAT_PLN");
+            return new object[] { netto, vat, netto + vat, nettoPln, vatPln, nettoPln + vatPln };
+        }
+
+        private static void Ustaw(DataRow d, string[] kolumny, params object[] wartosci)
+        {
+            for (int i = 0; i < kolumny.Length; i++)
+                d[kolumny[i]] = wartosci[i] ?? DBNull.Value;
         }
 
         /// <summary>
@@ -165,7 +250,7 @@ namespace SelroTro.Zwrotnica
                         DataRow w = tab.Rows.Add(d["dok_rodz"], filia_id, d["doksp_id"], NumerPelny(d), d["dok_rodz"], k?["RODZAJ_KRAJ"], d["dok_dataWyst"],
                             d.IsNull("data_transakcji") ? d["dok_dataWyst"] : d["data_transakcji"], d.IsNull("termin_platnosci") ? d["dok_dataWyst"] : d["termin_platnosci"],
                             d["Netto_PLN"], d["VAT_PLN"], flaga(d["sposob_plat_id"], "GOTOWKA_1"), flaga(d["sposob_plat_id"], "WYCOFANA"),
-                            kurs == 0m ? 0m : Math.Round((decimal)d["dok_N"] + (decimal)d["dok_V"] / kurs, 2), kurs, k?["KONTO_FK"], k?["NIP"], k?["FIKS"], d["nr_fakt_dost"],
+                            kurs == 0m ? 0m : Math.Round((decimal)d["dok_N"] + (decimal)d["dok_V"] / kurs, 2), kurs, k?["FIKS"], k?["NIP"], k?["KONTO_FK"], d["nr_fakt_dost"],
                             d["dok_kontrah"], pd == null ? string.Empty : NumerPelny(pd), d["zfiskalizowano"].ToString() == "T" ? MessageCatalog.mx(-967952908) : MessageCatalog.mx(-967953588));
                         w[MessageCatalog.mx(-967934681)] = (decimal)d["Netto_PLN"] + (decimal)d["VAT_PLN"];
                     }
@@ -178,8 +263,8 @@ namespace SelroTro.Zwrotnica
                     decimal kurs = (decimal)d["kurs"];
                     tab.Rows.Add(typ, filia_id, d["dokdost_id"], NumerPelny(typ, (string)d["numer"], filia_id, (DateTime)d["data_wystawienia"]), typ, k?["RODZAJ_KRAJ"],
                         d["data_wystawienia"], d["data_transakcji"], d["termin_platnosci"], Math.Round((decimal)d["netto"] * kurs, 2), d["vat"], flaga(d["sposob_platnosci"], "GOTOWKA_1"),
-                        flaga(d["sposob_platnosci"], "WYCOFANA"), kurs == 0m ? 0m : Math.Round((decimal)d["netto"] + (decimal)d["vat"] / kurs, 2), kurs, k?["KONTO_FK"], k?["NIP"],
-                        k?["FIKS"], d["numer_fakt_dost"], d["kontr_id"], string.Empty, MessageCatalog.mx(-967953588));
+                        flaga(d["sposob_platnosci"], "WYCOFANA"), kurs == 0m ? 0m : Math.Round((decimal)d["netto"] + (decimal)d["vat"] / kurs, 2), kurs, k?["FIKS"], k?["NIP"],
+                        k?["KONTO_FK"], d["numer_fakt_dost"], d["kontr_id"], string.Empty, MessageCatalog.mx(-967953588));
                 }
                 int kasa = UserService.Filie().Rows.Cast<DataRow>().Where(f => (int)f["filia_id"] == filia_id).Select(f => (int)f["kasa_id"]).FirstOrDefault();
                 foreach (DataRow r in ZWKasa.Raporty.Rows.Cast<DataRow>().Where(r => kasa > 0 && (int)r["kasa_id"] == kasa && (string)r["rap_status"] == "Z"

@@ -12,9 +12,9 @@ namespace SelroTro.Zwrotnica
     {
         private static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
-        private static DataTable Waluty { get { return MagazynDanych.Tabela("Waluty", "Wal_ID:int", "Wal_Aktywna", "Wal_Symbol", "Wal_Panstwo", "Wal_Domyslna"); } }
+        internal static DataTable Waluty { get { return MagazynDanych.Tabela("Waluty", "Wal_ID:int", "Wal_Aktywna", "Wal_Symbol", "Wal_Panstwo", "Wal_Domyslna"); } }
         internal static DataTable StawkiVat { get { return MagazynDanych.Tabela("StawkiVat", "nr:int", "oznaczenie", "procent:decimal", "domyslna", "nr_mp:int"); } }
-        private static DataTable JednostkiMiary { get { return MagazynDanych.Tabela("JednostkiMiary", "nr:int", "nazwa", "domyslna", "nr_mp:int", "aktywna"); } }
+        internal static DataTable JednostkiMiary { get { return MagazynDanych.Tabela("JednostkiMiary", "nr:int", "nazwa", "domyslna", "nr_mp:int", "aktywna"); } }
         private static DataTable GrupyRabatowe { get { return MagazynDanych.Tabela("GrupyRabatowe", "nr:int", "nazwa", "prawo_edycji", "min_marza:decimal"); } }
         private static DataTable ProfileRabatowe { get { return MagazynDanych.Tabela("ProfileRabatowe", "nr:int", "nazwa"); } }
 
