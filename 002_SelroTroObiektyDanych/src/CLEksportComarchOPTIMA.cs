@@ -12,6 +12,13 @@ using RejestrZakupuVat = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Re
 using Platnosc = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Platnosc;
 using DokumentInnyRozchod = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.DokumentInnyRozchod;
 using SelroTro.ObiektyDanych.Aktyw;
+using Kontrahenci = SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje.Kontrahenci;
+using RejestryZakupuVat = SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje.RejestryZakupuVat;
+using DefinicjeDokumentow = SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje.DefinicjeDokumentow;
+using WalutyLista = SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje.WalutyLista;
+using FormyPlatnosci = SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje.FormyPlatnosci;
+using Platnosci = SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje.Platnosci;
+using DokumentyInneRozchod = SelroTro.ObiektyDanych.EksportComarchOptima.v3.kolekcje.DokumentyInneRozchod;
 using System.Xml;
 using System.Xml.Serialization;
 

@@ -1,22 +1,9 @@
 using SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly;
-using Kontrahent = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Kontrahent;
-using RejestrZakupuVat = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.RejestrZakupuVat;
-using DefinicjaDokumentu = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.DefinicjaDokumentu;
-using Waluta = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Waluta;
-using FormaPlatnosci = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.FormaPlatnosci;
-using Platnosc = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.Platnosc;
-using DokumentInnyRozchod = SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.DokumentInnyRozchod;
 
 namespace SelroTro.ObiektyDanych.EksportComarchOptima.v2.kolekcje
 {
-    // The nine sets of the Optima export; a class name gives its CSV file name (NAME.csv).
-    public class Kontrahenci : ListEksportCSV<Kontrahent>
-    {
-        public Kontrahenci()
-        {
-        }
-    }
-
+    // The two sets whose v2 nodes differ from v3; the other seven are v3's (kolekcje of v3, through
+    // using aliases). A class name gives its CSV file name (NAME.csv).
     public class RejestrySprzedazyVat : ListEksportCSV<RejestrSprzedazyVat>
     {
         public RejestrySprzedazyVat()
@@ -24,51 +11,9 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.v2.kolekcje
         }
     }
 
-    public class RejestryZakupuVat : ListEksportCSV<RejestrZakupuVat>
-    {
-        public RejestryZakupuVat()
-        {
-        }
-    }
-
     public class RaportyKb : ListEksportCSV<RaportKB>
     {
         public RaportyKb()
-        {
-        }
-    }
-
-    public class DefinicjeDokumentow : ListEksportCSV<DefinicjaDokumentu>
-    {
-        public DefinicjeDokumentow()
-        {
-        }
-    }
-
-    public class WalutyLista : ListEksportCSV<Waluta>
-    {
-        public WalutyLista()
-        {
-        }
-    }
-
-    public class FormyPlatnosci : ListEksportCSV<FormaPlatnosci>
-    {
-        public FormyPlatnosci()
-        {
-        }
-    }
-
-    public class Platnosci : ListEksportCSV<Platnosc>
-    {
-        public Platnosci()
-        {
-        }
-    }
-
-    public class DokumentyInneRozchod : ListEksportCSV<DokumentInnyRozchod>
-    {
-        public DokumentyInneRozchod()
         {
         }
     }
