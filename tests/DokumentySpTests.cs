@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
+using SelroTro.Ogolne.Consts;
 using SelroTro.Zwrotnica;
 using Xunit;
 
@@ -153,6 +154,23 @@ namespace SelroTro.Tests
         }
 
         [Fact]
+        public void ZwrotDoDostawcy_WystawienieZKP()
+        {
+            CLDokumentSp zd = Utworz(kontrahent, gotowka, ((char)DocumentType.ZwrotDoDostawcy).ToString());
+            Pozycja(zd.DokId, 2m, 10m);
+            string przygotowanie = zd.Numer;
+            Assert.True(zd.WystawDokumentZD(true));
+            Assert.Equal(new object[] { 20m, 19.58m, false }, new object[] { zd.Netto, zd.Vat, zd.Numer == przygotowanie });
+            // The supplier pays the gross amount back: a KP of the branch's register under the ZD's number.
+            CLDokumentKasowy kp = DokumentyKasowe().Single(d => d.Kontr_id == kontrahent);
+            Assert.Equal(new object[] { 'P', 104.714m }, new object[] { kp.Rodzaj, kp.Wartosc });
+            // An issued ZD is not issued again.
+            bool wynik = true;
+            Assert.Equal(1, ZKomunikatami(() => wynik = zd.WystawDokumentZD(false)));
+            Assert.False(wynik);
+        }
+
+        [Fact]
         public void WystawienieOdmowy_NieaktywnyKontrahentICenaPonizejZakupu()
         {
             CLDokumentSp dok = Utworz(kontrahent, gotowka);
@@ -188,6 +206,13 @@ namespace SelroTro.Tests
             Assert.Equal('s', k2.ZapiszKontrahenta(out int drugi));
             Assert.True(dok.ZmienKontrahentaDokumentu(drugi, "", "", false, true));
             Assert.Equal(new object[] { drugi, "I" + znacznik }, new object[] { dok.KontrId, CLDokumentSp.ZwrocDokumentSp(dok.DokId).KontrSkrot });
+            // A goods receipt (kind P) changes its supplier through its own call, under the short name given.
+            CLDokumentMag pz = CLDokumentMag.ZwrocDokumentMag(ZWDokument.DodajDokumentMag(((char)DocumentType.PrzyjecieTowaru).ToString(), kontrahent, filia, 0, 1, 0));
+            Assert.True(pz.ZmienKontrahentaDokumentu(drugi, "S" + znacznik, "I" + znacznik, false, true));
+            Assert.Equal(new object[] { drugi, "S" + znacznik }, new object[] { pz.KontrId, CLDokumentMag.ZwrocDokumentMag(pz.DokId).KontrSkrot });
+            bool zmiana = true;
+            Assert.Equal(1, ZKomunikatami(() => zmiana = pz.ZmienKontrahentaDokumentu(int.MaxValue, "", "", false, true)));
+            Assert.Equal(new object[] { false, drugi }, new object[] { zmiana, pz.KontrId });
 
             Assert.True(dok.WydrukujDokument(false, false));
             Assert.True(dok.WydrukujDokument(false, false));

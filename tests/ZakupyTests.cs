@@ -137,7 +137,11 @@ namespace SelroTro.Tests
 
             Assert.True(dok.EdytujBraki());
             Assert.NotEqual(0, Naglowek(dok.DokDost_id)["dokbraki_id"]);
+            CLDokumentMag braki = CLDokumentMag.ZwrocDokumentBrakow(dok.DokDost_id);
+            Assert.Equal(new object[] { Naglowek(dok.DokDost_id)["dokbraki_id"], kontrahent, znacznik, Mag, dok.Numer, 4.25m },
+                new object[] { braki.DokId, braki.KontrId, braki.KontrSkrot, braki.NrMagazynu, braki.NrDokPowiazanego, braki.Kurs });
             Assert.True(dok.Usun());
+            Assert.Null(CLDokumentMag.ZwrocDokumentBrakow(dok.DokDost_id));
             Assert.False(dok.Usun());
             Assert.Throws<IndexOutOfRangeException>(() => dok.OdswiezPozycje(p));
         }

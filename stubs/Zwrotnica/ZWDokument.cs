@@ -274,9 +274,22 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// A goods receipt's (warehouse document's) supplier changed to a stored one, under the short
+        /// name given (the FIKS number has no column here).
+        /// </summary>
         public bool ZmienKontrahentaDokumentuPZ(int dok_id, int kontr_id, string skrot, string fiks, int uzyt_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow m = DokumentMag(dok_id);
+                if (m == null || ZWKontrahent.Kontrahent(kontr_id) == null)
+                    return false;
+                m["dok_kontrah"] = kontr_id;
+                m["dok_kontr_skrot"] = skrot;
+                m["dok_dataZmiany"] = DateTime.Now;
+                return true;
+            }
         }
 
         /// <summary>

@@ -338,9 +338,31 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// The delivery's shortage document (kind Braki) as a warehouse document header; no row when
+        /// it has none.
+        /// </summary>
         public DataTable ZaladujBrakiWDostwaie(int dokdost_id)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataTable wynik = ZWDokument.DokumentyMag.Clone();
+                DataRow d = Dokument(dokdost_id, PzD);
+                DataRow b = d == null ? null : Dokument((int)d["dokbraki_id"], Braki);
+                if (b == null)
+                    return wynik;
+                DataRow m = wynik.NewRow();
+                m[ObiektyDanych.Tlumaczenie.zwDOCZID] = b["dokdost_id"]; m["dok_rodz"] = ((char)Ogolne.Consts.DocumentType.Braki).ToString();
+                m["dok_stan"] = b["status"]; m["dok_nr"] = b["numer"]; m["dok_stanWydrukow"] = b["wydrukow"].ToString(); m["dok_uwagi"] = b["uwagi"];
+                m["dok_drukujUwagi"] = b["drukowanie_uwag"]; m["dok_uzyt_id"] = b["uzyt_id"]; m["dok_kontrah"] = b["kontr_id"];
+                m["dok_kontr_skrot"] = ZWKontrahent.Kontrahent((int)b["kontr_id"])?["SKROT"] ?? string.Empty; m["dok_N"] = b["netto"]; m["dok_V"] = b["vat"];
+                m["dok_waluta_nr"] = b["nr_waluty"]; m["dok_dataWyst"] = m["dok_dataWpr"] = m["dok_dataZmiany"] = b["data_wystawienia"];
+                m["dok_filia"] = b["filia_id"]; m["dok_nr_dok_pow"] = d["numer"]; m["dok_id_tab_kurs"] = b["id_tab_kursu"]; m["dok_kurs"] = b["kurs"];
+                m["Netto_PLN"] = (decimal)b["netto"] * (decimal)b["kurs"]; m["VAT_PLN"] = b["vat"];
+                m[ObiektyDanych.Tlumaczenie.zwNR_MAGAZ] = b["nr_magazynu"]; m[ObiektyDanych.Tlumaczenie.zwZNACZNIK] = 0;
+                wynik.Rows.Add(m);
+                return wynik;
+            }
         }
 
         public bool ZapiszDokumentZamianyTowarowej(int dokwzd_id, int dokzt_id, int uzyt_id, int filia_id, string uwagi, int kontr_zr_id, int kontr_docel_id, int nr_magazynu, int sposob_podsumowania, int waluta, bool aktualizacja_stanow, bool aktualizacja_cen_zak, bool aktualizacja_cen_baz, char aktualizacja_zamowien, bool w_przygotowaniu, out int dokzt_id_nowy, out int dokwzd_id_nowy, out int dokpz_id)
@@ -362,9 +384,24 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        /// <summary>
+        /// Issues the draft return to the supplier (a sales-module document) as WystawDokumentSp
+        /// does, at its own rate; a print request when printed. 0 for an unknown or issued one.
+        /// </summary>
         public int ZapiszDokumentZwrotu(int dok_id, int uzyt_id, string nazwa_komputera, int sposob_podsumowania, bool wydrukuj)
         {
-            throw new NotImplementedException();
+            lock (MagazynDanych.Blokada)
+            {
+                DataRow d = ZWSprzedaz.DokumentSp(dok_id);
+                if (d == null || !(bool)d["przygotowanie"])
+                    return 0;
+                d["dok_uzyt_id"] = uzyt_id;
+                ZWPozycje.PrzeliczDokument(dok_id);
+                ZWSprzedaz.Wystaw(d, DateTime.Now);
+                if (wydrukuj)
+                    ZWDokument.ZapiszWydruk(dok_id, (string)d["dok_rodz"], uzyt_id, nazwa_komputera, string.Empty, string.Empty);
+                return dok_id;
+            }
         }
 
         public void ZapiszNoweWzDZwrot(int kontr_id, decimal netto, decimal wartosc_vat, string uwagi, char drukowanie_uwag, decimal kurs, int nr_waluty, int id_tab_kursu, int uzyt_id, int filia_id, int nr_magazynu, string nr_dok_powiazanego, int sposob_podsumowania, string numer, out int dokwzd_id)
