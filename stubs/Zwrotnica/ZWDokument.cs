@@ -395,7 +395,9 @@ namespace SelroTro.Zwrotnica
             {
                 DataRow k = ZWKontrahent.Kontrahent(kontr_id);
                 DataRow m = DokumentyMag.NewRow();
-                m[Tlumaczenie.zwDOCZID] = MagazynDanych.NastepnyId(DokumentyMag.TableName);
+                // One id run with the sales and purchase documents: the exports ask for a
+                // document's items by its id alone.
+                m[Tlumaczenie.zwDOCZID] = MagazynDanych.NastepnyId(ZWSprzedaz.DokumentySp.TableName);
                 m["dok_rodz"] = rodzaj;
                 m["dok_nr"] = MagazynDanych.NastepnyId(DokumentyMag.TableName + "_" + rodzaj).ToString();
                 m["dok_kontrah"] = kontr_id;
@@ -524,8 +526,8 @@ namespace SelroTro.Zwrotnica
 
         /// <summary>
         /// The items of a document for the exports: of the sales document, else of the supplier
-        /// delivery (pozycje_dostawy) or return (pozycje_zwrotu) of that id (the two share one id
-        /// run). One table carries the columns of every caller (Optima v3 "W", v2 "1"/"2", CDN
+        /// delivery (pozycje_dostawy) or return (pozycje_zwrotu) of that id (all documents share one id
+        /// run; a warehouse document has no items in the store). One table carries the columns of every caller (Optima v3 "W", v2 "1"/"2", CDN
         /// Klasyka "dok"); each caller hands its columns to DocumentLine(net price, quantity, VAT %,
         /// VAT label, net price before correction, quantity before, discount, deleted, ..) in its
         /// own order, so a column holds what stands in that place, whatever its name. The key
