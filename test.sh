@@ -8,7 +8,7 @@ dotnet build example/SelroTro.Example.csproj -nologo -v q || exit 1
 # The Windows libraries the terminal file dialogs call (stubs/Windows), under the names Mono's
 # DllImport probing finds for Wtsapi32.dll and shell32.dll.
 for lib in Wtsapi32 shell32; do
-    cc -shared -fPIC -o "tests/bin/Debug/net48/lib$lib.so" stubs/Windows/windows.c || exit 1
+    cc -shared -fPIC -o "tests/bin/Debug/net48/lib$lib.so" stubs/Windows/windows.c -lgdiplus || exit 1
 done
 nuget="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

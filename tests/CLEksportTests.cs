@@ -74,6 +74,14 @@ namespace SelroTro.Tests
             Assert.Contains("<td class=\"headline\" x:fmla=\": string\">Ilosc</td>", html);
             Assert.Contains("<td x:str>[A]</td>\r\n<td x:num>3</td>".Replace("\r\n", Environment.NewLine), html);
 
+            // A DataSet without a name goes to a numbered sheet with no title row.
+            var bezNazwy = new DataSet(" ");
+            bezNazwy.Tables.Add(Sprzedaz(TypDanychExport.DANE_BN.ToString()));
+            string numerowany = Path.Combine(katalog, "bez_nazwy.xlsx");
+            new CLEksport().EksportujDoExcela(new[] { bezNazwy }, numerowany, false);
+            using (var skoroszyt = new XLWorkbook(numerowany))
+                Assert.Equal(new[] { "", "Nazwa", "<A>", "B;C" }, Enumerable.Range(1, 4).Select(w => skoroszyt.Worksheet(1).Cell(w, 1).GetString()));
+
             // A column type the HTML sheet does not know stops the export; without the dialog the caller gets the error.
             raport.Tables[0].Columns.Add("Dane", typeof(byte[]));
             raport.Tables[0].Rows[0]["Dane"] = new byte[] { 1 };

@@ -25,7 +25,7 @@ namespace SelroTro.Tests
             gotowkaId = SposobPlatnosci.GotowkaID, polcardId = SposobPlatnosci.PolcardID;
         private readonly CLKursy kursy = new CLKursy();
         private readonly string znacznik = "D" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly int waluta, tabela, kontrahent, vat, jm, gotowka, filia, kasa;
+        private readonly int waluta, tabela, kontrahent, vat, jm, gotowka, filia, kasa, adnotacja;
 
         public DokumentySpTests()
         {
@@ -52,6 +52,8 @@ namespace SelroTro.Tests
             Assert.Equal('s', new CLFilia(0, "Filia", znacznik, "Prosta 1", "00-001", "Warszawa", "N", "", kasa, "", "f@x.pl", 0, "", "", "", "", "", "N", "", "Punkt", 'N').ZapiszFilie());
             filia = CLListaFilii.ZwrocSlownikIdFilia(true).Values.Single(f => f.Skrot == znacznik).FiliaId;
             CLOgolne.AktualnieWybranaFilia = filia;
+            Assert.Equal('s', new Annotation(0, true, "Adn" + znacznik, "Tekst", true, false, false, false, waluta, "", 0, false, false).ZapiszAdnotacje());
+            adnotacja = new Annotation(MagazynDanych.Wybierz(MagazynDanych.Tabela("Adnotacje"), r => r["nazwa"] as string == "Adn" + znacznik).Rows[0]).AnnotationId;
         }
 
         public void Dispose()
@@ -64,12 +66,12 @@ namespace SelroTro.Tests
             SposobPlatnosci.PolcardID = polcardId;
         }
 
-        private CLDokumentSp Utworz(int kontrId, int sposob = 4, string rodzaj = CLJezykCorel.TytulDokumentu_FV) =>
+        private CLDokumentSp Utworz(int kontrId, int sposob = 4, string rodzaj = CLJezykCorel.TytulDokumentu_FV, int adnotacjaId = 0) =>
             CLDokumentSp.UtworzDokumentSpPrzygotowanie(rodzaj, kontrId, waluta, 2m, sposob, new DateTime(2030, 1, 31), "N",
-                "Uwagi " + znacznik, "T", -1, filia, new List<int> { 7 }, new DateTime(2029, 12, 1));
+                "Uwagi " + znacznik, "T", -1, filia, new List<int> { adnotacjaId == 0 ? adnotacja : adnotacjaId }, new DateTime(2029, 12, 1));
 
-        private int Pozycja(int dokId, decimal ilosc, decimal cena, decimal zakup = 0m) =>
-            ZWPozycje.DodajPozycjeSp(dokId, 1, "PR", "IX" + znacznik, "Artykul", ilosc, cena, vat, jm, zakup);
+        private int Pozycja(int dokId, decimal ilosc, decimal cena) =>
+            ZWPozycje.DodajPozycjeSp(dokId, 1, "PR", "IX" + znacznik, "Artykul", ilosc, cena, vat, jm, 0m);
 
         /// <summary>
         /// An issued cash invoice with one item: 2 x 10.00 net, VAT 23% at the document's rate.
@@ -125,6 +127,9 @@ namespace SelroTro.Tests
             Assert.NotEqual(dok.Numer, Utworz(kontrahent).Numer);
             // A customer the server does not know gives no document.
             Assert.Null(Utworz(int.MaxValue));
+            // An annotation never stored: the draft is made, with message 1046.
+            Assert.Equal(1, ZKomunikatami(() => dok = Utworz(kontrahent, adnotacjaId: int.MaxValue)));
+            Assert.NotNull(dok);
         }
 
         [Fact]
@@ -171,10 +176,10 @@ namespace SelroTro.Tests
         }
 
         [Fact]
-        public void WystawienieOdmowy_NieaktywnyKontrahentICenaPonizejZakupu()
+        public void WystawienieOdmowy_NieaktywnyKontrahentIZerowaCena()
         {
             CLDokumentSp dok = Utworz(kontrahent, gotowka);
-            Pozycja(dok.DokId, 1m, 5m, 8m);
+            Pozycja(dok.DokId, 1m, 0m);
             lock (MagazynDanych.Blokada)
                 ZWKontrahent.Kontrahent(kontrahent)["AKTYWNY"] = "NIE";
             bool wynik = true;
@@ -182,7 +187,7 @@ namespace SelroTro.Tests
             Assert.False(wynik);
             Assert.Equal(dok.Numer, CLDokumentSp.ZwrocDokumentSp(dok.DokId).Numer);
 
-            // Active again, the price below the purchase price is only a warning: answered No.
+            // Active again, the item with a zero price is only a warning: answered No.
             lock (MagazynDanych.Blokada)
                 ZWKontrahent.Kontrahent(kontrahent)["AKTYWNY"] = "TAK";
             Assert.Equal(1, ZKomunikatami(() => wynik = dok.WystawDokumentSp(false, "", false, DateTime.Today, filia)));

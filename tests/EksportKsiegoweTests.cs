@@ -84,6 +84,9 @@ namespace SelroTro.Tests
             zakup.NrFaktDostawcy = "FD/" + 77;
             Assert.EndsWith("/15/KR/26", zakup.ZwrocNumer());
             Assert.Equal(Naglowek("S", zakup.ZwrocNumer(), "2", 123m, "FD/77\t1234563218"), zakup.ZwrocLinieNaglowka());
+            // A customer without a code gets the five-digit field "00000".
+            zakup.Fiks = "";
+            Assert.Equal("00000", zakup.ZwrocLinieNaglowka().Split('\t')[4]);
             var zwrot = Dokument<CLEksportDokumentZwrotuZakupu>("4/KR/MZ-2026/9");
             zwrot.NrFaktDostawcy = "FD/78";
             Assert.Equal(Naglowek("S", zwrot.ZwrocNumer(), "2", -123m, "FD/78\t1234563218"), zwrot.ZwrocLinieNaglowka());
@@ -339,8 +342,8 @@ namespace SelroTro.Tests
                 XElement sprzedaz = xml("REJESTRY_VAT_SPRZEDAZ");
                 Assert.DoesNotContain(sprzedaz.Descendants("ID_ZRODLA"), e => e.Value == z.Nastepna.DokId.ToString());
                 XElement fv = Wpis(sprzedaz, "REJESTR_SPRZEDAZY_VAT", "ID_ZRODLA", z.Faktura.DokId);
-                Assert.Equal(new[] { "SF-" + z.Symbol + "P", z.Faktura.Numer, z.Dzien.ToShortDateString(), z.Kontrahent.ToString() },
-                    new[] { "REJESTR", "NUMER", "DATA_SPRZEDAZY", "PODMIOT_ID" }.Select(n => fv.Element(n).Value));
+                Assert.Equal(new[] { "SF-" + z.Symbol + "P", z.Faktura.Numer, z.Dzien.ToShortDateString(), z.Kontrahent.ToString(), "PL" },
+                    new[] { "REJESTR", "NUMER", "DATA_SPRZEDAZY", "PODMIOT_ID", "NIP_KRAJ" }.Select(n => fv.Element(n).Value));
                 Assert.Equal(StawkiFaktury, Stawki(fv));
                 Assert.All(fv.Descendants("PLATNOSC"), p => Assert.Equal(new object[] { 63.9m, z.Dzien.AddDays(14).ToShortDateString() },
                     new object[] { Dec(p, "KWOTA_PLAT"), p.Element("TERMIN_PLAT").Value }));

@@ -34,11 +34,12 @@ namespace SelroTro.Tests
         }
 
         /// <summary>
-        /// Shows the dialog on a UI thread; once its folder is listed, types the name and presses its accept
-        /// button. Gives the file name it returned, or null. The caller makes the dialog: made on
-        /// the UI thread, a second dialog's folder listing never reported back under Mono.
+        /// Shows the dialog on a UI thread; once its folder is listed, opens the subfolder given
+        /// (which the list must show), then types the name and presses its accept button. Gives the
+        /// file name it returned, or null. The caller makes the dialog: made on the UI thread, a
+        /// second dialog's folder listing never reported back under Mono.
         /// </summary>
-        private static string Wybierz(TerminalSaveFileDialog dialog, string nazwa)
+        private static string Wybierz(TerminalSaveFileDialog dialog, string nazwa, string podkatalog = null)
         {
             string wynik = null;
             Okna.NaWatkuSTA(() =>
@@ -48,6 +49,15 @@ namespace SelroTro.Tests
                 {
                     if (!dialog.Visible || dialog.Controls["loader"].Visible)
                         return;
+                    if (podkatalog != null)
+                    {
+                        // The folder's entry, with its icon, opened by the accept button.
+                        ListViewItem folder = ((ListView)dialog.Controls["lvFiles"]).Items.Cast<ListViewItem>().Single(i => i.Text == podkatalog);
+                        podkatalog = null;
+                        folder.Selected = true;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                        return;
+                    }
                     timer.Stop();
                     dialog.Controls["cmbFileName"].Text = nazwa;
                     ((Button)dialog.AcceptButton).PerformClick();
@@ -66,10 +76,11 @@ namespace SelroTro.Tests
         private static readonly string filtr = new System.Collections.Generic.KeyValuePair<string, string>("CSV", "*.csv").ToString();
 
         [Fact]
-        public void Zapis_NazwaWpisanaWKataloguGlownym()
+        public void Zapis_NazwaWpisanaWPodkatalogu()
         {
-            Assert.Equal(katalog + MessageCatalog.mx(-967961169) + "raport" + filtr, Wybierz(
-                new TerminalSaveFileDialog { Filter = "CSV|*.csv", InitialDirectory = katalog, RootDirectory = katalog, FileName = "eksport" }, "raport"));
+            string pod = Directory.CreateDirectory(Path.Combine(katalog, "pod")).FullName;
+            Assert.Equal(pod + MessageCatalog.mx(-967961169) + "raport" + filtr, Wybierz(
+                new TerminalSaveFileDialog { Filter = "CSV|*.csv", InitialDirectory = katalog, RootDirectory = katalog, FileName = "eksport" }, "raport", "pod"));
         }
 
         [Fact]

@@ -137,6 +137,10 @@ namespace SelroTro.Tests
 
             Assert.True(dok.EdytujBraki());
             Assert.NotEqual(0, Naglowek(dok.DokDost_id)["dokbraki_id"]);
+            // Edited again, the delivery keeps its one shortage document.
+            object brakiId = Naglowek(dok.DokDost_id)["dokbraki_id"];
+            Assert.True(dok.EdytujBraki());
+            Assert.Equal(brakiId, Naglowek(dok.DokDost_id)["dokbraki_id"]);
             CLDokumentMag braki = CLDokumentMag.ZwrocDokumentBrakow(dok.DokDost_id);
             Assert.Equal(new object[] { Naglowek(dok.DokDost_id)["dokbraki_id"], kontrahent, znacznik, Mag, dok.Numer, 4.25m },
                 new object[] { braki.DokId, braki.KontrId, braki.KontrSkrot, braki.NrMagazynu, braki.NrDokPowiazanego, braki.Kurs });

@@ -194,6 +194,8 @@ namespace SelroTro.Tests
             Assert.Equal(1, CLDostawcaOnLine.UsunDostawceOnline(d.Dos_id));
             Assert.Null(CLDostawcaOnLine.ZwrocDostawceOnline(dostawca));
             Assert.Null(CLDostawcaOnLine.ZwrocDostawceMPF());
+            // A supplier saved without the GP flag has it "NIE", which the stock/price query checks.
+            Assert.Equal("NIE", Online(Kontrahent("NIE")).GP);
         }
 
         [Fact]
@@ -276,7 +278,8 @@ namespace SelroTro.Tests
             Waluty.OdswiezWaluty();
             int vat = new Zwrotnica.ZWSlowniki().ZapiszStawkeVat("A", 23m, false, 0);
             SlownikiTests.Zeruj(typeof(StawkiVat), "_this");
-            SlownikiTests.Zeruj(typeof(Prefiksy), "pojedynczy");
+            // The prefix list is loaded before the invoice brings a new prefix.
+            Prefiksy.ZwrocPrefiksy();
             CLArtykul znany = Artykul();
             string prefiks = "N" + znacznik.Substring(1, 5);
             int kontr = Kontrahent("TAK", waluta);

@@ -350,9 +350,9 @@ namespace SelroTro.ObiektyDanych
 
                     // zaloz prefiks
                     CLPrefiks prefiksBaza = new CLPrefiks(0, a.Prefiks,1, CLOgolne.MarzaDomyslna, 0, 0, true, true, "T", "Nowy z faktury", string.Empty);
-                    // On 's' the cached prefix list is read; any other result reloads the list
-                    // first. Either lookup throws if the prefix is absent.
-                    if (prefiksBaza.ZapiszPrefiks(User.CurrentUser) == 's')
+                    // A prefix that exists already ('b') is read from the cached list; one saved
+                    // just now ('s') reloads the list first.
+                    if (prefiksBaza.ZapiszPrefiks(User.CurrentUser) != 's')
                     {
                         prefiksBaza = Prefiksy.ZwrocPrefiksy()[a.Prefiks];
                     }

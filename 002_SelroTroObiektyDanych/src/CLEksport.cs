@@ -729,9 +729,8 @@ namespace SelroTro.ObiektyDanych
                     int NrMetryTabeli;
                     bool AddNagl = false;
                     NrMetryTabeli = dmDatamodule.Tables.IndexOf(dtTabela);
-                    // On a new sheet with no DataSet title, this relies on LastRowUsed() returning
-                    // a row. Otherwise RowNumber() is called on nothing.
-                    int LastRow = worksheet.LastRowUsed().RowNumber();
+                    // A new sheet with no DataSet title has no used row yet; it counts as row 0.
+                    int LastRow = worksheet.LastRowUsed()?.RowNumber() ?? 0;
                     IXLRange xlData;
                     if (dtTabela.Prefix == TypDanychExport.DANE_ZN.ToString())
                     {
@@ -740,7 +739,7 @@ namespace SelroTro.ObiektyDanych
                         ws.Value = dtTabela.TableName;
                         ws.Style = Styl2;
                     }
-                    LastRow = worksheet.LastRowUsed().RowNumber();
+                    LastRow = worksheet.LastRowUsed()?.RowNumber() ?? 0;
                     if (dtTabela.Prefix == TypDanychExport.DANE_ZN.ToString() || dtTabela.Prefix == TypDanychExport.DANE_BN.ToString())
                     {
                         var wse = worksheet.Row(LastRow + 1);
@@ -760,7 +759,7 @@ namespace SelroTro.ObiektyDanych
                         wse.Style = Styl3;
                     }
 
-                    LastRow = worksheet.LastRowUsed().RowNumber();
+                    LastRow = worksheet.LastRowUsed()?.RowNumber() ?? 0;
 
                     // Data starts on the row after the last used one, so titles and headers
                     // written above stay in place.

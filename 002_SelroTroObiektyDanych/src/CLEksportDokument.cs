@@ -118,10 +118,10 @@ namespace SelroTro.ObiektyDanych
             get
             {
                 int liczba;
-                // Returns the value left-padded to five digits only if it parses as an int.
-                // Anything else returns "00000", including the fourteen zeros that the setter
-                // stores for null or empty input.
-                return int.TryParse(_fiks, out liczba) ? _fiks.PadLeft(5, '0') : "00000";
+                // Returns the parsed number left-padded to five digits, so the fourteen zeros that
+                // the setter stores for null or empty input give "00000". Anything that doesn't
+                // parse as an int returns "00000" too.
+                return int.TryParse(_fiks, out liczba) ? liczba.ToString().PadLeft(5, '0') : "00000";
             }
             set
             {

@@ -3,7 +3,8 @@
  * (TerminalSaveFileDialog, TerminalOpenFileDialog) call through DllImport: Wtsapi32.dll and
  * shell32.dll, which can't be had off Windows. test.sh builds it with `cc -shared -fPIC` under
  * the names Mono's DllImport probing finds for them (libWtsapi32.so, libshell32.so).
- * It answers as a machine that is no terminal session and has no shell icons.
+ * It answers as a machine that is no terminal session, whose shell icons are blank placeholders.
+ * Under Mono an HICON is a libgdiplus image, so the icons come from libgdiplus (-lgdiplus).
  */
 #include <stddef.h>
 #include <stdint.h>
@@ -23,9 +24,29 @@ void WTSFreeMemory(void *memory)
     (void)memory;
 }
 
-/* No shell icon for any path: 0, the SHFILEINFO left as the caller passed it. */
+/* libgdiplus, which Mono's System.Drawing loads. */
+int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, void *scan0, void **bitmap);
+int GdipCreateHICONFromBitmap(void *bitmap, void **hicon);
+int GdipDisposeImage(void *image);
+
+#define SHGFI_ICON 0x100
+#define SHGFI_SMALLICON 0x1
+#define PixelFormat32bppARGB 0x26200A
+
+/* A blank icon of the asked size (small 16, large 32) in the SHFILEINFO's hIcon, its first
+   field, for every path; 0 when no icon is asked for or none can be made. */
 void *SHGetFileInfo(const char *path, uint32_t file_attributes, void *file_info, uint32_t file_info_size, uint32_t flags)
 {
-    (void)path; (void)file_attributes; (void)file_info; (void)file_info_size; (void)flags;
-    return NULL;
+    void *bitmap = NULL, *icon = NULL;
+    int size = (flags & SHGFI_SMALLICON) ? 16 : 32;
+    (void)path; (void)file_attributes;
+    if (!(flags & SHGFI_ICON) || file_info == NULL || file_info_size < sizeof(void *))
+        return NULL;
+    if (GdipCreateBitmapFromScan0(size, size, 0, PixelFormat32bppARGB, NULL, &bitmap) != 0)
+        return NULL;
+    if (GdipCreateHICONFromBitmap(bitmap, &icon) != 0)
+        icon = NULL;
+    GdipDisposeImage(bitmap);
+    *(void **)file_info = icon;
+    return icon;
 }

@@ -222,6 +222,9 @@ namespace SelroTro.Zwrotnica
         {
             lock (MagazynDanych.Blokada)
             {
+                // An annotation never stored is refused.
+                if (adnotacje.Any(a => !ZWSlowniki.Adnotacje.Rows.Cast<DataRow>().Any(r => (int)r["adn_id"] == a)))
+                    return false;
                 DataTable adnotacje_dok = MagazynDanych.Tabela("adnotacje_dokumentow", "doksp_id:int", "adnotacja_id:int");
                 foreach (DataRow wiersz in adnotacje_dok.Select("doksp_id = " + doksp_id))
                     adnotacje_dok.Rows.Remove(wiersz);

@@ -48,7 +48,8 @@ namespace SelroTro.Zwrotnica
                 DataRow d = Dokument(dokdost_id, PzD);
                 if (d == null)
                     return false;
-                DataRow b = Dokument(dokbraki_id, Braki) ?? Nowy(Braki, (int)d["kontr_id"], uzyt_id);
+                // The delivery's own shortage document, where it has one already.
+                DataRow b = Dokument(dokbraki_id, Braki) ?? Dokument((int)d["dokbraki_id"], Braki) ?? Nowy(Braki, (int)d["kontr_id"], uzyt_id);
                 b["data_wystawienia"] = data; b["kurs"] = kurs; b["kontr_id"] = kontr_id; b["nr_magazynu"] = nr_magazynu;
                 b["numer_fakt_dost"] = numer_fakt_dost; b["uwagi"] = uwagi; b["dokpz_id"] = dokpz_id; b["powiazany_id"] = dokdost_id;
                 d["dokbraki_id"] = b["dokdost_id"];

@@ -87,6 +87,8 @@ namespace SelroTro.Zwrotnica
                 wiersz["SKROT"] = skrot;
                 wiersz["DATA_ZALOZENIA"] = DateTime.Now;
                 wiersz["RECORD_UPDATE"] = "1";
+                // The flags come only when "TAK"; otherwise they keep the column default "NIE".
+                wiersz["MPF"] = wiersz["GAZETA_PROMOCJI"] = "NIE";
                 ZastosujPola(wiersz, dane);
                 tabela.Rows.Add(wiersz);
                 ZapiszRabatyKontrahenta(kid, rabaty, bezKontroliMarzy);

@@ -27,7 +27,7 @@ namespace SelroTro.Zwrotnica
         /// <summary>
         /// Annotations (standard texts), with the columns Annotation(DataRow) reads.
         /// </summary>
-        private static DataTable Adnotacje
+        internal static DataTable Adnotacje
         {
             get
             {

@@ -47,13 +47,12 @@ namespace SelroTro.Zwrotnica
         }
 
         /// <summary>
-        /// False when an item is sold below its purchase price.
+        /// False when an item has a zero price.
         /// </summary>
         public bool SprawdzCenyNaDokumencie(int dok_id)
         {
             lock (MagazynDanych.Blokada)
-                return !ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Any(r => ZWPozycje.Int(r, "DOKSP_ID") == dok_id
-                    && !r.IsNull("docmag_cena_art_kupna") && (decimal)r["POZ_CENA"] < (decimal)r["docmag_cena_art_kupna"]);
+                return !ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Any(r => ZWPozycje.Int(r, "DOKSP_ID") == dok_id && (decimal)r["POZ_CENA"] == 0m);
         }
 
         /// <summary>

@@ -781,7 +781,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 dokumentInnyRozchod.NAZWA1 = new XmlCDataSectionDoCSV(row["NazwaKontra"].ToString());
                 dokumentInnyRozchod.NAZWA2 = new XmlCDataSectionDoCSV();
                 dokumentInnyRozchod.NAZWA3 = new XmlCDataSectionDoCSV();
-                dokumentInnyRozchod.NIP_KRAJ = new XmlCDataSectionDoCSV(GenerujNipKraj(row["NipKontra"].ToString()));
+                dokumentInnyRozchod.NIP_KRAJ = new XmlCDataSectionDoCSV(GenerujNipKraj(row["KrajKontra"].ToString()));
                 dokumentInnyRozchod.NIP = new XmlCDataSectionDoCSV(row["NipKontra"].ToString());
                 dokumentInnyRozchod.KRAJ = new XmlCDataSectionDoCSV(row["KrajKontra"].ToString());
                 dokumentInnyRozchod.WOJEWODZTWO = new XmlCDataSectionDoCSV(row["Województwo"].ToString());
@@ -892,7 +892,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 r.NAZWA1 = paragon ? new XmlCDataSectionDoCSV("Sodexo") : new XmlCDataSectionDoCSV(row["NazwaKontra"].ToString());
                 r.NAZWA2 = new XmlCDataSectionDoCSV();
                 r.NAZWA3 = new XmlCDataSectionDoCSV();
-                r.NIP_KRAJ = paragon ? new XmlCDataSectionDoCSV("PO") : new XmlCDataSectionDoCSV(GenerujNipKraj(row["NipKontra"].ToString()));
+                r.NIP_KRAJ = paragon ? new XmlCDataSectionDoCSV("PO") : new XmlCDataSectionDoCSV(GenerujNipKraj(row["KrajKontra"].ToString()));
                 r.NIP = paragon ? new XmlCDataSectionDoCSV() : new XmlCDataSectionDoCSV(row["NipKontra"].ToString());
 
                 r.KRAJ = paragon ? new XmlCDataSectionDoCSV("Polska") : new XmlCDataSectionDoCSV(row["KrajKontra"].ToString());
