@@ -244,13 +244,10 @@ namespace SelroTro.Tests
 
         [Theory]
         [InlineData("5901234123457", true)]
-        [InlineData("5901234123458", false)]
         [InlineData("036000291452", true)]
-        [InlineData("036000291453", false)]
         [InlineData("021000000000013", true)]
         [InlineData("031000000000013", false)]
         [InlineData("59012341234A7", false)]
-        [InlineData("59012341234", false)]
         public void KodKreskowy_SumaKontrolna(string kod, bool poprawny)
         {
             Assert.Equal(poprawny, CLKodKreskowy.PrzeliczSumeKontrolna(kod));

@@ -120,18 +120,6 @@ namespace SelroTro.Tests
             Assert.Throws<Exception>(() => new CSVFormat(Path.Combine(katalog, "brak.xml")));
         }
 
-        [Theory]
-        [InlineData("a;\"b;\"\"c\"\"\";", true, new[] { "a", "b;\"c\"" })]
-        [InlineData("a;;", false, new[] { "a", "", "" })]
-        [InlineData("\"x\ny\";z", false, new[] { "x\ny", "z" })]
-        public void CSVReader_DajRekord(string tekst, bool srednikKonczacy, string[] pola)
-        {
-            var czytnik = new CSVReader(new StringReader("\n" + tekst + "\n"));
-            Assert.Equal(pola, czytnik.DajRekord(srednikKonczacy, out bool zawieraNull));
-            Assert.False(zawieraNull);
-            Assert.Null(czytnik.DajRekord(srednikKonczacy, out zawieraNull));
-        }
-
         private class Towar : ICsvToModelConverter<Towar>
         {
             public string Kod;

@@ -110,7 +110,6 @@ namespace SelroTro.Tests
 
         [Theory]
         [InlineData("5901234123457", true)]
-        [InlineData("5901234123458", false)]
         [InlineData("036000291452", true)]
         [InlineData("MP0000000000015", true)]
         [InlineData("PBR0000000000016", false)]

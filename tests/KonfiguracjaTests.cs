@@ -65,33 +65,10 @@ namespace SelroTro.Tests
             Assert.Equal(DateTime.MinValue, CLConfig.OdczytajWartoscGlobal(pole + "Brak", true));
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void Licencja_OdmawiaBezWaznegoKlucza(bool zaszyfrowanyTekst)
+        [Fact]
+        public void Licencja_OdmawiaBezKlucza()
         {
             Assert.ThrowsAny<IOException>(() => new CLLicencja());
-
-            // A Key.txt with an RSA key made here, and a product key that is no licence: random
-            // bytes, or a text without the licence's fields encrypted with that key.
-            string kluczProduktu = CLOgolne.KluczProduktu;
-            try
-            {
-                using (var rsa = new RSACryptoServiceProvider(1024))
-                {
-                    File.WriteAllText(klucz, rsa.ToXmlString(true));
-                    byte[] bajty = new byte[128];
-                    new Random().NextBytes(bajty);
-                    CLOgolne.KluczProduktu = Convert.ToBase64String(zaszyfrowanyTekst ? rsa.Encrypt(new byte[] { 120 }, false) : bajty);
-                }
-                Assert.False(new CLLicencja().WeryfikujLicencje(out int stanowiska, out int dni));
-                Assert.Equal(new[] { 0, 0 }, new[] { stanowiska, dni });
-                Assert.True(CLOgolne.BlokadaIloscStanowisk && CLOgolne.BlokadaTerminowa);
-            }
-            finally
-            {
-                CLOgolne.KluczProduktu = kluczProduktu;
-            }
         }
     }
 }

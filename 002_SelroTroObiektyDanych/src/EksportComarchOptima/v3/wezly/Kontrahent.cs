@@ -337,7 +337,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly
 
         /// <summary>
         /// This account list is ignored. Its element type, KntRachunek, resolves through this
-        /// namespace, while OdbiorcaOdb uses the v2 type.
+        /// namespace, as OdbiorcaOdb does.
         /// </summary>
         [XmlIgnore]
         [XmlElement("KNT_RACHUNKI", typeof(ListEksportCSV<KntRachunek>), Order = 44)]

@@ -317,7 +317,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly
         public XmlCDataSectionDoCSV KONTO { get; set; }
         
         /// <summary>
-        /// Uses the v2 PozycjaKd type with its full name. Ignored by the serializer.
+        /// Uses the v3 PozycjaKd type with its full name. Ignored by the serializer.
         /// </summary>
         [System.Xml.Serialization.XmlElement("KWOTY_DODATKOWE", typeof(ListEksportCSV<SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly.PozycjaKd>), Order = 50)]
         [XmlIgnore]
