@@ -66,9 +66,9 @@ namespace SelroTro.Tests
             SposobPlatnosci.PolcardID = polcardId;
         }
 
-        private CLDokumentSp Utworz(int kontrId, int sposob = 4, string rodzaj = CLJezykCorel.TytulDokumentu_FV, int adnotacjaId = 0) =>
+        private CLDokumentSp Utworz(int kontrId, int sposob = 4, string rodzaj = CLJezykCorel.TytulDokumentu_FV, int? adnotacjaId = null) =>
             CLDokumentSp.UtworzDokumentSpPrzygotowanie(rodzaj, kontrId, waluta, 2m, sposob, new DateTime(2030, 1, 31), "N",
-                "Uwagi " + znacznik, "T", -1, filia, new List<int> { adnotacjaId == 0 ? adnotacja : adnotacjaId }, new DateTime(2029, 12, 1));
+                "Uwagi " + znacznik, "T", -1, filia, new List<int> { adnotacjaId ?? adnotacja }, new DateTime(2029, 12, 1));
 
         private int Pozycja(int dokId, decimal ilosc, decimal cena) =>
             ZWPozycje.DodajPozycjeSp(dokId, 1, "PR", "IX" + znacznik, "Artykul", ilosc, cena, vat, jm, 0m);

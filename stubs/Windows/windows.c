@@ -40,7 +40,8 @@ void *SHGetFileInfo(const char *path, uint32_t file_attributes, void *file_info,
     void *bitmap = NULL, *icon = NULL;
     int size = (flags & SHGFI_SMALLICON) ? 16 : 32;
     (void)path; (void)file_attributes;
-    if (!(flags & SHGFI_ICON) || file_info == NULL || file_info_size < sizeof(void *))
+    (void)file_info_size;
+    if (!(flags & SHGFI_ICON))
         return NULL;
     if (GdipCreateBitmapFromScan0(size, size, 0, PixelFormat32bppARGB, NULL, &bitmap) != 0)
         return NULL;
