@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
+using System.Security;
 using ClosedXML.Excel;
 
 namespace SelroTro.Ogolne
@@ -68,16 +69,18 @@ namespace SelroTro.Ogolne
         }
 
         /// <summary>
-        /// Spreadsheet sheet names may not contain \ / ? * [ ] and are limited to 31 characters. A
-        /// 40-character title keeps its first 31 characters.
+        /// Spreadsheet sheet names may not contain \ / ? * [ ] : and are limited to 31 characters. A
+        /// 40-character title keeps its first 31 characters. The result is escaped for an XML attribute.
         /// </summary>
         private static string WeryfikujNazweArkusza(string nazwaArkusza)
         {
-            const string bledneZnakiWNazwie = @"\/?*[]";
+            const string bledneZnakiWNazwie = @"\/?*[]:";
             nazwaArkusza = bledneZnakiWNazwie.Aggregate(nazwaArkusza, (current, c) => current.Replace(c.ToString(), string.Empty));
             if (nazwaArkusza.Length > 31)
                 nazwaArkusza = nazwaArkusza.Substring(0, 31);
-            return nazwaArkusza;
+            if (nazwaArkusza.Trim().Length == 0)
+                nazwaArkusza = "Arkusz1";
+            return SecurityElement.Escape(nazwaArkusza);
         }
 
         #endregion
@@ -186,7 +189,7 @@ namespace SelroTro.Ogolne
 
         /// <summary>
         /// Same flow as ExportExcel but with a fixed csv extension. The save dialog name here is
-        /// not passed through WeryfikujNazwePliku.
+        /// also passed through WeryfikujNazwePliku.
         /// </summary>
         public void ExportCsv(DataSet[] dsLista, string fileName, bool OtworzOknoZapisu)
         {
@@ -225,7 +228,7 @@ namespace SelroTro.Ogolne
                     if (aktywnyKatalog.Length > 0)
                         saveFileDialog.InitialDirectory = aktywnyKatalog;
                     if (fileName.Length > 0)
-                        saveFileDialog.FileName = fileName;
+                        saveFileDialog.FileName = WeryfikujNazwePliku(fileName);
 
                     if (saveFileDialog.ShowDialog() != DialogResult.OK)
                         return;
@@ -314,7 +317,7 @@ namespace SelroTro.Ogolne
                     if (aktywnyKatalog.Length > 0)
                         saveFileDialog.InitialDirectory = aktywnyKatalog;
                     if (fileName.Length > 0)
-                        saveFileDialog.FileName = fileName;
+                        saveFileDialog.FileName = WeryfikujNazwePliku(fileName);
 
                     if (saveFileDialog.ShowDialog() != DialogResult.OK)
                         return null;
@@ -396,7 +399,7 @@ namespace SelroTro.Ogolne
                     plikWynikowy.WriteLine("<Row>");
 
                     plikWynikowy.Write("<Cell ss:StyleID=\"Tytul\"><Data ss:Type=\"String\">");
-                    plikWynikowy.WriteLine(@dataSet.DataSetName);
+                    plikWynikowy.WriteLine(SecurityElement.Escape(dataSet.DataSetName));
                     plikWynikowy.WriteLine("</Data></Cell>");
                     plikWynikowy.WriteLine("</Row>");
                     plikWynikowy.WriteLine("<Row>");
@@ -406,13 +409,13 @@ namespace SelroTro.Ogolne
                 foreach (DataTable t in dataSet.Tables)
                 {
                     #region --------------- tytuł tabeli 1/n  -------------
-                    // Header and title text is written without escaping, so names containing < or
-                    // & are written to the XML unescaped.
+                    // Header and title text is escaped, so names containing < or & are written to
+                    // the XML as entities.
                     if (t.Prefix == TypDanychExport.DANE_ZN.ToString())
                     {
                         plikWynikowy.WriteLine("<Row>");
                         plikWynikowy.Write("<Cell ss:StyleID=\"Naglowek1\"><Data ss:Type=\"String\">");
-                        plikWynikowy.WriteLine(t.TableName);
+                        plikWynikowy.WriteLine(SecurityElement.Escape(t.TableName));
                         plikWynikowy.WriteLine("</Data></Cell>");
                         plikWynikowy.WriteLine("</Row>");
                     }
@@ -425,7 +428,7 @@ namespace SelroTro.Ogolne
                         foreach (DataColumn dc in t.Columns)
                         {
                             plikWynikowy.Write("<Cell ss:StyleID=\"BoldColumn\"><Data ss:Type=\"String\">");
-                            plikWynikowy.Write(dc.ColumnName);
+                            plikWynikowy.Write(SecurityElement.Escape(dc.ColumnName));
                             plikWynikowy.WriteLine("</Data></Cell>");
                         }
                         plikWynikowy.WriteLine("</Row>");
@@ -464,9 +467,9 @@ namespace SelroTro.Ogolne
                                 {
                                     // Angle brackets become square brackets so the text cannot
                                     // break the XML. For example, "<1>" is written as "[1]". An
-                                    // ampersand is left as it is.
+                                    // ampersand is written as an entity.
                                     stringCellValue = drw[dc.Ordinal].ToString().Trim().Replace(
-                                        ">", "]").Replace("<", "[");
+                                        ">", "]").Replace("<", "[").Replace("&", "&amp;");
                                     if (t.Prefix == TypDanychExport.NAGLOWEK.ToString())
                                     {
                                         plikWynikowy.Write("<Cell ss:StyleID=\"Naglowek\"><Data ss:Type=\"String\">");
