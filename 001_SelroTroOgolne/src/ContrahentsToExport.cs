@@ -112,14 +112,14 @@ namespace SelroTro.Ogolne
 
             if (!temp.Any(x => char.IsNumber(x)) && splitedStreetBuilding.Count > 1)
             {
-                // Replace strips every occurrence of the token, not only the last one.
-                streetName = streetBuilding.Replace(" " + temp, "");
+                // Only the last occurrence of each token is removed.
+                streetName = RemoveLastOccurrence(streetBuilding, " " + temp);
                 temp = splitedStreetBuilding[splitedStreetBuilding.Count - 2].Trim();
-                streetName = streetName.Replace(" " + temp, "").Trim();
+                streetName = RemoveLastOccurrence(streetName, " " + temp).Trim();
             }
             else
             {
-                streetName = streetBuilding.Replace(" " + splitedStreetBuilding[splitedStreetBuilding.Count - 1], "");
+                streetName = RemoveLastOccurrence(streetBuilding, " " + splitedStreetBuilding[splitedStreetBuilding.Count - 1]);
             }
 
 
@@ -143,6 +143,12 @@ namespace SelroTro.Ogolne
             {
                 streetName = null;
             }
+        }
+
+        private static string RemoveLastOccurrence(string source, string token)
+        {
+            int index = source.LastIndexOf(token, StringComparison.Ordinal);
+            return index < 0 ? source : source.Remove(index, token.Length);
         }
     }
 
