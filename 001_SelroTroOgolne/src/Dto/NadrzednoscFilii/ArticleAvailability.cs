@@ -38,10 +38,10 @@ namespace SelroTro.Ogolne.Dto.NadrzednoscFilii
             {
                 ArtQuantity.Branch -= v;
             }
-            else if (v == ArtQuantity.Branch + ArtQuantity.MainBranch)
+            else if (v <= ArtQuantity.Branch + ArtQuantity.MainBranch)
             {
+                ArtQuantity.MainBranch -= v - ArtQuantity.Branch;
                 ArtQuantity.Branch = 0;
-                ArtQuantity.MainBranch = 0;
             }
             else
             {
