@@ -10,7 +10,7 @@ namespace SelroTro.Ogolne.Dto.Prints
         /// </summary>
         public string InvoicesNr { get; set; }
 
-        [DisplayFormat(DataFormatString = "{yyyy-MM-dd}")]
+        [DisplayFormat(DataFormatString = "{0:yyyy-MM-dd}")]
         public DateTime InvoicesCreationDate { get; set; }
     }
 }
