@@ -46,10 +46,13 @@ namespace SelroTro.Ogolne.Exporters
                     // row.
                     sw.WriteLine(string.Empty);
                 }
-                // The column header comes from the first model. An empty sequence makes
-                // FirstOrDefault return null, and the call then throws NullReferenceException.
-                var header = exportModels.FirstOrDefault().GetHeadersToExportToCsv();
-                sw.WriteLine(header);
+                // The column header comes from the first model. An empty sequence has no model,
+                // so no column header row is written.
+                var header = exportModels.FirstOrDefault()?.GetHeadersToExportToCsv();
+                if (header != null)
+                {
+                    sw.WriteLine(header);
+                }
 
                 foreach (IExportToCsvModel item in exportModels)
                 {
@@ -144,8 +147,8 @@ namespace SelroTro.Ogolne.Exporters
         private DataTable PrepareDataSetToExport(IEnumerable<IExportToXlsxModel> exportModels)
         {
             // Headers come from the first model, and every row must give at least as many values
-            // as there are headers.
-            IEnumerable<string> headers = exportModels.FirstOrDefault().GetHeadersToExportToXlsx();
+            // as there are headers. An empty sequence gives no columns.
+            IEnumerable<string> headers = exportModels.FirstOrDefault()?.GetHeadersToExportToXlsx() ?? Enumerable.Empty<string>();
             DataTable dataTable = new DataTable();
             DataRow rowHeader = dataTable.NewRow();
 
@@ -312,7 +315,7 @@ namespace SelroTro.Ogolne.Exporters
         private string VerifySheetName(string sheetName)
         {
             // These characters are not allowed in Excel sheet names and are removed.
-            sheetName = new[] {'\\', '/', '?', '*', '[', ']'}
+            sheetName = new[] {'\\', '/', '?', '*', '[', ']', ':'}
             .Aggregate(sheetName, 
             (current, c) => current.Replace(c.ToString(), string.Empty));
             
