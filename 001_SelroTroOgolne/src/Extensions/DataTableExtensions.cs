@@ -26,7 +26,7 @@ public static class DataTableExtensions
 			object[] itemArray = ((DataRow)row).ItemArray;
 			foreach (object obj in itemArray)
 			{
-				stringBuilder.Append("\"" + obj.ToString() + "\",");
+				stringBuilder.Append("\"" + obj.ToString().Replace("\"", "\"\"") + "\",");
 			}
 			stringBuilder.Replace(",", Environment.NewLine, stringBuilder.Length - 1, 1);
 		}
