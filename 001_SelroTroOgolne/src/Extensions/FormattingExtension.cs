@@ -15,12 +15,16 @@ namespace SelroTro.Ogolne.Extensions
         {
             // For example 1234567.5 becomes "1 234 567.50", with the decimal separator taken from
             // the current culture.
-            return val.ToString(DecimalFormat).Trim();
+            return val < 0
+                ? "-" + (-val).ToString(DecimalFormat).Trim()
+                : val.ToString(DecimalFormat).Trim();
         }
 
         public static string ToDefaultUiFormat(this int val)
         {
-            return val.ToString(IntegerFormat).Trim();
+            return val < 0
+                ? "-" + (-(long)val).ToString(IntegerFormat).Trim()
+                : val.ToString(IntegerFormat).Trim();
         }
     }
 }
