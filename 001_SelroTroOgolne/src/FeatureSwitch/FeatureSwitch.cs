@@ -16,6 +16,7 @@ namespace SelroTro.Ogolne.FeatureSwitch
         private static FileSystemWatcher Watcher;
         private static Dictionary<string, bool> _features = new Dictionary<string, bool>();
         private static readonly Dictionary<string, FeatureEntry> CheckedFeatures = new Dictionary<string, FeatureEntry>();
+        private static readonly object SyncRoot = new object();
 
         /// <summary>
         /// Loading before watching means the first check sees the file as it was at start-up.
@@ -67,8 +68,7 @@ namespace SelroTro.Ogolne.FeatureSwitch
                               NotifyFilter = NotifyFilters.LastWrite,
                           };
 
-            // Watcher events come on a thread-pool thread, so reloads run concurrently with
-            // IsActive on unsynchronized dictionaries.
+            // Watcher events come on a thread-pool thread, so reloads and IsActive share a lock.
             Watcher.Changed += ReInitializeFeatures;
             Watcher.Created += ReInitializeFeatures;
             Watcher.EnableRaisingEvents = true;
@@ -78,12 +78,25 @@ namespace SelroTro.Ogolne.FeatureSwitch
         {
             // Only features already checked are re-initialized; others read the new flags on their
             // first check.
-            LoadFeatures();
-            foreach (var feature in CheckedFeatures)
+            lock (SyncRoot)
             {
-                var isActive = IsActive(feature.Key);
-                feature.Value.IsActive = isActive;
-                feature.Value.Feature.ReInit(isActive);
+                try
+                {
+                    LoadFeatures();
+                }
+                catch (Exception)
+                {
+                    // The file may still be locked or half written; the previous flags stay
+                    // until the next change event.
+                    return;
+                }
+
+                foreach (var feature in CheckedFeatures)
+                {
+                    var isActive = IsActive(feature.Key);
+                    feature.Value.IsActive = isActive;
+                    feature.Value.Feature.ReInit(isActive);
+                }
             }
         }
 
@@ -101,18 +114,21 @@ namespace SelroTro.Ogolne.FeatureSwitch
             where T : FeatureBase, new()
         {
             var feature = GetFeatureName<T>();
-            if (!CheckedFeatures.ContainsKey(feature))
+            lock (SyncRoot)
             {
-                var featureInstance = new T();
+                if (!CheckedFeatures.ContainsKey(feature))
+                {
+                    var featureInstance = new T();
 
-                bool isActive = IsActive(feature);
-                featureInstance.Init(isActive);
-                CheckedFeatures.Add(
-                    feature,
-                    new FeatureEntry { Feature = featureInstance, IsActive = isActive });
+                    bool isActive = IsActive(feature);
+                    featureInstance.Init(isActive);
+                    CheckedFeatures.Add(
+                        feature,
+                        new FeatureEntry { Feature = featureInstance, IsActive = isActive });
+                }
+
+                return CheckedFeatures[feature].IsActive;
             }
-
-            return CheckedFeatures[feature].IsActive;
         }
 
         /// <summary>
@@ -173,9 +189,12 @@ namespace SelroTro.Ogolne.FeatureSwitch
 
             private void ReInit(bool activate)
             {
-                var entry = CheckedFeatures[this._featureName];
-                entry.IsActive = activate;
-                entry.Feature.ReInit(activate);
+                lock (SyncRoot)
+                {
+                    var entry = CheckedFeatures[this._featureName];
+                    entry.IsActive = activate;
+                    entry.Feature.ReInit(activate);
+                }
             }
         }
     }
