@@ -165,9 +165,13 @@ namespace SelroTro.Ogolne
         {
             try
             {
-                // GetMainForm may return null, in which case the following lines throw and the
-                // exception is rethrown.
+                // GetMainForm may return null, in which case the popup centres on the screen.
                 System.Windows.Forms.Form mainForm = GetMainForm();
+                if (mainForm == null)
+                {
+                    CenterOnScreen();
+                    return;
+                }
                 StartPosition = FormStartPosition.Manual;
                 Left = mainForm.Left + (mainForm.Width / 2) - ((Width / 2));
                 Top = mainForm.Top + (mainForm.Height / 2) - ((Height / 2));
