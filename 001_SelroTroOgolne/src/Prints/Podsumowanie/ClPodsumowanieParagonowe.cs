@@ -154,10 +154,10 @@ namespace SelroTro.Ogolne.Prints.Podsumowanie
             foreach (var val in doPodsumowania)
             {
                 brutto = val.Value.Sum(g => g.WartoscBruttoZeSkontem);
-                // These two sums run over the whole list rather than the current rate group, so
-                // each rate row repeats the full totals.
-                bruttoWinnoBy = lista.Select(x => x.WartoscPozycjaWinnoByc).Sum(g => g.WartoscBruttoZeSkontem);
-                bruttoKorekta = lista.Select(x => x.WartoscPozycjaKorekta).Sum(g => g.WartoscBruttoZeSkontem);
+                // These two sums run over the lines whose "is" side falls in the current rate
+                // group.
+                bruttoWinnoBy = lista.Where(x => val.Value.Contains(x.WartoscPozycjaJest)).Select(x => x.WartoscPozycjaWinnoByc).Sum(g => g.WartoscBruttoZeSkontem);
+                bruttoKorekta = lista.Where(x => val.Value.Contains(x.WartoscPozycjaJest)).Select(x => x.WartoscPozycjaKorekta).Sum(g => g.WartoscBruttoZeSkontem);
 
                 pozycja = new ClPodsumowaniePozycja(brutto, bruttoWinnoBy, bruttoKorekta, val.Value.First().OznaczenieVat, val.Key, 0, " W tym");
                 PodsumowaniePoStawkach.Add(new Tuple<string, ClPodsumowaniePozycja>(val.Value.First().OznaczenieVat, pozycja));
