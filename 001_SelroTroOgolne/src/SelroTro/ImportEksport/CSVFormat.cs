@@ -478,9 +478,9 @@ namespace SelroTro.ImportEksport
                 ListaWynikowa.Add("Brak słownika");
                 return false;
             }
-            // The reader is never disposed in this method, so the file stays open after any
-            // return.
-            TextReader tr = new StreamReader(sciezka, System.Text.Encoding.Default, true);
+            // The reader is disposed when the method returns, on any path.
+            using (TextReader tr = new StreamReader(sciezka, System.Text.Encoding.Default, true))
+            {
 
             string result = AnalizujNaglowekAktualizacja(tr.ReadLine(), co);
             if (result != "OK")
@@ -689,6 +689,7 @@ namespace SelroTro.ImportEksport
                 }
             }
             return czyPoprawnaCalosc;
+            }
         }
 
         private string AnalizujNaglowekAktualizacja(string naglowek, string co)
