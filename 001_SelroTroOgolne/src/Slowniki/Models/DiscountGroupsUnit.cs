@@ -125,6 +125,10 @@ namespace SelroTro.Ogolne.Slowniki.Models
             {
                 return obj.DiscoutGroupId * 1000 + obj.SubGroupId * 100 + obj.RotationId * 10 + obj.DiscoutGroupId;
             }
+            public override int GetHashCode()
+            {
+                return GetHashCode(this);
+            }
         }
         /// <summary>
         /// The discount value for one profile. Clone copies both fields.
@@ -160,6 +164,11 @@ namespace SelroTro.Ogolne.Slowniki.Models
         public int GetHashCode(DiscoutGroupsUnit obj)
         {
             return obj.Position.GetHashCode();
+        }
+
+        public override int GetHashCode()
+        {
+            return Position.GetHashCode();
         }
     }
     /// <summary>
