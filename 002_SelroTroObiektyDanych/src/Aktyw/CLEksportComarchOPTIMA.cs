@@ -670,7 +670,7 @@ namespace SelroTro.ObiektyDanych.Aktyw
                 kontrahent.BLOKADA_DOKUMENTOW = "N";
 
                 kontrahent.LIMIT_PRZETERMINOWANY = czesDT["KlientLimitPrzeterminowany"].ToString() == "Wszystkie" ? "N" : "T";
-                kontrahent.LIMIT_PRZETERMINOWANY_WARTOSC = decimal.Parse(czesDT["KlientLimitPrzeterminowany"].ToString());
+                kontrahent.LIMIT_PRZETERMINOWANY_WARTOSC = kontrahent.LIMIT_PRZETERMINOWANY == "N" ? 0 : decimal.Parse(czesDT["KlientLimitPrzeterminowany"].ToString());
 
                 kontrahent.OPIEKUN = new OPIEKUN();
 
