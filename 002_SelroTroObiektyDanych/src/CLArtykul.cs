@@ -1827,7 +1827,7 @@ namespace SelroTro.ObiektyDanych
             }
             if (linkObecny != newLink)
             {
-                l.Add("LinkStronyProducenta='" + EscapujApostrofy(linkObecny) + "'|" + newLink);
+                l.Add("Link_Strony_Producenta='" + EscapujApostrofy(linkObecny) + "'|" + newLink);
             }
 
             if (ArtykulNiebezpieczny != ArtykulEdytowany.ArtykulNiebezpieczny)
@@ -1843,12 +1843,12 @@ namespace SelroTro.ObiektyDanych
 
             if (WyprzedazDataOd != ArtykulEdytowany.WyprzedazDataOd)
             {
-                l.Add("Wyprzedaz_DataOd='" + WyprzedazDataOd.ToString(dtfi) + "|" + ArtykulEdytowany.WyprzedazDataOd.ToString(dtfi));
+                l.Add("Wyprzedaz_DataOd='" + WyprzedazDataOd.ToString(dtfi) + "'|" + ArtykulEdytowany.WyprzedazDataOd.ToString(dtfi));
             }
 
             if (WyprzedazDataDo != ArtykulEdytowany.WyprzedazDataDo)
             {
-                l.Add("Wyprzedaz_DataDo='" + WyprzedazDataDo.ToString(dtfi) + "|" + ArtykulEdytowany.WyprzedazDataDo.ToString(dtfi));
+                l.Add("Wyprzedaz_DataDo='" + WyprzedazDataDo.ToString(dtfi) + "'|" + ArtykulEdytowany.WyprzedazDataDo.ToString(dtfi));
             }
 
             if (WyprzedazStan != ArtykulEdytowany.WyprzedazStan)
@@ -1858,9 +1858,8 @@ namespace SelroTro.ObiektyDanych
             }
 
             // Returns 'o' when no column changed and the special price and its dates are equal.
-            // AktualizujDetal is compared only after this check, so a change in it alone is not
-            // saved.
-            if (l.Count == 0 && ArtykulEdytowany.CenaSpecjalna == CenaSpecjalna && ArtykulEdytowany.CenaSpecDataOd == CenaSpecDataOd && ArtykulEdytowany.CenaSpecDataDo == CenaSpecDataDo)
+            // AktualizujDetal is also compared here, so a change in it alone is still saved.
+            if (l.Count == 0 && ArtykulEdytowany.CenaSpecjalna == CenaSpecjalna && ArtykulEdytowany.CenaSpecDataOd == CenaSpecDataOd && ArtykulEdytowany.CenaSpecDataDo == CenaSpecDataDo && ArtykulEdytowany.AktualizujDetal == AktualizujDetal)
             {
                 return 'o';
             }
@@ -1915,14 +1914,14 @@ namespace SelroTro.ObiektyDanych
 
             if (PodstawowaCenaZbytu != 0)
             {
-                // Decimals here use the current culture's ToString, unlike AktualizujArtykul,
-                // which swaps ',' for '.'.
-                string_list.Add("Podstawowa_Cena_Zbytu=" + PodstawowaCenaZbytu);
+                // Decimals here use the invariant culture, so '.' is the separator, as in
+                // AktualizujArtykul.
+                string_list.Add("Podstawowa_Cena_Zbytu=" + PodstawowaCenaZbytu.ToString(CultureInfo.InvariantCulture));
             }
 
             if (IlSprzedazna != 0)
             {
-                string_list.Add("Ilosc_Sprzedazna=" + IlSprzedazna);
+                string_list.Add("Ilosc_Sprzedazna=" + IlSprzedazna.ToString(CultureInfo.InvariantCulture));
             }
 
             if (Dostawca != string.Empty)
@@ -1998,14 +1997,14 @@ namespace SelroTro.ObiektyDanych
                 string_list.Add("Taryfa_Celna=" + "'" + EscapujApostrofy(TaryfaCelna) + "'");
             }
 
-            string_list.Add("Kaucja_Kwota=" + Kaucja);
-            string_list.Add("Cena_Bazowa=" + this.CenaBazowa);            
+            string_list.Add("Kaucja_Kwota=" + Kaucja.ToString(CultureInfo.InvariantCulture));
+            string_list.Add("Cena_Bazowa=" + this.CenaBazowa.ToString(CultureInfo.InvariantCulture));            
             string_list.Add("Nr_Stawki_Vat=" + NrStawkiVat);
             string_list.Add("Nr_Grupy_Rabatowej=" + GrupaRabatowa);
 
             if (IlOpakowanieM != 0)
             {
-                string_list.Add("Ilosc_W_Opakowaniu=" + IlOpakowanieM);
+                string_list.Add("Ilosc_W_Opakowaniu=" + IlOpakowanieM.ToString(CultureInfo.InvariantCulture));
             }     
 
             if (Uwagi != string.Empty)
@@ -2027,7 +2026,7 @@ namespace SelroTro.ObiektyDanych
 
             if (IlZPalety!=0)
             {
-                string_list.Add("Ilosc_Z_Palety=" + IlZPalety);
+                string_list.Add("Ilosc_Z_Palety=" + IlZPalety.ToString(CultureInfo.InvariantCulture));
             }           
             
             if (Oferowany)
@@ -2048,7 +2047,7 @@ namespace SelroTro.ObiektyDanych
                 string_list.Add("Nie_Zwracalny='N'");
             }                                    
 
-            string_list.Add("Waga_J_H=" + Waga);
+            string_list.Add("Waga_J_H=" + Waga.ToString(CultureInfo.InvariantCulture));
 
             if (ModyfCenDet)
             {
@@ -2080,7 +2079,7 @@ namespace SelroTro.ObiektyDanych
 
             if (IlOpakowanieA !=0)
             {
-                string_list.Add("Ilosc_W_Opakowaniu_A=" + IlOpakowanieA);
+                string_list.Add("Ilosc_W_Opakowaniu_A=" + IlOpakowanieA.ToString(CultureInfo.InvariantCulture));
             }                       
 
             if (this.Link != null && Link != null)
@@ -2096,7 +2095,7 @@ namespace SelroTro.ObiektyDanych
 
             if (WyprzedazCena > 0)
             {
-                string_list.Add("Wyprzedaz_Cena=" + WyprzedazCena);
+                string_list.Add("Wyprzedaz_Cena=" + WyprzedazCena.ToString(CultureInfo.InvariantCulture));
             }
 
             if (WyprzedazDataOd != DateTime.MinValue)
@@ -2498,7 +2497,7 @@ namespace SelroTro.ObiektyDanych
                 this.NrStawkiVat, this.GrupaRabatowa, this.IlOpakowanieM, this.DataZalozenia, this.Uwagi, this.ManagerUzytID, this.IdZastepnika,
                 this.IlZPalety, this.Oferowany, this.NieZwracalny, this.CenaSpecjalna, this.CenaSpecDataOd, this.CenaSpecDataDo,
                 this.Waga, this.ModyfCenDet, this.IlOpakowanieA, this.Automatyczna_aktualizacja, this.Wyprzedaz, this.WysylkaKurier == "T" ? true : false,this.NiezwracalneKontr,
-                null, false, this.WyprzedazDataOd, this.WyprzedazDataDo, this.WyprzedazStan, this.WyprzedazCena,
+                this.Link, this.ArtykulNiebezpieczny, this.WyprzedazDataOd, this.WyprzedazDataDo, this.WyprzedazStan, this.WyprzedazCena,
                 this.AktualizujDetal);
 
             if (this.AktualizcjaCenyZbytuZest)
