@@ -1032,7 +1032,7 @@ namespace SelroTro.ObiektyDanych
             slownik[MessageCatalog.mx(-967953304)] = this.DokDost_id.ToString();
             slownik[MessageCatalog.mx(-967955082)] = this.Nr_magazynu.ToString();
             slownik[MessageCatalog.mx(-967958483)] = this.Status.ToString();
-            slownik[MessageCatalog.mx(-967952856)] = this.Numer.ToString();
+            slownik[MessageCatalog.mx(-967952856)] = this.Numer ?? string.Empty;
             slownik[MessageCatalog.mx(-967955026)] = this.Numer_FaktDost.ToString();
             slownik[MessageCatalog.mx(-967955065)] = this.Data_transakcji.ToShortDateString();
             slownik[MessageCatalog.mx(-967952829)] = this.Uwagi.ToString();
