@@ -222,7 +222,7 @@ namespace SelroTro.ObiektyDanych
 
             //rodzaj wydruku wz
             bool _cofnij = false;
-            string _rodzajWydrukuWZ = string.Empty;
+            string _rodzajWydrukuWZ = Tlumaczenie.pDBG;
 
             var _kontr = _kontrahent;
             // When no counterparty is passed, it is loaded only if KontrId is positive; this also
