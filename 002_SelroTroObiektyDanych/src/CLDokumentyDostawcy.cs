@@ -411,9 +411,13 @@ namespace SelroTro.ObiektyDanych
                 {
                     foreach (int key in arty_mp_reg.Keys)
                     {
-                        // Each entry is "local art id#local id of the K article". The lookup
-                        // throws if that K article was not created in the same batch.
-                        mapowanie.Add(key + "#" + arty_local_mp[arty_mp_reg[key]]);
+                        // Each entry is "local art id#local id of the K article". Entries whose
+                        // K article was not created in the same batch are skipped.
+                        int artLocal;
+                        if (arty_local_mp.TryGetValue(arty_mp_reg[key], out artLocal))
+                        {
+                            mapowanie.Add(key + "#" + artLocal);
+                        }
                     }
                 }
                 // Called even when the list is empty.
