@@ -12,26 +12,21 @@ namespace SelroTro.ObiektyDanych
         public int Dos_id { get { return dosId; } set { dosId = value; } }
 
         /// <summary>
-        /// Each flag is kept in two separate fields: the setters of Aktywny and AktywnyChar write
-        /// different fields, so reading back a value just written through the same property does
-        /// not return it.
+        /// Each flag is kept in one char field, which both properties of the flag read and write.
         /// </summary>
-        private bool aktywnyFlaga;
         private char aktywnyZnak;
 
         public bool Aktywny
         {
-            // True only for an uppercase 'T' set through AktywnyChar; a value assigned to Aktywny
-            // is seen only as AktywnyChar.
+            // True only for an uppercase 'T'; a value assigned to Aktywny is stored as 'T' or 'N'.
             get { return aktywnyZnak == 'T'; }
-            set { aktywnyFlaga = value; }
+            set { aktywnyZnak = value ? 'T' : 'N'; }
         }
 
         public char AktywnyChar
         {
-            // Built from the bool set through Aktywny; Zapisz sends this value, so a document read
-            // from the database saves as 'N' unless Aktywny is set.
-            get { return aktywnyFlaga ? 'T' : 'N'; }
+            // Returns the stored character; Zapisz sends this value.
+            get { return aktywnyZnak; }
             set { aktywnyZnak = value; }
         }
 
@@ -51,20 +46,18 @@ namespace SelroTro.ObiektyDanych
             set { ws2 = value; }
         }
 
-        private bool pobierzDokFlaga;
         private char pobierzDokZnak;
 
         public bool PobierzDok
         {
             get { return pobierzDokZnak == 'T'; }
-            set { pobierzDokFlaga = value; }
+            set { pobierzDokZnak = value ? 'T' : 'N'; }
         }
 
         public char PobierzDokChar
         {
-            // Same split as AktywnyChar: Zapisz sends the value assigned through PobierzDok, not
-            // the one read from the row.
-            get { return pobierzDokFlaga ? 'T' : 'N'; }
+            // Same as AktywnyChar: Zapisz sends the stored character.
+            get { return pobierzDokZnak; }
             set { pobierzDokZnak = value; }
         }
 
@@ -164,8 +157,7 @@ namespace SelroTro.ObiektyDanych
         public CLDostawcaOnLine(DataRow dr)
         {
             Dos_id = int.Parse(dr["Dost_id"].ToString());
-            // Loading assigns only the char side of the flags, so Aktywny and PobierzDok reflect
-            // the stored values while the bool fields stay false.
+            // Loading assigns the char side of the flags, which both properties of each flag read.
             AktywnyChar = char.Parse(dr["Dost_Aktywny"].ToString());
             PobierzDokChar = char.Parse(dr["Dost_PobierzDok"].ToString());
             WS1 = dr["DostOln_WS1"].ToString();
@@ -185,8 +177,7 @@ namespace SelroTro.ObiektyDanych
         }
 
         /// <summary>
-        /// Assigns only the bool side of the flags, so AktywnyChar and PobierzDokChar give the
-        /// saved values while Aktywny and PobierzDok read false.
+        /// Assigns the flags through the bool properties, which store them as 'T' or 'N'.
         /// </summary>
         public CLDostawcaOnLine(int _kontr_id, bool _pobierzDok, string _ws1, string _ws2, bool _aktywny, string ediMpRef
             , string ediStd, string k_fiks, string k_cyvedor, string k_pin)
