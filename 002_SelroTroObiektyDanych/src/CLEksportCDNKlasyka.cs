@@ -109,6 +109,8 @@ namespace SelroTro.ObiektyDanych
       string plik_csv_mazovia = Path.Combine(CLOgolne.SciezkaImportEksport, "eksport_cdn_klasyka_bonus_delikates_MAZOVIA.csv");
 
       StreamWriter sw = new StreamWriter(plik_csv, false, Encoding.Default);
+      try
+      {
 
       char cecha = 'F';
 
@@ -257,7 +259,11 @@ namespace SelroTro.ObiektyDanych
           sw.WriteLine(str);
         }
       }
-      sw.Close();
+      }
+      finally
+      {
+        sw.Close();
+      }
 
       //Kowersja kodowania - Kowersja kodowania - Kowersja kodowania - Kowersja kodowania - Kowersja kodowania
 
