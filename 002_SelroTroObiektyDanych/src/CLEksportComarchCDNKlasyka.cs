@@ -74,8 +74,9 @@ namespace SelroTro.ObiektyDanych
 			var encMazovia = new MazoviaEncoding790();
 
 			#region export old for modern
-			// Rows are appended to fields that live as long as the object, so calling this twice
-			// on one instance writes the earlier rows again.
+			// Rows are kept in fields that live as long as the object, so they are started fresh
+			// on each call.
+			cdnklasykaDoKhKasa_Pozycjes = new CDNKlasykaXXXXDoKhKasa_Pozycje();
 			cdnklasykaDoKhKasa_Pozycjes.AddRange(comarchCDN.ZwrocCDNKlasykaDoKhKasa(fmProgress));
 			if (fmProgress.Anuluj)
 				{
@@ -93,6 +94,7 @@ namespace SelroTro.ObiektyDanych
 				return;
 				}
 
+			cdnklasykaDoKhBank_Pozycjes = new CDNKlasykaXXXXDoKhBank_Pozycje();
 			cdnklasykaDoKhBank_Pozycjes.AddRange(comarchCDN.ZwrocCDNKlasykaDoKhBank(fmProgress));
 			if (fmProgress.Anuluj)
 				{
