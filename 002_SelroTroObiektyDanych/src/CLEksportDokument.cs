@@ -257,17 +257,17 @@ namespace SelroTro.ObiektyDanych
                 }
                 else
                 {
-                    nettoStawki = nettoDokumentu[stawka];
-                    vatStawki = Math.Round(nettoDokumentu[stawka] * stawkaProcent / 100, 2, MidpointRounding.AwayFromZero);
+                    nettoStawki = nettoDokumentuPLN[stawka];
+                    vatStawki = Math.Round(nettoDokumentuPLN[stawka] * stawkaProcent / 100, 2, MidpointRounding.AwayFromZero);
                     bruttoStawki = nettoStawki + vatStawki;
                     nettoStawkiPLN = nettoDokumentuPLN[stawka];
                 }
 
-                // cena_n holds the rate formatted in the current culture, unlike the amounts,
-                // which use the invariant culture. Kod_dokumentu is always FS.
+                // cena_n holds the rate formatted in the invariant culture, like the amounts.
+                // Kod_dokumentu is always FS.
                 linia = string.Format(
                     "<POZYCJA_DOKUMENTU kod_dokumentu=\"FS\" numer=\"{0}\" nazwa_towaru=\"Sprzedaż towarów i usług\" typ_pozycji=\"0\" grupa_uslugowych=\"0\" liczba_jm=\"1\" cena_n=\"{1}\" cena_b=\"0.00\" pozycja_rejestru_vat_sprzedaz=\"{1}\" netto_PLN=\"{2}\" vat_PLN=\"{3}\" wartosc_brutto_PLN=\"{4}\" />",
-                    numer, stawkaProcent.ToString("0.00"), nettoStawki.ToString("0.00", CultureInfo.InvariantCulture), vatStawki.ToString("0.00", CultureInfo.InvariantCulture), bruttoStawki.ToString("0.00", CultureInfo.InvariantCulture));
+                    numer, stawkaProcent.ToString("0.00", CultureInfo.InvariantCulture), nettoStawki.ToString("0.00", CultureInfo.InvariantCulture), vatStawki.ToString("0.00", CultureInfo.InvariantCulture), bruttoStawki.ToString("0.00", CultureInfo.InvariantCulture));
                 pozycjeText.Add(linia);
             }
 
