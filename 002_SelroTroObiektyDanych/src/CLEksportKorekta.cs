@@ -83,12 +83,12 @@ namespace SelroTro.ObiektyDanych
 
 
         /// <summary>
-        /// The check looks for "/FK/", but none of the patterns contain "FK". rx3 and rx4 look for
+        /// The check looks for "/FS-KOR/". rx3 and rx4 look for
         /// "/FS/" yet output "FS-KOR".
         /// </summary>
         public override string ZwrocDlugiNumer(string numer)
         {
-            if (numer.IndexOf("/FK/", StringComparison.Ordinal) == -1)
+            if (numer.IndexOf("/FS-KOR/", StringComparison.Ordinal) == -1)
             {
                 return null;
             }
