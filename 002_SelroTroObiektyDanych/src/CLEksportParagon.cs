@@ -14,16 +14,19 @@ namespace SelroTro.ObiektyDanych
         public CLEksportParagon()
         {
             _rodzaj = "PARAGON";
+            // Receipts are in PLN at rate 1, as their header says.
+            Kurs = 1m;
         }
 
         // Paragony skanuje się do dokumentu ogólnego (dzień - sprzedaż indywidualna ).
         // Liczba tych paragonów może być duża więc zmniejszam ilość dokumentów dodając je do jednego dokumentu.
         private static Dictionary<string, CLEksportParagon> dctDokumenty = new Dictionary<string, CLEksportParagon>();
         /// <summary>
-        /// Both dictionaries are static, so merges and already emitted headers persist across
-        /// export runs within the process.
+        /// The dictionaries are static, so merges and already emitted headers and positions persist
+        /// across export runs within the process.
         /// </summary>
         private static Dictionary<string, bool> dctDodane = new Dictionary<string, bool>();
+        private static Dictionary<string, bool> dctPozycjeDodane = new Dictionary<string, bool>();
 
         public override string ZwrocNumer()
         {
@@ -110,8 +113,13 @@ namespace SelroTro.ObiektyDanych
         public override string[] zwrocLiniePozycji()
         {
             string numer = ZwrocNumer();
-            // This replaces this receipt's positions with the aggregate's. Every receipt of the
-            // day therefore emits all the merged positions.
+            // Like the header, only the first call for a number emits the merged positions. Later
+            // receipts of the day return no lines.
+            if (dctPozycjeDodane.ContainsKey(numer))
+            {
+                return new string[0];
+            }
+            dctPozycjeDodane.Add(numer, true);
             Pozycje = dctDokumenty[numer].Pozycje;
             string[] pozycje = base.zwrocLiniePozycji();
             return pozycje;
