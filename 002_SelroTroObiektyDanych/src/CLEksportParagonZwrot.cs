@@ -14,6 +14,8 @@ namespace SelroTro.ObiektyDanych
         public CLEksportParagonZwrot()
         {
             _rodzaj = "PARAGON_ZW";
+            // Receipts are in PLN at rate 1, as their header says.
+            Kurs = 1m;
         }
 
         // Paragony skanuje się do dokumentu ogólnego (dzień - sprzedaż indywidualna ).
@@ -23,6 +25,7 @@ namespace SelroTro.ObiektyDanych
         /// This is static, separate from the receipts' dictionary, and is never cleared here.
         /// </summary>
         private static Dictionary<string, bool> dctDodane = new Dictionary<string, bool>();
+        private static Dictionary<string, bool> dctPozycjeDodane = new Dictionary<string, bool>();
 
         public override string ZwrocNumer()
         {
@@ -90,7 +93,10 @@ namespace SelroTro.ObiektyDanych
         public override string[] zwrocLiniePozycji()
         {
             string numer = ZwrocNumer();
-            // Every return from the same day yields the full merged list of positions.
+            // Only the first return from the same day yields the full merged list of positions.
+            if (dctPozycjeDodane.ContainsKey(numer))
+                return new string[0];
+            dctPozycjeDodane.Add(numer, true);
             Pozycje = dctDokumenty[numer].Pozycje;
             string[] pozycje = base.zwrocLiniePozycji();
             return pozycje;
