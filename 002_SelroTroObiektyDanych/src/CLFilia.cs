@@ -426,14 +426,14 @@ namespace SelroTro.ObiektyDanych
             // ToString, which turns DBNull into an empty string.
             this.InfoPunkt = dr.IsNull("info_punkt") ? string.Empty : dr["info_punkt"].ToString();
             this.AutomatWz = 'N';
-            // AutomatWz and Komis are optional columns and default to 'N' when absent. If the
-            // column exists but holds an empty string, indexing [0] throws.
-            if (dr.Table.Columns.Contains("AutomatWz"))
+            // AutomatWz and Komis are optional columns and default to 'N' when absent, NULL or
+            // empty.
+            if (dr.Table.Columns.Contains("AutomatWz") && dr["AutomatWz"].ToString() != String.Empty)
             {
                 this.AutomatWz = dr["AutomatWz"].ToString()[0];
             }
             this.Komis = 'N';
-            if (dr.Table.Columns.Contains("Komis"))
+            if (dr.Table.Columns.Contains("Komis") && dr["Komis"].ToString() != String.Empty)
             {
                 this.Komis = dr["Komis"].ToString()[0];
             }
