@@ -104,11 +104,11 @@ namespace SelroTro.ObiektyDanych
             {
                 // In a remote-desktop session, a path given without a dialog is redirected to the
                 // client's drives under TSClient, unless it already points there. Leading
-                // backslashes are stripped first, so "\x.xml" becomes "\TSClient\x.xml". A null
+                // backslashes are stripped first, so "\x.xml" becomes "\\TSClient\x.xml". A null
                 // nazwaPliku throws here.
                 if (SystemInformation.TerminalServerSession && !nazwaPliku.ToUpper().StartsWith("\\\\TSCLIENT\\"))
                 {
-                    filePath = "\\TSClient\\" + nazwaPliku.TrimStart(new char[]
+                    filePath = "\\\\TSClient\\" + nazwaPliku.TrimStart(new char[]
                     {
                     '\\'
                     });
