@@ -193,27 +193,27 @@ namespace SelroTro.ObiektyDanych
         {
             List<string> listaParam = new List<string>();
             if (_Aktywny != MagazynEdytowany._Aktywny)
-                listaParam.Add("mag_aktywny='" + AktywnyChar + "' where mag_aktywny='" + MagazynEdytowany.AktywnyChar);
+                listaParam.Add("mag_aktywny='" + AktywnyChar + "' where mag_aktywny='" + MagazynEdytowany.AktywnyChar + "'");
             if (_Nazwa != MagazynEdytowany._Nazwa)
-                listaParam.Add("mag_nazwa='" + EscapeSql(_Nazwa) + "' where mag_nazwa='" + EscapeSql(MagazynEdytowany._Nazwa));
+                listaParam.Add("mag_nazwa='" + EscapeSql(_Nazwa) + "' where mag_nazwa='" + EscapeSql(MagazynEdytowany._Nazwa) + "'");
             if (_Zakupy != MagazynEdytowany._Zakupy)
-                listaParam.Add("mag_zakupy='" + ZakupyChar + "' where mag_zakupy='" + MagazynEdytowany.ZakupyChar);
+                listaParam.Add("mag_zakupy='" + ZakupyChar + "' where mag_zakupy='" + MagazynEdytowany.ZakupyChar + "'");
             if (_Sprzedaz != MagazynEdytowany._Sprzedaz)
-                listaParam.Add("mag_sprzedaz='" + SprzedazChar + "' where mag_sprzedaz='" + MagazynEdytowany.SprzedazChar);
+                listaParam.Add("mag_sprzedaz='" + SprzedazChar + "' where mag_sprzedaz='" + MagazynEdytowany.SprzedazChar + "'");
             if (_SprzedazOnline != MagazynEdytowany._SprzedazOnline)
-                listaParam.Add("mag_sprzedaz_online='" + SprzedazOnlineChar + "' where mag_sprzedaz_online='" + MagazynEdytowany.SprzedazOnlineChar);
+                listaParam.Add("mag_sprzedaz_online='" + SprzedazOnlineChar + "' where mag_sprzedaz_online='" + MagazynEdytowany.SprzedazOnlineChar + "'");
             if (_RozchodWew != MagazynEdytowany._RozchodWew)
-                listaParam.Add("mag_mag_rozchod_wew='" + RozchodWewChar + "' where mag_mag_rozchod_wew='" + MagazynEdytowany.RozchodWewChar);
+                listaParam.Add("mag_mag_rozchod_wew='" + RozchodWewChar + "' where mag_mag_rozchod_wew='" + MagazynEdytowany.RozchodWewChar + "'");
             if (_CzasDostawy != MagazynEdytowany._CzasDostawy)
                 listaParam.Add("mag_czas_dostawy=" + _CzasDostawy + " where mag_czas_dostawy=" + MagazynEdytowany._CzasDostawy + "");
             if (_Remanent != MagazynEdytowany._Remanent)
-                listaParam.Add("mag_bierzacy_remanent='" + RemanentChar + "' where mag_bierzacy_remanent='" + MagazynEdytowany.RemanentChar);
+                listaParam.Add("mag_bierzacy_remanent='" + RemanentChar + "' where mag_bierzacy_remanent='" + MagazynEdytowany.RemanentChar + "'");
             if (_GlownyDlaFilii != MagazynEdytowany._GlownyDlaFilii)
                 listaParam.Add("mag_glowny_dla_filii='" + EscapeSql(_GlownyDlaFilii) + "' where mag_glowny_dla_filii='" + EscapeSql(MagazynEdytowany._GlownyDlaFilii) + "'");
             if (_FilliaId != MagazynEdytowany._FilliaId)
                 listaParam.Add("Filia_id=" + _FilliaId + " where Filia_id=" + MagazynEdytowany._FilliaId + "");
             if (_Opis != MagazynEdytowany._Opis)
-                listaParam.Add("mag_opis='" + EscapeSql(_Opis) + "' where mag_opis='" + EscapeSql(MagazynEdytowany._Opis));
+                listaParam.Add("mag_opis='" + EscapeSql(_Opis) + "' where mag_opis='" + EscapeSql(MagazynEdytowany._Opis) + "'");
             if (listaParam.Count == 0)
                 return 'o';
             ZWMagazyn mg = new ZWMagazyn();
