@@ -215,8 +215,9 @@ namespace SelroTro.ObiektyDanych
             Pozycje = _lista;
             Korekta = _korekta;
             przelicz_dok = _przelicz_dok;
-            // When true, the document PLN totals are summed from the lines' own PLN values instead
-            // of being converted from the document totals at the end.
+            // When true, the document PLN totals of a plain document computed from net are summed
+            // from the lines' own PLN values instead of being converted from the document totals
+            // at the end.
             this.nowySposobPrzeliczaniaDostawy = nowySposobPrzeliczaniaDostawy;
         }
 
@@ -329,7 +330,8 @@ namespace SelroTro.ObiektyDanych
 
                             // In the new mode these document PLN totals are the only PLN document
                             // totals filled. They are summed only for a plain document computed
-                            // from net, and stay 0 otherwise.
+                            // from net; otherwise they are converted from the document totals
+                            // after the loops.
                             WartoscNettoSumaPLN += item.WartoscNettoSkontoPLN;
                             WartoscVatSumaPLN += item.WartoscVatSkontoPLN;
                             WartoscBruttoSumaPLN += item.WartoscBruttoSkontoPLN;
@@ -520,9 +522,9 @@ namespace SelroTro.ObiektyDanych
                 #endregion
             }
 
-            // The new mode keeps the PLN totals summed from the lines and skips the conversion
-            // below.
-            if (nowySposobPrzeliczaniaDostawy)
+            // For a plain document computed from net, the new mode keeps the PLN totals summed
+            // from the lines and skips the conversion below.
+            if (nowySposobPrzeliczaniaDostawy && Korekta == false && przelicz_dok != PrzeliczanieDok.Brutto)
                 return;
 
             // Net and VAT are converted to PLN and rounded separately, and PLN gross is their sum,
