@@ -247,9 +247,9 @@ namespace SelroTro.ObiektyDanych
             dic.Add("POZ_IP_POTWIERDZAJACEGO", IpPotwierdzajacego);
             dic.Add("POZ_NR_MAGAZYNU", NrMagazynuPoz.ToString());
             dic.Add("POZ_ZNACZNIK", Znacznik.ToString());
-            // Null here throws; the row constructor sets "N", but the parameterless constructor
-            // leaves it null.
-            dic.Add("POZ_NIEZWRACALNY", Niezwracalny.ToString());
+            // The row constructor sets "N", but the parameterless constructor
+            // leaves it null, which is added as is.
+            dic.Add("POZ_NIEZWRACALNY", Niezwracalny);
             return dic;
         }
 
