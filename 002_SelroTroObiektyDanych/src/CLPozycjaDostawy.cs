@@ -219,7 +219,7 @@ namespace SelroTro.ObiektyDanych
         /// record does not depend on a decimal-comma culture.
         /// </summary>
         public string ZwrocStringDoListy() { return Poz_id + "||" + Artykul.Art_id + "||" + Artykul.NrMagazynu + "||" + CenaNetto.ToString().Replace(',', '.') + 
-            "||" + WartoscVat + Artykul.NrStawkiVat + "||" + IloscZDokumentu + "||" + IloscWDostawie; }
+            "||" + WartoscVat + "||" + Artykul.NrStawkiVat + "||" + IloscZDokumentu + "||" + IloscWDostawie; }
     }
 
     /// <summary>
