@@ -104,15 +104,15 @@ namespace SelroTro.ObiektyDanych
         }
 
         /// <summary>
-        /// Builds "column=value" pairs for the data layer. Text values are quoted, and numbers are
-        /// written with the current culture's ToString.
+        /// Builds "column=value" pairs for the data layer. Text values are quoted, and decimal
+        /// numbers are written with a dot as the decimal separator.
         /// </summary>
         public char ZapiszPrefiks(User Uzytkownik)
         {
             List<string> listaParametrow = new List<string>();
             listaParametrow.Add("prefiks='" + ZabezpieczTekst(Prefiks) + "'");
-            listaParametrow.Add("przelicznik=" + _przelicznik + "");
-            listaParametrow.Add("marza=" + _marza + "");
+            listaParametrow.Add("przelicznik=" + _przelicznik.ToString().Replace(',', '.') + "");
+            listaParametrow.Add("marza=" + _marza.ToString().Replace(',', '.') + "");
             listaParametrow.Add("liczba_dni=" + _liczba_dni + "");
             listaParametrow.Add("czas_dostawy=" + _czas_dostawy + "");
             listaParametrow.Add("oferowany='" + OferowanyChar.ToString() + "'");
@@ -175,7 +175,7 @@ namespace SelroTro.ObiektyDanych
             }
             if (this._opis != PrefiksEdytowany._opis)
             {
-                listaEdytowanychWartosci.Add("opis========" + this._opis + "%" +
+                listaEdytowanychWartosci.Add("opis=" + this._opis + "%" +
                                          PrefiksEdytowany._opis);
             }
             return new ZWArtykul().AktualizujPrefiks(listaEdytowanychWartosci, Prefiks, Uzytkownik.Uzyt_id,_pref_id);
