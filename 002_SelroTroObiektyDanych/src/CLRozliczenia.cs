@@ -363,9 +363,8 @@ namespace SelroTro.ObiektyDanych
         public decimal Kurs
         {
             // Exchange rate rounded to 4 places, away from zero. Example: 4321.00 PLN / 1000.00
-            // gives 4.3210. A Wartosc of zero (such as a fresh deposit) throws
-            // DivideByZeroException.
-            get { return Math.Round(WartoscPLN / Wartosc, 4, MidpointRounding.AwayFromZero); }
+            // gives 4.3210. A Wartosc of zero (such as a fresh deposit) gives 0.
+            get { return Wartosc == 0 ? 0 : Math.Round(WartoscPLN / Wartosc, 4, MidpointRounding.AwayFromZero); }
         }
         /// <summary>
         /// Pobiera lub ustawia wartość właściwości SplataCzesciowa
