@@ -335,7 +335,8 @@ namespace SelroTro.ObiektyDanych
             ZWDokument zwDoc = new ZWDokument();
             var pozList = PozyzcjeToDB();
             int tf_id = zwDoc.AktualizujTaxFree(User.CurrentUser.Uzyt_id, this.Tf_id, this.Filia_id, Numer, this.Doksp_id, DateTime.Now, this.Tf_kontr_id, pozList, out poz_id_uzyte);
-            _tf_id = tf_id;
+            if (tf_id != Int32.MinValue)
+                _tf_id = tf_id;
             return !(tf_id == Int32.MinValue);
         }
 
