@@ -742,11 +742,8 @@ namespace SelroTro.ObiektyDanych
                 log.Add("TematRW: " + this.RW_Temat + "->" + UzytkownikEdytowany.RW_Temat);
             if (this.RW_TylkoPrzeterminowane != UzytkownikEdytowany.RW_TylkoPrzeterminowane)
                 log.Add("RaportWierzTylkoBoBurak: " + (this.RW_TylkoPrzeterminowane ? "T" : "N") + "->" + UzytkownikEdytowany.RW_TylkoPrzeterminowane.ToString());
-            // This compares nothing: the barcode entry is added whenever the old barcode is empty,
-            // even if the new one is empty too, and a change from one non-empty barcode to another
-            // is not logged. Because of that entry, an edit with no other change still reaches the
-            // service while the old barcode is empty.
-            if (string.IsNullOrEmpty(this.KodKreskowy))
+            // Unlike the other entries, the barcode entry holds only the new value.
+            if (this.KodKreskowy != UzytkownikEdytowany.KodKreskowy)
                 log.Add("Kod kreskowy: " + UzytkownikEdytowany.KodKreskowy);
 
             // With no differences the service is not called and 'o' is returned.
