@@ -212,6 +212,9 @@ namespace SelroTro.ObiektyDanych
             set { _pozZam = value; }
         }
 
+        // The lines of the last request sent, in its order; the response entries are matched to them.
+        private List<CLPozycjaZamowienia> _pozWyslane;
+
         private CLDostawcaOnLine _dostOnLine;
         public CLDostawcaOnLine DostOnLine
         {
@@ -410,6 +413,7 @@ namespace SelroTro.ObiektyDanych
             if (DostOnLine != null && _dostnumery_id > 0)
                 sw.WriteLine("Numer:" + DostOnLine.Numery.ZwrocNazwe(_dostnumery_id));
             sw.WriteLine("Lp.;Prefiks;Indeks;Nr katalogowy dostawcy;Ilość;Opis ;Uwagi");
+            int lp = 0;
             foreach (CLPozycjaZamowienia poz in this.PozycjeZamowienia)
             {
                 // When exporting as sent, only lines not yet ordered are written and marked
@@ -417,7 +421,7 @@ namespace SelroTro.ObiektyDanych
                 if (jako_wyslane && poz.Status != CLPozycjaZamowienia.STATUS.niezamówiony)
                     continue;
                 CLPozycjaZamowienia.STATUS tmpStatus = poz.Status;
-                sw.WriteLine(poz.Prefiks + ";" + poz.Indeks + ";" + poz.Nr_dostawcy + ";" + poz.IloscZamawiana + ";" + poz.Nazwa + ";" + poz.Uwagi.Replace(";", "-"));
+                sw.WriteLine(++lp + ";" + poz.Prefiks + ";" + poz.Indeks + ";" + poz.Nr_dostawcy + ";" + poz.IloscZamawiana + ";" + poz.Nazwa + ";" + poz.Uwagi.Replace(";", "-"));
                 if (jako_wyslane)
                 {
                     poz.Status = CLPozycjaZamowienia.STATUS.zamówiony;
@@ -491,6 +495,7 @@ namespace SelroTro.ObiektyDanych
                     MessageBox.Show("Nie ma pozycji w zamówieniu oczekującej na wysłanie.");
                     return;
                 }
+                _pozWyslane = this.PozycjeZamowienia.FindAll(p => p.Status == CLPozycjaZamowienia.STATUS.niezamówiony);
 
                 String klientFiks = String.Empty;
                 if (kontr != null)
@@ -558,8 +563,10 @@ namespace SelroTro.ObiektyDanych
                     return;
                 }
 
-                // Response entries are matched to PozycjeZamowienia by index, so both must be in
-                // the same order, and the response must not be longer than the list.
+                // Response entries are matched by index to the lines sent (without a send in this
+                // object, the unordered lines of PozycjeZamowienia), so both must be in the same
+                // order, and the response must not be longer than that list.
+                List<CLPozycjaZamowienia> pozycje = _pozWyslane ?? this.PozycjeZamowienia.FindAll(p => p.Status == CLPozycjaZamowienia.STATUS.niezamówiony);
                 for (int i = 0; i < arr.ListaStanCenaZam.Length; i++)
                 {
                     UslugiZewnetrzne.WCFProfiKlient.StanCenaZamowienie stanCena = arr.ListaStanCenaZam[i];
@@ -567,15 +574,15 @@ namespace SelroTro.ObiektyDanych
                     // price.
                     if ((stanCena.IloscZamowiona == -2) || (stanCena.IloscZamowiona == -1))
                     {
-                        this.PozycjeZamowienia[i].Status = CLPozycjaZamowienia.STATUS.brak_w_ofercie;
-                        this.PozycjeZamowienia[i].CenaZakupu = decimal.Zero;
-                        this.PozycjeZamowienia[i].IloscZamowiona = decimal.Zero;
+                        pozycje[i].Status = CLPozycjaZamowienia.STATUS.brak_w_ofercie;
+                        pozycje[i].CenaZakupu = decimal.Zero;
+                        pozycje[i].IloscZamowiona = decimal.Zero;
                     }
                     else if ((stanCena.IloscZamowiona + stanCena.IloscZamowionaMP) == 0)
                     {
-                        this.PozycjeZamowienia[i].Status = CLPozycjaZamowienia.STATUS.zamówiony;
-                        this.PozycjeZamowienia[i].CenaZakupu = decimal.Zero;
-                        this.PozycjeZamowienia[i].IloscZamowiona = decimal.Zero;
+                        pozycje[i].Status = CLPozycjaZamowienia.STATUS.zamówiony;
+                        pozycje[i].CenaZakupu = decimal.Zero;
+                        pozycje[i].IloscZamowiona = decimal.Zero;
                     }
                     else
                     {
@@ -585,17 +592,17 @@ namespace SelroTro.ObiektyDanych
                             CLArtykul zastAAR = CLArtykul.ZwrocArtykul(stanCena.NrCyvedorZast, 0, 0, false, MagazynGlowny);
 
                             if (zastAAR != null)
-                                this.PozycjeZamowienia[i].ZapiszZastepnikArtykulNaPozycji(zastAAR);
+                                pozycje[i].ZapiszZastepnikArtykulNaPozycji(zastAAR);
                         }
                         // koniec fragmentu dawania oznaczenia innego niż tam gdzie zamawiałem
 
-                        this.PozycjeZamowienia[i].Status = CLPozycjaZamowienia.STATUS.zamówiony;
-                        this.PozycjeZamowienia[i].CenaZakupu = stanCena.CenaKontrahent;
-                        this.PozycjeZamowienia[i].IloscZamowiona = stanCena.IloscZamowiona + stanCena.IloscZamowionaMP;
-                        this.PozycjeZamowienia[i].IloscZamowionaMP = stanCena.IloscZamowionaMP;
-                        this.PozycjeZamowienia[i].EdytujStatusZamowionejPozycji(this.MagazynGlowny, CLPozycjaZamowienia.STATUS.niezamówiony);
+                        pozycje[i].Status = CLPozycjaZamowienia.STATUS.zamówiony;
+                        pozycje[i].CenaZakupu = stanCena.CenaKontrahent;
+                        pozycje[i].IloscZamowiona = stanCena.IloscZamowiona + stanCena.IloscZamowionaMP;
+                        pozycje[i].IloscZamowionaMP = stanCena.IloscZamowionaMP;
+                        pozycje[i].EdytujStatusZamowionejPozycji(this.MagazynGlowny, CLPozycjaZamowienia.STATUS.niezamówiony);
                     }
-                    this.PozycjeZamowienia[i].AktualizujStatusPozycji(this.MagazynGlowny);
+                    pozycje[i].AktualizujStatusPozycji(this.MagazynGlowny);
                 }
             }
             StatusZamowienia = CLZamowienie.STATUS.wysłane;
