@@ -74,8 +74,8 @@ namespace SelroTro.ObiektyDanych
             {
                 wartosc = w.ToString();
                 // Quotes any value holding either separator or a quote and doubles inner quotes,
-                // e.g. a"b becomes "a""b". Line breaks are not quoted.
-                if (wartosc.Contains(",") || wartosc.Contains(";") || wartosc.Contains("\""))
+                // e.g. a"b becomes "a""b". Values with line breaks are quoted as well.
+                if (wartosc.Contains(",") || wartosc.Contains(";") || wartosc.Contains("\"") || wartosc.Contains("\n") || wartosc.Contains("\r"))
                     wartosc = "\"" + wartosc.Replace("\"", "\"\"") + "\"";
             }
             return wartosc;
