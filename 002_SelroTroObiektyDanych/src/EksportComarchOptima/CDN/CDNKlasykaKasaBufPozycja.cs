@@ -27,7 +27,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.CDN
         /// <para>Pole to jest modyfikowane przez aplikację KonwerterSerwer i nie należy ręcznie zmieniać jego wartości</para>
         /// </summary>
         [XmlElement("FLAG", Type = typeof(Byte), Order = 1)]
-        private Byte FLAG { get; set; }
+        public Byte FLAG { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
@@ -35,7 +35,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.CDN
         /// <para>Data operacji</para>
         /// </summary>
         [XmlElement("DATA", Type = typeof(String), Order = 2)]
-        private String DATA { get; set; }
+        public String DATA { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
@@ -43,7 +43,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.CDN
         /// <para>Czas na jaki rejestrowana jest operacja na kasie</para>
         /// </summary>
         [XmlElement("GODZINA", Type = typeof(String), Order = 3)]
-        private String GODZINA { get; set; }
+        public String GODZINA { get; set; }
 
         /// <summary>
         /// <para>xs:byte</para>
@@ -60,63 +60,63 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.CDN
         /// </list>
         /// </summary>
         [XmlElement("KPW", Type = typeof(Byte), Order = 4)]
-        private Byte KPW { get; set; }
+        public Byte KPW { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
         /// <para>Jeśli podanego kodu nie będzie w Optimie, to zaimportowany dokument nie będzie miał podpiętego kontrahenta</para>
         /// </summary>
         [XmlElement("KOD_KON", Type = typeof(String), Order = 5)]
-        private String KOD_KON { get; set; }
+        public String KOD_KON { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
         /// <para>Przedrostek numeru dokumentu Kasa</para>
         /// </summary>
         [XmlElement("D1", Type = typeof(String), Order = 6)]
-        private String D1 { get; set; }
+        public String D1 { get; set; }
 
         /// <summary>
         /// <para>xs:integer</para>
         /// <para>Numer dokumentu Kasa (jest on automatycznie uzupuełniany, można podać tutaj 0)</para>
         /// </summary>
         [XmlElement("D2", Type = typeof(Int64), Order = 7)]
-        private Int64 D2 { get; set; }
+        public Int64 D2 { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
         /// <para>Symbol magazynu kasowego z Optimy</para>
         /// </summary>
         [XmlElement("D3", Type = typeof(String), Order = 8)]
-        private String D3 { get; set; }
+        public String D3 { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
         /// <para>Opis operacji tak jak jej się nadaje w MM</para>
         /// </summary>
         [XmlElement("OPIS", Type = typeof(String), Order = 9)]
-        private String OPIS { get; set; }
+        public String OPIS { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
         /// <para>Kto wpłacił pieniądze do kasy lub komu jest wypłacone z kasy</para>
         /// </summary>
         [XmlElement("OD_KOGO", Type = typeof(String), Order = 10)]
-        private String OD_KOGO { get; set; }
+        public String OD_KOGO { get; set; }
 
         /// <summary>
         /// <para>xs:string</para>
         /// <para>Nr identyfikacyjny użytkownika Optimy, który obsługuje sklep w aplikacji SelroTro. Taki sam format jak wyżej.</para>
         /// </summary>
         [XmlElement("ID_AUT", Type = typeof(String), Order = 11)]
-        private String ID_AUT { get; set; }
+        public String ID_AUT { get; set; }
 
         /// <summary>
         /// <para>xs:decimal</para>
         /// <para>Kwota, która powinna wejść lub zejść z kasy</para>
         /// </summary>
         [XmlElement("KWOTA", Type = typeof(Decimal), Order = 12)]
-        private Decimal KWOTA { get; set; }
+        public Decimal KWOTA { get; set; }
 
         /// <summary>
         /// <para>xs:byte</para>
@@ -133,20 +133,20 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.CDN
         /// </list>
         /// </summary>
         [XmlElement("KS", Type = typeof(Byte), Order = 13)]
-        private Byte KS { get; set; }
+        public Byte KS { get; set; }
 
         /// <summary>
         /// <para>xs:integer</para>
         /// <para>Id operacji powiązanej</para>
         /// </summary>
         [XmlElement("LINK", Type = typeof(Int64), Order = 14)]
-        private Int64 LINK { get; set; }
+        public Int64 LINK { get; set; }
 
         /// <summary>
         /// <para>xs:integer</para>
         /// <para>Numer firmy Optimy:<br /><b>1	- tunning</b></para>
         /// </summary>
         [XmlElement("FIRMA", Type = typeof(Int64), Order = 15)]
-        private Int64 FIRMA { get; set; }
+        public Int64 FIRMA { get; set; }
     }
 }
