@@ -38,10 +38,10 @@ namespace SelroTro.ObiektyDanych
     {
         public IntPtr hIcon;
         /// <summary>
-        /// Declared as IntPtr, this field is pointer-sized, so the struct size differs between
-        /// 32-bit and 64-bit processes.
+        /// Declared as int, this field is 32-bit in both 32-bit and 64-bit processes, as in the
+        /// native structure.
         /// </summary>
-        public IntPtr iIcon;
+        public int iIcon;
         public uint dwAttributes;
         /// <summary>
         /// The buffer is fixed at 260 characters, the Windows MAX_PATH, and longer names are
