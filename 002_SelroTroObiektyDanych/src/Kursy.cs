@@ -14,8 +14,11 @@ namespace SelroTro.ObiektyDanych
     {
         private Dictionary<decimal, decimal> uslugaZwrotna = null;
 
+        private DateTime dataKursow;
+
         private KursDetaliczny(DateTime data)
         {
+            dataKursow = data;
             ZWCeny ZC = new ZWCeny();
             uslugaZwrotna = new Dictionary<decimal, decimal>();
             foreach (string tabelaKursow in ZC.ZwrocKursyDetaliczneDlaWaluty(data))
@@ -57,8 +60,10 @@ namespace SelroTro.ObiektyDanych
         /// </summary>
         public static Dictionary<decimal, decimal> ZwrocKursyDetaliczne(DateTime Data)
         {
-            if (pojedynczy == null)
+            if (pojedynczy == null && Data.Date == DateTime.Now.Date)
                 pojedynczy = new KursDetaliczny(Data);
+            else if (pojedynczy == null || pojedynczy.dataKursow.Date != Data.Date)
+                return new KursDetaliczny(Data).uslugaZwrotna;
 
             return pojedynczy.uslugaZwrotna;
         }
