@@ -42,8 +42,8 @@ namespace SelroTro.ObiektyDanych
             this.m_kodAkcji = kod;
             if (kod == string.Empty)
             {
-                // An empty code is replaced by the administrator code, which CzyMaPrawoDostepu
-                // always grants, so the action is open to every user.
+                // An empty code is replaced by the administrator code, so the action needs the
+                // administrator right.
                 this.m_kodAkcji = "PANEL-ADMINISTRATORA"; //stanowcze minimum
             }
 
@@ -63,8 +63,8 @@ namespace SelroTro.ObiektyDanych
             this.Button = null;
             this.okButton = tb;
 
-            // Unlike the other constructor an empty code is kept as is; CzyMaPrawoDostepu also
-            // grants access for an empty code, so the effect is the same.
+            // Unlike the other constructor an empty code is kept as is, and CzyMaPrawoDostepu
+            // always grants an empty code.
             this.m_kodAkcji = kod;
 
             this.Caption = caption;
@@ -208,9 +208,9 @@ namespace SelroTro.ObiektyDanych
         {
                 bool prawo = false;
 
-                // The administrator code and an empty code skip the user check and are always
-                // allowed.
-                if (this.m_kodAkcji == "PANEL-ADMINISTRATORA" || this.m_kodAkcji == string.Empty)
+                // An empty code needs no right and is always allowed; the administrator code is
+                // checked like any other code.
+                if (this.m_kodAkcji == string.Empty)
                 {
                     prawo = true;
                 }
