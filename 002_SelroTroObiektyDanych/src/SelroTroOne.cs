@@ -189,7 +189,7 @@ internal sealed class LedgerEntry
 	[XmlElement("KRAJ")]
 	public string Country;
 
-	[XmlElement("WOJEWODZCTWO")]
+	[XmlElement("WOJEWODZTWO")]
 	public string Voivodeship;
 
 	[XmlElement("POWIAT")]
@@ -490,7 +490,7 @@ internal sealed class SalesDocument
 	[XmlElement("KRAJ")]
 	public string Country;
 
-	[XmlElement("WOJEWODZCTWO")]
+	[XmlElement("WOJEWODZTWO")]
 	public string Voivodeship;
 
 	[XmlElement("POWIAT")]
