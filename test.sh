@@ -6,8 +6,8 @@ export MONO_IOMAP=all
 dotnet build tests/SelroTro.Tests.csproj -nologo -v q || exit 1
 dotnet build example/SelroTro.Example.csproj -nologo -v q || exit 1
 # The Windows libraries the terminal file dialogs call (stubs/Windows), under the names Mono's
-# DllImport probing finds for Wtsapi32.dll and shell32.dll.
-for lib in Wtsapi32 shell32; do
+# DllImport probing finds for Wtsapi32.dll, shell32.dll and user32.dll.
+for lib in Wtsapi32 shell32 user32; do
     cc -shared -fPIC -o "tests/bin/Debug/net48/lib$lib.so" stubs/Windows/windows.c -lgdiplus || exit 1
 done
 nuget="${NUGET_PACKAGES:-$HOME/.nuget/packages}"

@@ -31,8 +31,9 @@ namespace SelroTro.ObiektyDanych
         string fileExtension;
         string fileDirFilter;
         string fileName = string.Empty;
-        string rootDirectory = string.Empty;
+        protected string rootDirectory = string.Empty;
         string initialDirectory;
+        DirectoryInfo pendingDirectory;
         protected CLKomunikaty teksty;
         private const int PLIK_KOLUMNA_NAZWA = 0;
         private const int PLIK_KOLUMNA_ROZMIAR = 1;
@@ -40,6 +41,9 @@ namespace SelroTro.ObiektyDanych
         private const uint SHGFI_ICON = 0x100;
         private const uint SHGFI_LARGEICON = 0x0;
         private const uint SHGFI_SMALLICON = 0x1;
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// Creates an instance of SaveFileDialog class
@@ -214,7 +218,11 @@ namespace SelroTro.ObiektyDanych
             lvFiles.Items.Clear();
             loader.Visible = true;
             if (bwFileList.IsBusy)
+            {
+                pendingDirectory = directory;
                 bwFileList.CancelAsync();
+                return;
+            }
             bwFileList.RunWorkerAsync(directory);
         }
 
@@ -272,11 +280,13 @@ namespace SelroTro.ObiektyDanych
                     lv.ImageIndex = largeIconList.Images.Count;
                     smallIconList.Images.Add(smallIcon);
                     largeIconList.Images.Add(largeIcon);
+                    DestroyIcon(shinfo.hIcon);
+                    DestroyIcon(shinfoLarge.hIcon);
                     lvi.Add(lv);
                     if (lvi.Count % 50 == 0)
                         if (bwFileList.CancellationPending)
                         {
-                            bwFileList_RunWorkerCompleted(sender, null);
+                            e.Cancel = true;
                             return;
                         }
                 }
@@ -349,6 +359,13 @@ namespace SelroTro.ObiektyDanych
 
         protected virtual void bwFileList_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (pendingDirectory != null)
+            {
+                DirectoryInfo next = pendingDirectory;
+                pendingDirectory = null;
+                DisplayFiles(next);
+                return;
+            }
             loader.Visible = false;
             foreach (ListViewItem lv in lvi)
                 lvFiles.Items.Add(lv);
@@ -397,7 +414,10 @@ namespace SelroTro.ObiektyDanych
                 {
                     cmbFileName.Text = cmbFileName.Text.Replace(ext, string.Empty);
                 }
-                FileName = selectedDirectory.FullName + MessageCatalog.mx(-967961169) + cmbFileName.Text;
+                string name = cmbFileName.Text;
+                if (!User.CurrentUser.Admin && !string.IsNullOrEmpty(rootDirectory) && (Path.IsPathRooted(name) || name.Contains("..")))
+                    name = Path.GetFileName(name);
+                FileName = selectedDirectory.FullName + MessageCatalog.mx(-967961169) + name;
                 if (cmbFileType.SelectedValue.ToString() != MessageCatalog.mx(-967922494))
                 {
                     FileName += ext;

@@ -1,8 +1,9 @@
 /*
- * Stand-in for the two Windows system libraries that the terminal file dialogs
- * (TerminalSaveFileDialog, TerminalOpenFileDialog) call through DllImport: Wtsapi32.dll and
- * shell32.dll, which can't be had off Windows. test.sh builds it with `cc -shared -fPIC` under
- * the names Mono's DllImport probing finds for them (libWtsapi32.so, libshell32.so).
+ * Stand-in for the three Windows system libraries that the terminal file dialogs
+ * (TerminalSaveFileDialog, TerminalOpenFileDialog) call through DllImport: Wtsapi32.dll,
+ * shell32.dll and user32.dll, which can't be had off Windows. test.sh builds it with
+ * `cc -shared -fPIC` under the names Mono's DllImport probing finds for them (libWtsapi32.so,
+ * libshell32.so, libuser32.so).
  * It answers as a machine that is no terminal session, whose shell icons are blank placeholders.
  * Under Mono an HICON is a libgdiplus image, so the icons come from libgdiplus (-lgdiplus).
  */
@@ -50,4 +51,10 @@ void *SHGetFileInfo(const char *path, uint32_t file_attributes, void *file_info,
     GdipDisposeImage(bitmap);
     *(void **)file_info = icon;
     return icon;
+}
+
+/* user32's DestroyIcon: frees an icon handed out above. Mono's Icon.FromHandle keeps a copy. */
+int DestroyIcon(void *icon)
+{
+    return icon != NULL && GdipDisposeImage(icon) == 0;
 }
