@@ -275,10 +275,9 @@ namespace SelroTro.ObiektyDanych
                 ZbiorczaId = wiersz.IsNull("korekta_zbiorcza_id") ? 0 : int.Parse(wiersz["korekta_zbiorcza_id"].ToString());
                 PochodzenieKorekty = wiersz["pochodzenie"].ToString();
 
-                // This parses znacznik again without the null check used above, so a null znacznik
-                // throws here even though _znacznik already fell back to 0. Bit 64 set gives "T",
+                // This reads _znacznik set above, so a null znacznik counts as 0. Bit 64 set gives "T",
                 // for example znacznik 66 = 64 + 2.
-                if ((int.Parse(wiersz["znacznik"].ToString()) & 64) == 64)
+                if ((_znacznik & 64) == 64)
                 {
                     SkontoTerminowe = "T";
                 }
@@ -549,9 +548,8 @@ namespace SelroTro.ObiektyDanych
                 return false;
             }
 
-            // Indexing by NrSposobuPlatnosci throws if the method is not in the dictionary, for
-            // example the -1 stored for a null method.
-            if (SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
+            // The -1 stored for a null method is skipped with > 0, as on the receipt paths.
+            if (NrSposobuPlatnosci > 0 && SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
             {
                 // The header is reloaded so that Netto, Kurs and Vat reflect the saved lines
                 // before the amount is computed.
@@ -587,7 +585,7 @@ namespace SelroTro.ObiektyDanych
             DokId = doksp_id;
             PrzeladujDokument(DokId);
 
-            if (SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
+            if (NrSposobuPlatnosci > 0 && SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
             {
                 decimal gotowkowa = this.Netto * this.Kurs + this.Vat;
 
@@ -885,7 +883,7 @@ namespace SelroTro.ObiektyDanych
             
             PrzeladujDokument(doksp_id);
 
-            if (SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].Gotowka == 'T')
+            if (NrSposobuPlatnosci > 0 && SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].Gotowka == 'T')
             {
                 CLKasa.WystawDokumentKP(doksp_id, Numer, this.Netto * this.Kurs + this.Vat,
                                         User.CurrentUser.Uzyt_id, KontrId, true, false, CLOgolne.AktualnieWybranaFilia);
@@ -969,7 +967,7 @@ namespace SelroTro.ObiektyDanych
                 return false;
             }
 
-            if (SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
+            if (NrSposobuPlatnosci > 0 && SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
             {
                 PrzeladujDokument(DokId);
                 decimal gotowkowa = this.Netto * this.Kurs + this.Vat;
@@ -996,7 +994,7 @@ namespace SelroTro.ObiektyDanych
 
             PrzeladujDokument(DokId);
 
-            if (SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
+            if (NrSposobuPlatnosci > 0 && SposobPlatnosci.ZwrocSposobPlatnosci()[NrSposobuPlatnosci].AktualizacjaKasy == 'T')
             {
                 decimal gotowkowa = this.Netto * this.Kurs + this.Vat;
                 if (gotowkowa > 0)
