@@ -46,7 +46,11 @@ namespace SelroTro.ObiektyDanych
                 if (cmbFileName.Text.EndsWith(s))
                     cmbFileName.Text = cmbFileName.Text.Replace(s, string.Empty);
 
-                FileName = selectedDirectory.FullName + "\\" + cmbFileName.Text;
+                // A non-administrator's typed path may not leave the root directory.
+                string name = cmbFileName.Text;
+                if (!User.CurrentUser.Admin && !string.IsNullOrEmpty(rootDirectory) && (System.IO.Path.IsPathRooted(name) || name.Contains("..")))
+                    name = System.IO.Path.GetFileName(name);
+                FileName = selectedDirectory.FullName + "\\" + name;
 
                 // For "*.*" the stripped text is "." and is never added back, so the name is kept
                 // as typed.
