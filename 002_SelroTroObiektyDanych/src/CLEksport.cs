@@ -72,9 +72,9 @@ namespace SelroTro.ObiektyDanych
 
         private static string UsunInvalidCharsZNazwyXLS(string fileName)
         {
-            //W nazwie arkusza nie dopuszczamy '\', '/', '?', '*', '[', ']'
+            //W nazwie arkusza nie dopuszczamy '\', '/', '?', '*', '[', ']', ':'
 
-            char[] invalidChars = new char[] { '\\', '/', '?', '*', '[', ']' };
+            char[] invalidChars = new char[] { '\\', '/', '?', '*', '[', ']', ':' };
             fileName = invalidChars.Aggregate(fileName, (e, f) => e.Replace(f.ToString(), string.Empty));
 
             //W Excelu dopuszczana jest nazwa arkusza do 31 znaków
