@@ -115,6 +115,11 @@ namespace SelroTro.Tests
             // The record changed since "wczytany" was read.
             zmieniony.Opis = "x";
             Assert.Equal('i', zmieniony.AktualizujArtykul(wczytany));
+            // A change of the retail-update flag alone is saved.
+            CLArtykul biezacy = Wczytany(zmieniony), bezDetalu = biezacy.ZwrocKopie();
+            bezDetalu.AktualizujDetal = !biezacy.AktualizujDetal;
+            Assert.Equal('a', bezDetalu.AktualizujArtykul(biezacy));
+            Assert.Equal(bezDetalu.AktualizujDetal, Wczytany(zmieniony).AktualizujDetal);
         }
 
         [Fact]
@@ -180,6 +185,7 @@ namespace SelroTro.Tests
             zestaw.AktualizcjaCenyZbytuZest = zestaw.AktualizcjaCenZakupuZest = true;
             zestaw.ListaSkladowychZestawu = new List<CLSkladowaZestawu> { new CLSkladowaZestawu(s1, 2m), new CLSkladowaZestawu(s2, 1m) };
             Assert.True(zestaw.ZapiszZestaw());
+            new CLArtykulNiebezpieczny { ArtId = zestaw.Art_id, Waga = 1, RodzajOdpadu = 2, MaterialOdpadu = 3 }.ZapiszDaneArtykuluNiebezpiecznego(true);
 
             CLArtykul k = Wczytany(zestaw);
             k.ZwrocListeSkladowychZestawu();
@@ -189,6 +195,8 @@ namespace SelroTro.Tests
             k.ZapiszCenyStanyZestawu();
             CLArtykul zapisany = Wczytany(zestaw);
             Assert.Equal(new[] { 2m, 23m, 9m }, new[] { zapisany.Magazyny[Mag1].StanCalkowity, zapisany.CenaDetaliczna, zapisany.Magazyny[Mag1].CenaZakupuFIFO });
+            // Saving the kit's prices keeps its hazard flag.
+            Assert.True(zapisany.ArtykulNiebezpieczny);
 
             // A service component ('U') does not limit the count.
             k.ListaSkladowychZestawu.Add(new CLSkladowaZestawu(new CLArtykul { Art_id = usluga.Art_id, Rodzaj = 'U' }, 1m));

@@ -82,6 +82,13 @@ namespace SelroTro.Tests
             using (var skoroszyt = new XLWorkbook(numerowany))
                 Assert.Equal(new[] { "", "Nazwa", "<A>", "B;C" }, Enumerable.Range(1, 4).Select(w => skoroszyt.Worksheet(1).Cell(w, 1).GetString()));
 
+            // A colon, not allowed in a sheet name, is dropped from it.
+            var zDwukropkiem = new DataSet("Raport 1:2");
+            zDwukropkiem.Tables.Add(Sprzedaz(TypDanychExport.DANE_BN.ToString()));
+            new CLEksport().EksportujDoExcela(new[] { zDwukropkiem }, numerowany, false);
+            using (var skoroszyt = new XLWorkbook(numerowany))
+                Assert.Equal("Raport 12", skoroszyt.Worksheet(1).Name);
+
             // A column type the HTML sheet does not know stops the export; without the dialog the caller gets the error.
             raport.Tables[0].Columns.Add("Dane", typeof(byte[]));
             raport.Tables[0].Rows[0]["Dane"] = new byte[] { 1 };
@@ -106,6 +113,12 @@ namespace SelroTro.Tests
             string zWierszy = Path.Combine(katalog, "wiersze.csv");
             Assert.True(eksport.EksportujDoCSV(wiersze, zWierszy, false));
             Assert.Equal(new[] { "Data;Opis;Kod;", "2021-03-05;\"a\"\"b\";;", "2021-03-05 07:04:09.000;;;" }, File.ReadAllLines(zWierszy, Encoding.Default));
+            // A value with a line break stays in one quoted cell.
+            var zLinia = new EksportCSV();
+            zLinia.NowyWiersz();
+            zLinia["Opis"] = "a\nb";
+            Assert.True(eksport.EksportujDoCSV(zLinia, zWierszy, false));
+            Assert.Equal("Opis;" + Environment.NewLine + "\"a\nb\";" + Environment.NewLine, File.ReadAllText(zWierszy, Encoding.Default));
             // A path that cannot be written (a folder) is reported as false.
             Assert.False(eksport.EksportujDoCSV(wiersze, katalog, false));
 

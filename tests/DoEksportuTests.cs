@@ -85,6 +85,7 @@ namespace SelroTro.Tests
 
         [Theory]
         [InlineData("Polna 5 A", "Polna", "5", null)]
+        [InlineData("Aleja 3 Maja 3", "Aleja 3 Maja", "3", null)]
         [InlineData("Rynek", null, "Rynek", null)]
         [InlineData("   ", null, null, null)]
         public void Kontrahent_PodzialUlicyINumeru(string ulica, string nazwa, string budynek, string lokal)

@@ -294,6 +294,16 @@ namespace SelroTro.Tests
             Assert.True(k3.WystawKorekteDostawy());
             poz.ZwrocCeneIloscPoKorektach(out cena, out ilosc, false);
             Assert.Equal(new[] { 12m, 1m, 2m, kw + 2 }, new[] { cena, ilosc, k3.Netto, DokumentyKasowe().Count(d => d.Rodzaj == 'W') });
+
+            // With no payment method (-1) corrections are issued without a cash slip.
+            Func<CLDokumentSp> bezPlatnosci = () => CLDokumentSp.UtworzDokumentKorektaPrzygot(CLJezykCorel.TytulDokumentu_FVK, dok.DokId, kontrahent, waluta, dok.Kurs,
+                tabela, "", "N", -1, 1, 0m, -1, DateTime.Today, "Zwrot", new List<int>(), "", "", DateTime.Today);
+            CLDokumentSp k4 = bezPlatnosci(), k5 = bezPlatnosci();
+            poz.UtworzPozycjeKorekty(k4.DokId, 1m, 11m, 0m, 12m, 1m, false);
+            Assert.True(k4.WystawKorekte());
+            poz.UtworzPozycjeKorekty(k5.DokId, 1m, 13m, 0m, 11m, 1m, false);
+            Assert.True(k5.WystawKorekteDostawy());
+            Assert.Equal(kw + 2, DokumentyKasowe().Count(d => d.Rodzaj == 'W'));
         }
 
         [Fact]
@@ -353,6 +363,9 @@ namespace SelroTro.Tests
             Assert.Equal(Tlumaczenie.dokZREALIZOWANA, CLDokumentMag.ZwrocDokumentMag(wzId).Status);
             Assert.Equal(CLDokumentMag.ZwrocDokumentMag(wzId).Numer, wz.WystawDokumentWZ(CLKontrahent.ZaladujKontrahenta(kontrahent)));
             Assert.Equal(new object[] { dok.DokId, Tlumaczenie.dokSPRZEDAZ_INTERNETOWA }, new object[] { wz.DokId, wz.Rodzaj });
+            // Without a customer the WZ is issued with the default print kind.
+            CLDokumentMag bez = CLDokumentMag.ZwrocDokumentMag(ZWDokument.DodajDokumentMag("W" + znacznik, 0, filia, dok.DokId, 1, 0));
+            Assert.Equal(bez.Numer, bez.WystawDokumentWZ(null));
 
             int pzk = ZWDokument.DodajDokumentMag(ZWDokument.RodzajPZK, kontrahent, filia, dok.DokId, 1, 0);
             int pzm = ZWDokument.DodajDokumentMag(Tlumaczenie.zwPZ_PRZYJECIE_WEWNETRZNE, kontrahent, filia, dok.DokId, 2, 0);
@@ -463,9 +476,10 @@ namespace SelroTro.Tests
             Assert.Equal(new object[] { paragon.DokId, paragon.Numer, "Nowak", "P" + znacznik, 1000m, uzyte.Single() },
                 new object[] { wczytany.Doksp_id, wczytany.Numer_Paragonu, wczytany.TaxFreeKontrahent.Nazwisko, wczytany.TaxFreeKontrahent.Nr_paszportu,
                     wczytany.TaxFreePozycje[1].WartoscNetto, wczytany.TaxFreePozycje[1].Poz_id });
-            // An item not on the receipt is refused.
+            // An item not on the receipt is refused, and the form keeps its id.
             wczytany.Doksp_id = drugi.DokId;
             Assert.False(wczytany.ZapiszTaxFree(out uzyte));
+            Assert.Equal(tf.Tf_id, wczytany.Tf_id);
         }
 
         [Fact]

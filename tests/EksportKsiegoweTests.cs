@@ -71,14 +71,29 @@ namespace SelroTro.Tests
             string[] pozycje = fv.zwrocLiniePozycji();
             Assert.Equal(2, pozycje.Length);
             Assert.Contains("numer=\"FVS/12/AB/26\"", pozycje[0]);
-            Assert.Contains("cena_n=\"" + 23m.ToString("0.00") + "\"", pozycje[0]);
+            Assert.Contains("cena_n=\"23.00\"", pozycje[0]);
             Assert.Contains("netto_PLN=\"40.00\" vat_PLN=\"9.20\" wartosc_brutto_PLN=\"49.20\"", pozycje[0]);
             Assert.Contains("netto_PLN=\"10.00\" vat_PLN=\"0.80\" wartosc_brutto_PLN=\"10.80\"", pozycje[1]);
             Assert.Equal("7/AB/FS/2026", fv.ZwrocDlugiNumer("0007/AB/FS/2026"));
+            // In a foreign currency the PLN amounts are converted at the rate; the VAT rate is written with a dot in any culture.
+            var kultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("pl-PL");
+            try
+            {
+                var wal = Dokument<CLEksportFaktura>("0013/AB/FS/2026");
+                wal.Kurs = 4m;
+                wal.Pozycje.Add(wal.NowaPozycja(10m, 1m, "23", 4m));
+                Assert.Contains("cena_n=\"23.00\" cena_b=\"0.00\" pozycja_rejestru_vat_sprzedaz=\"23.00\" netto_PLN=\"40.00\" vat_PLN=\"9.20\" wartosc_brutto_PLN=\"49.20\"", wal.zwrocLiniePozycji().Single());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultura;
+            }
 
             var kor = Dokument<CLEksportKorekta>("3/AB/FS-KOR/2026");
             kor.NumerKorygowanej = "0012/AB/FS/2026";
             Assert.Equal(Naglowek("FVK", "FKI//3/AB/26", "9", 123m, "FVS/12/AB/26\t1234563218\tFirma"), kor.ZwrocLinieNaglowka());
+            Assert.Equal("3/AB/FS-KOR/2026", kor.ZwrocDlugiNumer("0003/AB/FS-KOR/2026"));
 
             var zakup = Dokument<CLEksportDokumentZakupu>("15/KR/2026");
             zakup.NrFaktDostawcy = "FD/" + 77;
@@ -107,6 +122,16 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { "RW", numer, "36.90" }, new[] { pola[0], pola[1], pola[6] });
             Assert.Equal(string.Empty, par2.ZwrocLinieNaglowka());
             Assert.Contains("netto_PLN=\"30.00\"", par2.zwrocLiniePozycji().Single());
+            // The merged positions are written once, like the header.
+            Assert.Empty(par1.zwrocLiniePozycji());
+            var zw1 = new CLEksportParagonZwrot { Numer = "DW_ZWRP " + znacznik, DataWystawienia = dzien, DataTransakcji = dzien, NettoPLN = 10m, Vat = 2.3m };
+            var zw2 = new CLEksportParagonZwrot { Numer = "DW_ZWRP " + znacznik, DataWystawienia = dzien, DataTransakcji = dzien, NettoPLN = 20m, Vat = 4.6m };
+            zw1.Pozycje.Add(zw1.NowaPozycja(10m, 1m, "23", 1m));
+            zw2.Pozycje.Add(zw2.NowaPozycja(20m, 1m, "23", 1m));
+            zw1.ScalParagony();
+            zw2.ScalParagony();
+            Assert.Contains("netto_PLN=\"30.00\"", zw1.zwrocLiniePozycji().Single());
+            Assert.Empty(zw2.zwrocLiniePozycji());
 
             var rk = new CLEksportRaportKasowy { Numer = "WDG: 0012 (Kasa glowna)", DataOtwarcia = Transakcja, DataZamkniecia = Wystawienie };
             Assert.Equal(PL.Otwarcie, rk.Rodzaj);
@@ -420,7 +445,9 @@ namespace SelroTro.Tests
             Assert.True(new CLSplata(10m, 'N', z.Dzien).ZapiszSplate(wierzId, 1m, false, gotowka));
             try
             {
-                Okna.NaWatkuSTA(() => new CLEksportComarchCDNKlasyka().EksportKlasyka(z.Dzien, z.Dzien, false));
+                // Run twice on one instance: the second run's files hold each record once.
+                var eksport = new CLEksportComarchCDNKlasyka();
+                Okna.NaWatkuSTA(() => { eksport.EksportKlasyka(z.Dzien, z.Dzien, false); eksport.EksportKlasyka(z.Dzien, z.Dzien, false); });
             }
             finally
             {

@@ -61,6 +61,16 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { "Nazwa", "Ilosc", "Cena", "Data", "Uwagi" }, wiersze[3]);
             Assert.Equal(new[] { "[A]", "3", "12.50", "2021-03-05T07:04:09.000", "" }, wiersze[4]);
             Assert.Equal("2022-12-31T00:00:00.000", wiersze[5][3]);
+
+            // An ampersand or a colon in names and values still gives a readable workbook.
+            DataSet ds = Raport();
+            ds.DataSetName = "Zysk & strata: 2021";
+            ds.Tables[0].Rows[1]["Nazwa"] = "B&C";
+            new CLExport().ExportExcel(new[] { ds }, plik, false, "xls");
+            tekst = File.ReadAllText(plik);
+            arkusz = XDocument.Parse(tekst.Substring(tekst.IndexOf("<Workbook"))).Descendants(ss + "Worksheet").Single();
+            Assert.Equal("Zysk & strata 2021", (string)arkusz.Attribute(ss + "Name"));
+            Assert.Equal(new[] { "Zysk & strata: 2021", "B&C" }, arkusz.Descendants(ss + "Data").Select(d => d.Value.Trim()).Where(v => v.Contains("&")));
         }
 
         [Fact]
@@ -147,6 +157,8 @@ namespace SelroTro.Tests
             Assert.EndsWith(";2", linie[8]);
             Assert.Equal(9, linie.Length);
             Assert.Throws<Exception>(() => new Exporter().ExportToCsv(null, plik));
+            new Exporter().ExportToCsv(new Pozycja[0], plik);
+            Assert.Empty(File.ReadAllLines(plik, Encoding.Default));
         }
 
         [Fact]
@@ -165,6 +177,11 @@ namespace SelroTro.Tests
                     wiersze.Take(5));
                 Assert.Equal(new[] { "12.5", "2" }, wiersze.Last());
             }
+
+            // A colon is dropped from the sheet name; an empty list still gives the workbook.
+            new Exporter().ExportToXlsx(new Pozycja[0], plik, "Zestawienie 01:2021");
+            using (var wb = new XLWorkbook(plik))
+                Assert.Equal("Zestawienie 01:2021", wb.Worksheet("Zestawienie 012021").Cell(1, 1).GetString());
         }
 
         [Fact]
@@ -176,9 +193,10 @@ namespace SelroTro.Tests
             t.Columns.Add("Ilosc", typeof(int));
             t.Rows.Add("A1", 5);
             t.Rows.Add("B;2", 0);
+            t.Rows.Add("C\"3", 1);
             t.WriteToCsvFile(plik);
 
-            Assert.Equal(new[] { "Kod,Ilosc", "\"A1\",\"5\"", "\"B;2\",\"0\"" }, File.ReadAllLines(plik));
+            Assert.Equal(new[] { "Kod,Ilosc", "\"A1\",\"5\"", "\"B;2\",\"0\"", "\"C\"\"3\",\"1\"" }, File.ReadAllLines(plik));
         }
     }
 }

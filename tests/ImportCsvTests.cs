@@ -113,6 +113,18 @@ namespace SelroTro.Tests
         }
 
         [Fact]
+        public void WczytajCSVAktualizacja_ZwalniaPlikPoWczytaniu()
+        {
+            CSVFormat format = FormatZeSlownikiem();
+            string plik = Plik("akt.csv", "Prefiks;Indeks;Cena\nAB;1;12,5\n");
+
+            Assert.True(format.WczytajCSVAktualizacja(plik, 10, false, "Artykuly"), string.Join("\n", format.ListaWynikowa));
+            Assert.Equal(new[] { "AB|1|12.5" }, format.ListaRekordow);
+            // The file can be overwritten at once, so the reader has released it.
+            File.WriteAllText(plik, "Prefiks;Indeks;Cena\n");
+        }
+
+        [Fact]
         public void CSVFormat_BlednaKonfiguracja_Wyjatek()
         {
             var e = Assert.Throws<Exception>(() => new CSVFormat(Plik("zly.xml", Format.Replace("<typ>decimal</typ>", "<typ>liczba</typ>"))));

@@ -125,6 +125,14 @@ namespace SelroTro.Tests
                     Assert.Equal("mx6", TekstOknaCzekaj());
                     PleaseWaitSmall.Close();
                 }
+
+                using (var okno = new Form())
+                {
+                    okno.Show();
+                    PleaseWaitSmall.Show(okno, "mx7", DisplayMode.CenterOverMainForm);
+                    Assert.Equal("mx7", TekstOknaCzekaj());
+                    PleaseWaitSmall.Close();
+                }
             });
         }
 

@@ -81,9 +81,11 @@ namespace SelroTro.Tests
             int waluta = NowaWaluta();
             DateTime dzis = DateTime.Now.Date, dawniej = new DateTime(1992, 6, 1);
             int det = kursy.ZapiszEdytujTabeleKursow('D', "D/" + waluta, dawniej, dawniej);
+            int det2 = kursy.ZapiszEdytujTabeleKursow('D', "D2/" + waluta, dawniej.AddDays(10), dawniej.AddDays(10));
             int exp = kursy.ZapiszEdytujTabeleKursow('E', "E/" + waluta, dzis, dzis);
             int spec = kursy.ZapiszEdytujTabeleKursow('S', "S/" + waluta, dzis, dzis);
             kursy.EdytujKurs(det, waluta, 4.5m);
+            kursy.EdytujKurs(det2, waluta, 4.6m);
             kursy.EdytujKurs(exp, waluta, 4.4m);
             kursy.EdytujKurs(spec, waluta, 4.2m);
             var stare = (KursDetaliczny.TabelaId, KursDetaliczny.TabelaNumer, KursExportowy.TabelaId, KursExportowy.TabelaNumer, KursSpecjalny.TabelaId, KursSpecjalny.TabelaNumer);
@@ -92,6 +94,10 @@ namespace SelroTro.Tests
                 SlownikiTests.Zeruj(typeof(KursDetaliczny), "pojedynczy");
                 Assert.Equal(4.5m, KursDetaliczny.ZwrocKursyDetaliczne(dawniej.AddDays(1))[waluta]);
                 Assert.Equal(det, KursDetaliczny.TabelaId);
+                // Another date gets its own rates, and today's rates are not those of a date asked before.
+                Assert.Equal(4.6m, KursDetaliczny.ZwrocKursyDetaliczne(dawniej.AddDays(11))[waluta]);
+                decimal dzisiaj = KursDetaliczny.ZwrocKursyDetaliczne()[waluta];
+                Assert.Equal(KursDetaliczny.OdswiezKursyDetaliczne()[waluta], dzisiaj);
                 Assert.Equal(4.4m, KursExportowy.OdswiezKursyExportowe()[waluta]);
                 Assert.Equal("E/" + waluta, KursExportowy.TabelaNumer);
                 Assert.Equal(4.2m, KursSpecjalny.OdswiezKursySpecjalne()[waluta]);
@@ -99,7 +105,7 @@ namespace SelroTro.Tests
             }
             finally
             {
-                foreach (int id in new[] { det, exp, spec })
+                foreach (int id in new[] { det, det2, exp, spec })
                     kursy.UsunTabKursow(id);
                 foreach (Type klasa in new[] { typeof(KursDetaliczny), typeof(KursExportowy), typeof(KursSpecjalny) })
                     SlownikiTests.Zeruj(klasa, "pojedynczy");

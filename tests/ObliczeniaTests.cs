@@ -153,6 +153,11 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { 6.20m, 5.04m, 1.16m, 10.26m, 9.50m, 16.46m, 14.54m, 1.92m }, new[] { o.WartoscDlaStawki_Brutto[23],
                 o.WartoscDlaStawki_Netto[23], o.WartoscDlaStawki_Vat[23], o.WartoscDlaStawki_Brutto[8], o.WartoscDlaStawki_Netto[8],
                 o.WartoscBruttoSuma, o.WartoscNettoSuma, o.WartoscVatSuma });
+
+            // The new mode converts the PLN totals of a gross document from its totals too.
+            var n = new CLObliczenia(Pozycje(linie), 2m, false, PrzeliczanieDok.Brutto, true);
+            n.WykonajObliczenia();
+            Assert.Equal(new[] { 29.08m, 3.84m, 32.92m }, new[] { n.WartoscNettoSumaPLN, n.WartoscVatSumaPLN, n.WartoscBruttoSumaPLN });
         }
     }
 }

@@ -89,6 +89,23 @@ namespace SelroTro.Tests
             Kwoty(p.SumaCalkowita, 60.02m, 6.31m, 66.33m);
         }
 
+        private class LiniaKorekty : ClWartoscPozycjaFkzs
+        {
+            public LiniaKorekty(decimal jest, decimal winnoByc, decimal stawka)
+                : base(Fa(1, stawka, "A", jest), Fa(1, stawka, "A", winnoByc), Fa(1, stawka, "A", winnoByc - jest)) { }
+        }
+
+        [Fact]
+        public void KorektaFkzs_JestWinnoBycIKorektaWWierszuSwojejStawki()
+        {
+            var p = ClFactoryPodsumowanie.DajPodsumowanie(new ClWartoscPozycjaFkzs[] { new LiniaKorekty(10m, 8m, 23), new LiniaKorekty(50m, 40m, 8) });
+
+            // Columns: "is", "should be", correction (gross).
+            Kwoty(p.PodsumowaniePoStawkach[0].Item2, 12.3m, 9.84m, -2.46m);
+            Kwoty(p.PodsumowaniePoStawkach[1].Item2, 54m, 43.2m, -10.8m);
+            Kwoty(p.SumaCalkowita, 66.3m, 53.04m, -13.26m);
+        }
+
         [Fact]
         public void KursNbp_SumyWPlnTylkoGdyKursInnyNiz1()
         {

@@ -70,6 +70,10 @@ namespace SelroTro.Tests
             Assert.Equal(new object[] { true, "jan@x.pl", "h2", "2000001" }, new object[] { po.Admin, po.Email, po.Haslo, po.KodKreskowy });
             // With a barcode and nothing changed, nothing is sent.
             Assert.Equal('o', po.EdytujUzytkownika(User.ZwrocUzytkownika(u.Uzyt_id)));
+            var nowyKod = User.ZwrocUzytkownika(u.Uzyt_id);
+            nowyKod.KodKreskowy = "2000002";
+            Assert.Equal('s', po.EdytujUzytkownika(nowyKod));
+            Assert.Equal("2000002", User.ZwrocUzytkownika(u.Uzyt_id).KodKreskowy);
 
             MagazynDanych.Tabela("UZYTKOWNICY").Select("Uzyt_id = " + u.Uzyt_id)[0]["Tylko_Login"] = "PC-7";
             Assert.Equal("PC-7", User.ZwrocUzytkownika(u.Uzyt_id).Zalogowany_PC);
@@ -93,6 +97,9 @@ namespace SelroTro.Tests
             User.CurrentUser.PrzeladujUprawnieniaAktualnieWybranejFilii();
             Assert.True(MenuAction.SprawdzPrawo(znacznik + "-X"));
             Assert.False(MenuAction.SprawdzPrawo(znacznik + "-P"));
+            // The administrator code is checked like any other; an empty code needs no right.
+            Assert.False(MenuAction.SprawdzPrawo("PANEL-ADMINISTRATORA"));
+            Assert.True(MenuAction.SprawdzPrawo(string.Empty));
 
             CLOgolne.AktualnieWybranaFilia = f2;
             User.CurrentUser.PrzeladujUprawnieniaAktualnieWybranejFilii();

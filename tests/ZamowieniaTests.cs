@@ -183,6 +183,10 @@ namespace SelroTro.Tests
             d.Numery.UsunNumery("Zle2");
             Assert.True(d.Numery.ZapiszNumery());
             Assert.Equal(new[] { "Konto" }, CLDostawcaOnLine.ZwrocDostawceOnline(dostawca).Numery.ZwrocNazwyDoCombo().Values);
+            // A supplier read back and saved again keeps its flags.
+            Assert.True(CLDostawcaOnLine.ZwrocDostawceOnline(dostawca).Zapisz());
+            CLDostawcaOnLine ponownie = CLDostawcaOnLine.ZwrocDostawceOnline(dostawca);
+            Assert.Equal(new[] { true, true }, new[] { ponownie.Aktywny, ponownie.PobierzDok });
 
             // The active address is the first the service answers on.
             Assert.Equal(string.Empty, d.ZwrocAktywnyAdresWS());
@@ -238,6 +242,28 @@ namespace SelroTro.Tests
             Assert.Equal(CLZamowienie.STATUS.wyeksportowane, Wczytane(reszta.Zam_id).StatusZamowienia);
             Assert.Null(CLZamowienie.ZwrocOtwarteZamowienie(dostawca));
         }
+
+        [Fact]
+        public void Zamowienie_WyslijTylkoPozycjeNiezamowione()
+        {
+            CLArtykul a = Artykul(), b = Artykul();
+            CLDostawcaOnLine d = Online(dostawca);
+            DostawcaWS.DodajKonto(ws, "F1", "C1", "P1");
+            DostawcaWS.DodajOferte(ws, b.PrefiksIndeks, new StanCenaZamowienie { Stan = 2, CenaKontrahent = 9.5m });
+            CLZamowienie zam = Zamowienie(a, b);
+            CLPozycjaZamowienia pa = zam.PozycjeZamowienia[0];
+            pa.Status = CLPozycjaZamowienia.STATUS.brak_w_ofercie;
+            pa.AktualizujStatusPozycji(mag);
+            zam.DostOnLine = d;
+
+            // Only b is sent, and the answer goes to b, also when confirmed; a keeps its status.
+            zam.Wyslij(null);
+            Assert.Equal(new[] { "2|0|0", "0|2|9.5" }, Pozycje(zam.Zam_id).Select(p => (int)p.Status + "|" + p.IloscZamowiona + "|" + p.CenaZakupu));
+            zam.Potwierdz();
+            Assert.Equal(CLZamowienie.STATUS.wysłane, Wczytane(zam.Zam_id).StatusZamowienia);
+            Assert.Equal(new[] { "2|0|0", "0|2|9.5" }, Pozycje(zam.Zam_id).Select(p => (int)p.Status + "|" + p.IloscZamowiona + "|" + p.CenaZakupu));
+        }
+
         private static PozycjaFaktury Linia(string prefiks, string indeks, decimal cena, decimal ilosc, int pozId, int regId = 0) =>
             new PozycjaFaktury { Prefiks = prefiks, Indeks = indeks, ProcentVat = 23m, OznaczenieVat = "A", Cena = cena, Ilosc = ilosc, PozId = pozId, RegId = regId };
 
@@ -347,7 +373,7 @@ namespace SelroTro.Tests
                 Assert.Equal(new[] { "Numer zamówienia:" + zam.Numer, "", "Nabywca", "Filia" }, linie.Take(4));
                 Assert.Contains("Dostawca " + znacznik, linie);
                 // Only the line not yet ordered is sent, and it counts as ordered.
-                Assert.Equal(a.Prefiks + ";" + a.Indeks + ";D-" + a.Indeks + ";5;" + a.Nazwa + ";uwagi", linie.Last());
+                Assert.Equal("1;" + a.Prefiks + ";" + a.Indeks + ";D-" + a.Indeks + ";5;" + a.Nazwa + ";uwagi", linie.Last());
                 Assert.Equal(new[] { "0|5|10", "2|0|0" }, Pozycje(zam.Zam_id).Select(p => (int)p.Status + "|" + p.IloscZamowiona + "|" + p.CenaZakupu));
                 Assert.Equal(CLZamowienie.STATUS.wyeksportowane, Wczytane(zam.Zam_id).StatusZamowienia);
                 Assert.Null(CLZamowienie.ZwrocOtwarteZamowienie(dostawca));
