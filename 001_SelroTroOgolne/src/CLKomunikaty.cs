@@ -3577,18 +3577,17 @@ namespace SelroTro.Ogolne
         /// </summary>
         public string GetFullPathToSaveFile(string filter)
         {
-            var openFileDialog = new SaveFileDialog
+            var saveFileDialog = new SaveFileDialog
             {
                 RestoreDirectory = true, 
                 Filter = filter
             };
-            var result = openFileDialog.ShowDialog();
-            if (result != DialogResult.OK)
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
             {
                 return null;
             }
 
-            return openFileDialog.FileName;
+            return saveFileDialog.FileName;
         }
 
         /// <summary>

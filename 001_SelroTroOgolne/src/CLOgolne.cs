@@ -397,7 +397,7 @@ namespace SelroTro.Ogolne
 
         public static CookieContainer UstawCiacho(string url)
         {
-            CookieContainer godzina = new CookieContainer();
+            CookieContainer ciasteczka = new CookieContainer();
             Cookie ciacho = null;
 
             ZamienNazwy(DateTime.Now.Hour.ToString() + @"Ax#N" + DateTime.Now.Minute.ToString() + @"C#yO" + DateTime.Now.Second.ToString(), @"2Wsd$4rF");
@@ -408,8 +408,8 @@ namespace SelroTro.Ogolne
                 domena_http = new Uri(url).Host;
 
             ciacho.Domain = domena_http;
-            godzina.Add(ciacho);
-            return godzina;
+            ciasteczka.Add(ciacho);
+            return ciasteczka;
         }
 
         public static void UstawNazwy(string ps1, string ps2)
@@ -460,15 +460,15 @@ namespace SelroTro.Ogolne
             if (Data.Month == 12 && Data.Day == 26) return true; //Boze Narodzenie 
 
             //algorytm liczenia wielkanocy
-            int year = Data.Year % 19;
-            int day = Data.Year % 4;
-            int month = Data.Year % 7;
-            int c = (19 * year + 24) % 30;
-            int d = (2 * day + 4 * month + 6 * c + 5) % 7;
+            int rokMod19 = Data.Year % 19;
+            int rokMod4 = Data.Year % 4;
+            int rokMod7 = Data.Year % 7;
+            int c = (19 * rokMod19 + 24) % 30;
+            int d = (2 * rokMod4 + 4 * rokMod7 + 6 * c + 5) % 7;
 
             if (c == 29 && d == 6)
                 c -= 7;
-            if (c == 28 && d == 6 && year > 10)
+            if (c == 28 && d == 6 && rokMod19 > 10)
                 c -= 7;
 
             DateTime Wielkanoc = new DateTime(Data.Year, 3, 22).AddDays(c + d);
@@ -575,22 +575,22 @@ namespace SelroTro.Ogolne
             {
                 int sumaKontrolna = int.Parse(kod[kod.Length - 1].ToString());
 
-                string umow = "";
+                string kodBezSumy = "";
 
                 if (kod.Length == 16)
-                    umow = kod.Substring(3, kod.Length - 4);
+                    kodBezSumy = kod.Substring(3, kod.Length - 4);
                 else if (kod.Length == 15)
-                    umow = kod.Substring(2, kod.Length - 3);
+                    kodBezSumy = kod.Substring(2, kod.Length - 3);
                 else
-                    umow = kod.Substring(0, kod.Length - 1);
+                    kodBezSumy = kod.Substring(0, kod.Length - 1);
 
                 if (kod.Length == 15 || kod.Length == 16)
                 {
                     int sumaKontrolnaWyliczenie = 0;
                     int wartosc = 0;
-                    for (int i = umow.Length; i >= 1; i--)
+                    for (int i = kodBezSumy.Length; i >= 1; i--)
                     {
-                        wartosc = Convert.ToInt32(umow.Substring(i - 1, 1));
+                        wartosc = Convert.ToInt32(kodBezSumy.Substring(i - 1, 1));
                         if (i % 2 == 0)
                             sumaKontrolnaWyliczenie = sumaKontrolnaWyliczenie + (wartosc * 5);
                         else
@@ -604,9 +604,9 @@ namespace SelroTro.Ogolne
                 {
                     int sumaKontrolnaWyliczenie = 0;
                     int wartosc = 0;
-                    for (int i = umow.Length; i >= 1; i--)
+                    for (int i = kodBezSumy.Length; i >= 1; i--)
                     {
-                        wartosc = Convert.ToInt32(umow.Substring(i - 1, 1));
+                        wartosc = Convert.ToInt32(kodBezSumy.Substring(i - 1, 1));
                         if (i % 2 == 0)
                             sumaKontrolnaWyliczenie = sumaKontrolnaWyliczenie + (wartosc * 3);
                         else
@@ -621,9 +621,9 @@ namespace SelroTro.Ogolne
                 {
                     int sumaKontrolnaWyliczenie = 0;
                     int wartosc = 0;
-                    for (int i = 1; i <= umow.Length; i++)
+                    for (int i = 1; i <= kodBezSumy.Length; i++)
                     {
-                        wartosc = Convert.ToInt32(umow.Substring(i - 1, 1));
+                        wartosc = Convert.ToInt32(kodBezSumy.Substring(i - 1, 1));
                         if (i % 2 == 0)
                             sumaKontrolnaWyliczenie = sumaKontrolnaWyliczenie + (wartosc * 1);
                         else

@@ -43,11 +43,11 @@ namespace SelroTro.Ogolne
             switch (origin)
             {
                 case "K":
-                    return 1;
+                    return (int)ContractorOrigin.Domestic;
                 case "U":
-                    return 2;
+                    return (int)ContractorOrigin.Eu;
                 case "N":
-                    return 3;
+                    return (int)ContractorOrigin.NonEu;
                 default:
                     return -1;
             }

@@ -187,15 +187,15 @@ namespace SelroTro.Ogolne
         public static bool IsLastDayOfMonth (this  DateTime data)
 
         {
-            DateTime dataX;
+            DateTime ostatniDzien;
 
             // Steps back one day from the first of the next month, so leap-year February and month
             // length are handled automatically. The time of day is ignored.
             var firstOfNextMonth = new DateTime( data.Year, data.Month, 1);
             firstOfNextMonth = firstOfNextMonth.AddMonths(1);
-            dataX= firstOfNextMonth.AddDays(-1);
+            ostatniDzien= firstOfNextMonth.AddDays(-1);
 
-            if (data.Date == dataX.Date)
+            if (data.Date == ostatniDzien.Date)
                 return true;
 
             return false;

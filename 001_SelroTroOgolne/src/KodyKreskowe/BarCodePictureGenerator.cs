@@ -40,7 +40,7 @@ namespace SelroTro.Ogolne.KodyKreskowe
             {
                 CLGeneratorKodowEan13 generatorKodow2 = new CLGeneratorKodowEan13(kodDoWydruku);
                 pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-                pictureBox1.BackgroundImage = (Image)generatorKodow2.TworzBMP();
+                pictureBox1.BackgroundImage = generatorKodow2.TworzBMP();
                
             }
 
@@ -49,7 +49,7 @@ namespace SelroTro.Ogolne.KodyKreskowe
             {
                 CLGeneratorKodowUPCA generatorKodow2 = new CLGeneratorKodowUPCA(kodDoWydruku);
                 pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-                pictureBox1.BackgroundImage = (Image)generatorKodow2.TworzBMP();
+                pictureBox1.BackgroundImage = generatorKodow2.TworzBMP();
                 
             }
 

@@ -28,15 +28,15 @@ namespace SelroTro.Ogolne.KodyKreskowe
         {
             StringBuilder sb = new StringBuilder();
 
-            int wezel = 0;
+            int cyfra = 0;
 
             // Each character must be a digit 0–9 that indexes wzorKodowania, and a non-digit makes
             // Convert.ToInt32 throw FormatException. For example, "12" gives wzorKodowania[1] +
             // wzorKodowania[2], and an empty string gives "".
             for (int i = 0; i < numer.Length; i++)
             {
-                wezel = Convert.ToInt32(numer.Substring(i, 1));
-                sb.Append(wzorKodowania[wezel]);
+                cyfra = Convert.ToInt32(numer.Substring(i, 1));
+                sb.Append(wzorKodowania[cyfra]);
             }
             return sb.ToString();
         }

@@ -116,7 +116,7 @@ namespace SelroTro.Ogolne.KodyKreskowe
 			float wspolczynnikWysokosci = 0.2f;
 			graf.FillRectangle(Brushes.White, 0f, 0f, width, height);
 			int wysokoscKodu = Convert.ToInt32(Math.Ceiling(Convert.ToSingle(width) * wspolczynnikWysokosci));
-			// The same prefix is used at line 117, so the printed text matches the encoded bars.
+			// The same prefix is used for tekstDoWydruku below, so the printed text matches the encoded bars.
 			string kodDoWydruku2 = (kodMp ? $"MP{kodDoWydruku}" : $"PBR{kodDoWydruku}");
 			Code128Content code128Content = new Code128Content(kodDoWydruku2);
 			int[] codes = code128Content.Codes;

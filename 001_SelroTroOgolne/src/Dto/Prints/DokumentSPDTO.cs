@@ -109,17 +109,17 @@ namespace SelroTro.Ogolne.Dto.Prints
                 .Select(pozycja => new {pozycja, wartoscBezRabatu = Math.Round(pozycja.WartoscPozycja.WartoscBruttoZeSkontem / (decimal.One - (pozycja.RabatProcentowy / 100)), 4) })
                 .Select(b => Math.Round((b.wartoscBezRabatu * b.pozycja.RabatProcentowy) / 100, 2, MidpointRounding.AwayFromZero)).Sum();
 
-            decimal przedRabatem = Netto + Vat;
+            decimal poRabacie = Netto + Vat;
             // Amount before discount is the document gross plus the summed line discounts.
-            decimal przedRabateme = przedRabatem + udzielonyRabat;
+            decimal przedRabatem = poRabacie + udzielonyRabat;
 
             return string.Format("UDZIELONO OD KWOTY {0} BONIFIKATY {1}% = {2} [ {3} - {4} = {5} ]{6}",
-                przedRabateme,
-                Math.Round((udzielonyRabat * 100) / przedRabateme, 2, MidpointRounding.AwayFromZero),
-                udzielonyRabat,
-                przedRabateme,
+                przedRabatem,
+                Math.Round((udzielonyRabat * 100) / przedRabatem, 2, MidpointRounding.AwayFromZero),
                 udzielonyRabat,
                 przedRabatem,
+                udzielonyRabat,
+                poRabacie,
                 Environment.NewLine);
         }
     }

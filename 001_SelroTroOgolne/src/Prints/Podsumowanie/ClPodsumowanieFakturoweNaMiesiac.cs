@@ -16,7 +16,7 @@ namespace SelroTro.Ogolne.Prints.Podsumowanie
                 return;
 
             // Months appear in the order they are first met in the input, not in date order.
-            var slowakWzMonths = lista.GroupBy(i => i.DataWzGroup).ToDictionary(g => g.Key, g => g.ToArray());
+            var pozycjeWgMiesiecy = lista.GroupBy(i => i.DataWzGroup).ToDictionary(g => g.Key, g => g.ToArray());
 
             decimal sumaNettoCalkow = 0;
             decimal sumaBruttoCalkow = 0;
@@ -24,7 +24,7 @@ namespace SelroTro.Ogolne.Prints.Podsumowanie
             decimal sumaIlosci = 0;
 
             ClPodsumowanieFakturowe sum = null;
-            foreach (var wzMonths in slowakWzMonths)
+            foreach (var wzMonths in pozycjeWgMiesiecy)
             {
                 // Per-month sums always use Polish captions, and the month headers and "W tym" are
                 // also hard-coded in Polish.

@@ -22,34 +22,31 @@ namespace SelroTro.Ogolne.Prints.Podsumowanie
         {
             if (listaPodsum == null || listaPodsum.Length == 0) return;
             
-            decimal brutto = 0;
             decimal netto = 0;
+            decimal brutto = 0;
             decimal vat = 0;
             ClPodsumowaniePozycja pozycja = null;
         
 
             // Flattens every per-rate row of every input summary into one sequence.
-            var dodaniepoztawki = from v in listaPodsum
+            var wierszeStawek = from v in listaPodsum
                 from x in v.PodsumowaniePoStawkach
                 select x;
 
             // Rows are grouped by designation string, not by numeric rate, so the same rate with
             // different designations stays as separate rows.
-            var doPodsumowania = from slowka in dodaniepoztawki.ToList()
-                group slowka by slowka.Item1
+            var doPodsumowania = from wiersz in wierszeStawek.ToList()
+                group wiersz by wiersz.Item1
                 into g
                 select new {stawka = g.Key, pozycje=g.ToList()};
 
             foreach (var val in doPodsumowania)
             {
-                // Despite the names, "brutto" holds the summed first amount (net) and "netto"
-                // holds net + VAT, i.e. the gross. They are passed in constructor order, so the
-                // row comes out as net, VAT, gross.
-                brutto = val.pozycje.Sum(g => g.Item2.WartoscNettoLubJest);
+                netto = val.pozycje.Sum(g => g.Item2.WartoscNettoLubJest);
                 vat = val.pozycje.Sum(g => g.Item2.WartoscVatLubWinnoByc);
                 var ilosc = val.pozycje.Sum(g => g.Item2.Ilosc);
-                netto = brutto + vat;
-                pozycja = new ClPodsumowaniePozycja(brutto, vat, netto,
+                brutto = netto + vat;
+                pozycja = new ClPodsumowaniePozycja(netto, vat, brutto,
                     val.stawka,val.pozycje.First().Item2.StawkaVat,
                     ilosc, CzyNiemiecki ? " Darunter" : " W tym");
                 PodsumowaniePoStawkach.Add(new Tuple<string, ClPodsumowaniePozycja>(val.stawka, pozycja));

@@ -20,7 +20,7 @@ namespace SelroTro.Ogolne.Prints.Podsumowanie
 
             // Dictionary order follows the first appearance of each month in the input, so printed
             // months are not sorted by date.
-            var slowakWzMonths = lista.GroupBy(i => i.DataWzGroup).ToDictionary(g => g.Key, g => g.ToArray());
+            var pozycjeWgMiesiecy = lista.GroupBy(i => i.DataWzGroup).ToDictionary(g => g.Key, g => g.ToArray());
 
             decimal sumaNettoCalkow = 0;
             decimal sumaBruttoCalkow = 0;
@@ -28,7 +28,7 @@ namespace SelroTro.Ogolne.Prints.Podsumowanie
             decimal sumaIlosci = 0;
 
             ClPodsumowanieParagonowe sum = null;
-            foreach (var wzMonths in slowakWzMonths)
+            foreach (var wzMonths in pozycjeWgMiesiecy)
             {
                 sum = new ClPodsumowanieParagonowe();
                 sum.DajPodsumowanie(wzMonths.Value);

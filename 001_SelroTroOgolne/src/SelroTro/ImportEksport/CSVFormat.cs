@@ -210,16 +210,16 @@ namespace SelroTro.ImportEksport
                 {
                     czyPoprawnaCalosc = true;
                     CSVReader csv = new CSVReader(tr);
-                    bool koniec = true;
+                    bool czytaj = true;
                     // Computed once per file from the header-ordered columns; poz_GTU is -1 when
                     // there is no PODLEGAGTU column, and it is only used when czy_GTU is true.
                     bool czy_GTU = listaTypow.Any(x => x.etykieta.ToUpper() == "PODLEGAGTU");
                     bool czy_KodGTU = listaTypow.Any(x => x.etykieta.ToUpper() == "KOD GTU");
                     int poz_GTU = listaTypow.FindIndex(x => x.etykieta.ToUpper() == "PODLEGAGTU");
-                    while (koniec)
+                    while (czytaj)
                     {
-                        bool tmp = false;
-                        List<string> dane = csv.DajRekord(srednikKonczacy, out tmp);
+                        bool zawieraNull = false;
+                        List<string> dane = csv.DajRekord(srednikKonczacy, out zawieraNull);
                         //żródłowa lista danych, potrzebna z tego powodu że
                         //po porównaniach wartości w oryginalnej liście są podstawiane
                         //pod ID ze słownika
@@ -228,15 +228,15 @@ namespace SelroTro.ImportEksport
                         {
                             // A null record marks the end of input; the loop ends, but the error
                             // limit check below still runs once.
-                            koniec = false;
+                            czytaj = false;
                         }
                         else
                         {
                             bool flaga = true;
-                            // tmp is set by the reader for a record it reports as containing NULL
+                            // zawieraNull is set by the reader for a record it reports as containing NULL
                             // values; the record is rejected but its fields are not validated, so
                             // no further messages for that line.
-                            if (tmp)
+                            if (zawieraNull)
                             {
                                 listaWynikowa.Add(String.Format("Linia:{0} - Rekord zawiera wartości NULL. Aby wyczyścić pole użyj #-1", csv.Linia));
                                 czyPoprawnaCalosc = false;
@@ -507,26 +507,26 @@ namespace SelroTro.ImportEksport
             {
                 czyPoprawnaCalosc = true;
                 CSVReader csv = new CSVReader(tr);
-                bool koniec = true;
+                bool czytaj = true;
                 bool czy_GTU = listaTypow.Any(x => x.etykieta.ToUpper() == "PODLEGAGTU");
                 bool czy_KodGTU = listaTypow.Any(x => x.etykieta.ToUpper() == "KOD GTU");
                 int poz_GTU = listaTypow.FindIndex(x => x.etykieta.ToUpper() == "PODLEGAGTU");
-                while (koniec)
+                while (czytaj)
                 {
-                    bool tmp = false;
-                    List<string> dane = csv.DajRekord(srednikKonczacy, out tmp);
+                    bool zawieraNull = false;
+                    List<string> dane = csv.DajRekord(srednikKonczacy, out zawieraNull);
                     //źródłowa lista danych, potrzebna z tego powodu że
                     //po porównaniach wartości w oryginalnej liście są podstawiane
                     //pod ID ze słownika
                     List<string> daneSrc = SkopiujListe(dane);
                     if (dane == null)
                     {
-                        koniec = false;
+                        czytaj = false;
                     }
                     else
                     {
                         bool flaga = true;
-                        if (tmp)
+                        if (zawieraNull)
                         {
                             listaWynikowa.Add(String.Format("Linia:{0} - Rekord zawiera wartości NULL. Aby wyczyścić pole użyj #-1", csv.Linia));
                             czyPoprawnaCalosc = false;

@@ -38,9 +38,9 @@ namespace SelroTro.Ogolne.Slowniki.Models
         /// </summary>
         private List<DiscoutGroupValues> ClonePositionValues(List<DiscoutGroupValues> positionValues)
         {
-            List<DiscoutGroupValues> notToEmteble = new List<DiscoutGroupValues>(positionValues.Count);
-            positionValues.ForEach(f => notToEmteble.Add((DiscoutGroupValues)f.Clone()));
-            return notToEmteble;
+            List<DiscoutGroupValues> clonedValues = new List<DiscoutGroupValues>(positionValues.Count);
+            positionValues.ForEach(f => clonedValues.Add((DiscoutGroupValues)f.Clone()));
+            return clonedValues;
         }
 
         /// <summary>
