@@ -25,7 +25,7 @@ namespace SelroTro.ObiektyDanych
         private bool m_naFVex;
         private bool m_naFP;
         private int m_nrWaluty;
-        private string m_konstrerm;
+        private string m_skontoTerminowe;
         private bool m_przedprocesoweWezwanieDoZaplaty;
         private bool m_przypomnienieOZadluzeniu;
 
@@ -203,8 +203,8 @@ namespace SelroTro.ObiektyDanych
 
         public string SkontoTerminowe
         {
-            get { return m_konstrerm; }
-            set { m_konstrerm = value; }
+            get { return m_skontoTerminowe; }
+            set { m_skontoTerminowe = value; }
         }
 
         public string KontrSkrot

@@ -1118,7 +1118,7 @@ namespace SelroTro.ObiektyDanych
         /// Leaves Magazyny and the other collections null, and sets AktualizujDetal to true.
         /// </summary>
         public CLArtykul(int artId, string prefiks, string indeks, string nazwa, int nrMagazynu, int nrStawkiVat, char rodzaj,
-            int walutaBazowa, int walutaZbytu, decimal cenaZabytu, decimal cenaBazowa, decimal detal_eur)
+            int walutaBazowa, int walutaZbytu, decimal cenaZbytu, decimal cenaBazowa, decimal detal_eur)
         {
             Art_id = artId;
             Prefiks = prefiks;
@@ -1129,7 +1129,7 @@ namespace SelroTro.ObiektyDanych
 			Rodzaj = rodzaj;
             WalutaZbytu = walutaZbytu;
             CenaBazowa = cenaBazowa;
-            PodstawowaCenaZbytu = cenaZabytu;
+            PodstawowaCenaZbytu = cenaZbytu;
             AktualizujDetal = true;
             ArtykulNiebezpiecznyDanePobierz();
         }    
@@ -1328,9 +1328,9 @@ namespace SelroTro.ObiektyDanych
         /// </summary>
         public CLArtykul(int idArtykulu)
         {
-            ZWArtykul dds_z = new ZWArtykul();
+            ZWArtykul zwArtykul = new ZWArtykul();
 
-            string s = dds_z.DajArtykul(idArtykulu);
+            string s = zwArtykul.DajArtykul(idArtykulu);
             string[] Art = s.Split('|');
 
             art_id = int.Parse(Art[0].ToString());
@@ -2328,8 +2328,8 @@ namespace SelroTro.ObiektyDanych
             {
                 listaSkladowychId.Add(skl.Artykul.Art_id.ToString() + "|" + skl.Ilosc);
             }
-            ZWArtykul ZWarykul = new ZWArtykul();
-            bool result = ZWarykul.ZapiszArtykulZestaw(Art_id, this.Znacznik_cen_zestawu, listaSkladowychId.ToArray());
+            ZWArtykul zwArtykul = new ZWArtykul();
+            bool result = zwArtykul.ZapiszArtykulZestaw(Art_id, this.Znacznik_cen_zestawu, listaSkladowychId.ToArray());
             return result;
         }
 

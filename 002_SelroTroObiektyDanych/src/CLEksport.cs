@@ -252,9 +252,9 @@ namespace SelroTro.ObiektyDanych
             // on the local disk and can be started locally.
             if (!SystemInformation.TerminalServerSession && OtworzOknoZapisu)
             {
-                DialogResult wOdpowiedzIloscRazyZajebalem = info.Pytanie(info.ZwrocTekst(894) + " " + info.ZwrocTekst(1484));
+                DialogResult wOdpowiedz = info.Pytanie(info.ZwrocTekst(894) + " " + info.ZwrocTekst(1484));
                 {
-                    if (wOdpowiedzIloscRazyZajebalem == DialogResult.Yes)
+                    if (wOdpowiedz == DialogResult.Yes)
                     {
                         try
                         {
@@ -776,8 +776,8 @@ namespace SelroTro.ObiektyDanych
                     }
                     else if (AddNagl)
                     {
-                        var LastCell = xlData.Column(1);
-                        LastCell.Style.Font.Bold = true;
+                        var PierwszaKolumna = xlData.Column(1);
+                        PierwszaKolumna.Style.Font.Bold = true;
                         worksheet.Column(1).AdjustToContents(xlData.FirstRow().RowNumber(), xlData.LastRow().RowNumber());
                     }
                 }

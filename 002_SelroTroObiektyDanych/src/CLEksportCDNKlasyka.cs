@@ -285,7 +285,7 @@ namespace SelroTro.ObiektyDanych
     /// Builds one CSV line for a single document. Return documents ("ZwrotWew") have their gross,
     /// settled, per-rate net and per-rate VAT amounts negated.
     /// </summary>
-    private string DodajDane(CLDokumentBase p, CLObliczenia p_2, DataRow r, decimal suma_netto)
+    private string DodajDane(CLDokumentBase p, CLObliczenia obliczenia, DataRow r, decimal suma_netto)
     {
       // All cells are recreated first, so no value, and no VAT-rate slot, is carried over from the
       // previous record.
@@ -417,15 +417,15 @@ namespace SelroTro.ObiektyDanych
 
       if (p.Rodzaj == "ZwrotWew")
       {
-        obj[39].DecWart = -p_2.WartoscBruttoSumaPLN;//wartość dokumentu
-        obj[40].DecWart = -(p_2.WartoscBruttoSumaPLN - suma_tmp2);//wartość rozliczona
+        obj[39].DecWart = -obliczenia.WartoscBruttoSumaPLN;//wartość dokumentu
+        obj[40].DecWart = -(obliczenia.WartoscBruttoSumaPLN - suma_tmp2);//wartość rozliczona
       }
       else
       {
-        obj[39].DecWart = p_2.WartoscBruttoSumaPLN;//wartość dokumentu
+        obj[39].DecWart = obliczenia.WartoscBruttoSumaPLN;//wartość dokumentu
         // The settled value is the gross total minus SumaBezRabatu. For example, 123.00 − 23.00 =
         // 100.00.
-        obj[40].DecWart = p_2.WartoscBruttoSumaPLN - suma_tmp2;//wartość rozliczona
+        obj[40].DecWart = obliczenia.WartoscBruttoSumaPLN - suma_tmp2;//wartość rozliczona
       }
 
       obj[41].IntWart = 0;//id magazyn
@@ -453,7 +453,7 @@ namespace SelroTro.ObiektyDanych
       // VAT-rate groups fill cells 60–64, one per rate key. At most five rates fit, and a sixth
       // would index past the array. A key of -1 is written as flag 1 with rate 0.
       int o = 60;
-      foreach (decimal str in p_2.WartoscDlaStawki_Netto.Keys)
+      foreach (decimal str in obliczenia.WartoscDlaStawki_Netto.Keys)
       {
         int tmp_stawka = (int)str;
 
@@ -470,13 +470,13 @@ namespace SelroTro.ObiektyDanych
 
         if (p.Rodzaj == "ZwrotWew")
         {
-          obj[o].NETTO = -p_2.WartoscDlaStawki_NettoPLN[(decimal)tmp_stawka];
-          obj[o].VatAmount = -p_2.WartoscDlaStawki_Vat[(decimal)tmp_stawka];
+          obj[o].NETTO = -obliczenia.WartoscDlaStawki_NettoPLN[(decimal)tmp_stawka];
+          obj[o].VatAmount = -obliczenia.WartoscDlaStawki_Vat[(decimal)tmp_stawka];
         }
         else
         {
-          obj[o].NETTO = p_2.WartoscDlaStawki_NettoPLN[(decimal)tmp_stawka];
-          obj[o].VatAmount = p_2.WartoscDlaStawki_Vat[(decimal)tmp_stawka];
+          obj[o].NETTO = obliczenia.WartoscDlaStawki_NettoPLN[(decimal)tmp_stawka];
+          obj[o].VatAmount = obliczenia.WartoscDlaStawki_Vat[(decimal)tmp_stawka];
         }
         o++;
       }
@@ -525,7 +525,7 @@ namespace SelroTro.ObiektyDanych
     /// Builds the daily receipt-total record. The document number, user and company fields are
     /// fixed text, and the gross total fills both the value and settled fields.
     /// </summary>
-    private string DodajDane(CLObliczenia p_2, decimal suma_netto, DateTime aktualna_data)
+    private string DodajDane(CLObliczenia obliczenia, decimal suma_netto, DateTime aktualna_data)
     {
       UstawDaneNaSztywno();
 
@@ -570,8 +570,8 @@ namespace SelroTro.ObiektyDanych
       //******************************************************************
       //wartość - w dwóch polach suma
 
-      obj[39].DecWart = p_2.WartoscBruttoSumaPLN;//wartość dokumentu
-      obj[40].DecWart = p_2.WartoscBruttoSumaPLN;//wartość rozliczona
+      obj[39].DecWart = obliczenia.WartoscBruttoSumaPLN;//wartość dokumentu
+      obj[40].DecWart = obliczenia.WartoscBruttoSumaPLN;//wartość rozliczona
 
       obj[41].IntWart = 0;//id magazyn
 
@@ -595,7 +595,7 @@ namespace SelroTro.ObiektyDanych
       obj[59].DecWart = 0;//energia brutto
 
       int o = 60;
-      foreach (decimal str in p_2.WartoscDlaStawki_Netto.Keys)
+      foreach (decimal str in obliczenia.WartoscDlaStawki_Netto.Keys)
       {
         int tmp_stawka = (int)str;
 
@@ -610,8 +610,8 @@ namespace SelroTro.ObiektyDanych
           obj[o].STAWKA = tmp_stawka;
         }
 
-        obj[o].NETTO = p_2.WartoscDlaStawki_NettoPLN[(decimal)tmp_stawka];
-        obj[o].VatAmount = p_2.WartoscDlaStawki_Vat[(decimal)tmp_stawka];
+        obj[o].NETTO = obliczenia.WartoscDlaStawki_NettoPLN[(decimal)tmp_stawka];
+        obj[o].VatAmount = obliczenia.WartoscDlaStawki_Vat[(decimal)tmp_stawka];
         o++;
       }
 

@@ -277,11 +277,11 @@ namespace SelroTro.ObiektyDanych
         /// When the user has cancelled, clears the output folders again and closes the progress
         /// form. The caller must return as soon as this gives true.
         /// </summary>
-        private bool SprawdzAnulowanie(FmProgressDuzy porgressBar)
+        private bool SprawdzAnulowanie(FmProgressDuzy progressBar)
         {
-            if (!porgressBar.Anuluj) return false;
+            if (!progressBar.Anuluj) return false;
             PrzygotujFoldery();
-            porgressBar.Zamknij();
+            progressBar.Zamknij();
             return true;
         }
 
@@ -341,13 +341,12 @@ namespace SelroTro.ObiektyDanych
         }
 
         /// <summary>
-        /// Despite its parameter name, this writes any single list to xmlName + "_output.xml",
-        /// keeping the XML declaration.
+        /// Writes any single list to xmlName + "_output.xml", keeping the XML declaration.
         /// </summary>
-        private void ZapiszPlik(string xmlName, XmlNode xmlNodeDefinicjeDokumentow, XmlNode xmlNodeXmlKolekcjeBazowa)
+        private void ZapiszPlik(string xmlName, XmlNode xmlNodeListy, XmlNode xmlNodeXmlKolekcjeBazowa)
         {
             var xDoc = new XmlDocument();
-            var strXml = ZbudujXmlPliku(xmlName, xmlNodeDefinicjeDokumentow.InnerXml, xmlNodeXmlKolekcjeBazowa.InnerXml);
+            var strXml = ZbudujXmlPliku(xmlName, xmlNodeListy.InnerXml, xmlNodeXmlKolekcjeBazowa.InnerXml);
             xDoc.LoadXml(strXml);
             var docPath = CLOgolne.SciezkaImportEksport + "\\IMPORT_EKSPORT_COMARCH\\WYNIKI_IMPORTU_EKSPORTU\\";
             docPath = Path.Combine(docPath, xmlName + "_output.xml");

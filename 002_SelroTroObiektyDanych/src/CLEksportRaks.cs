@@ -1632,7 +1632,7 @@ namespace SelroTro.ObiektyDanych
         /// <summary>
         /// Strukturyzowanie listy w klasę Raks, w wersjach deddykowanych dla korekt i sprzedaży
         /// </summary>
-        private void ustaw_raks(List<CLFakturaRAKS> ls, List<CLKorektaRAKS> lk, List<CLArtykulRAKS> cena_art, List<CLKontaktyRAKS> cena_ktr, ExportKind bazuj, Char rodzaj, string sufix)
+        private void ustaw_raks(List<CLFakturaRAKS> ls, List<CLKorektaRAKS> lk, List<CLArtykulRAKS> artykuly, List<CLKontaktyRAKS> kontakty, ExportKind bazuj, Char rodzaj, string sufix)
         {
             XmlSerializer xml;
             // All three lists share the "zestaw_importu" root. Only the inner XML is kept, so this
@@ -1668,7 +1668,7 @@ namespace SelroTro.ObiektyDanych
             xml = new XmlSerializer(typeof(List<CLArtykulRAKS>), xrt);
             using (MemoryStream xmlStream = new MemoryStream())
             {
-                xml.Serialize(xmlStream, cena_art);
+                xml.Serialize(xmlStream, artykuly);
                 xmlStream.Position = 0;
 
                 x2.Load(xmlStream);
@@ -1677,7 +1677,7 @@ namespace SelroTro.ObiektyDanych
             xml = new XmlSerializer(typeof(List<CLKontaktyRAKS>), xrt);
             using (MemoryStream xmlStream = new MemoryStream())
             {
-                xml.Serialize(xmlStream, cena_ktr);
+                xml.Serialize(xmlStream, kontakty);
                 xmlStream.Position = 0;
 
                 x3.Load(xmlStream);
@@ -2224,35 +2224,35 @@ namespace SelroTro.ObiektyDanych
         /// common ones run first and the mode-specific ones after, so a later pattern sees the
         /// output of the earlier ones.
         /// </summary>
-        private string PodzialOK(string pusty, ExportKind bazuj)
+        private string PodzialOK(string tekst, ExportKind bazuj)
         {
-            pusty = pusty.Replace(MessageCatalog.mx(-967936741), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936665), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936687), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936691), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936839), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936877), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936896), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936772), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936810), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936820), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967936985), MessageCatalog.mx(-967936652));
-            pusty = pusty.Replace(MessageCatalog.mx(-967937004), MessageCatalog.mx(-967937018));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936741), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936665), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936687), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936691), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936839), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936877), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936896), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936772), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936810), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936820), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967936985), MessageCatalog.mx(-967936652));
+            tekst = tekst.Replace(MessageCatalog.mx(-967937004), MessageCatalog.mx(-967937018));
             if (bazuj == ExportKind.Korekta)
             {
-                pusty = pusty.Replace(MessageCatalog.mx(-967937016), MessageCatalog.mx(-967936923));
-                pusty = pusty.Replace(MessageCatalog.mx(-967936947), MessageCatalog.mx(-967936067));
+                tekst = tekst.Replace(MessageCatalog.mx(-967937016), MessageCatalog.mx(-967936923));
+                tekst = tekst.Replace(MessageCatalog.mx(-967936947), MessageCatalog.mx(-967936067));
             }
             if (bazuj == ExportKind.Korekta2)
             {
-                pusty = pusty.Replace(MessageCatalog.mx(-967937016), MessageCatalog.mx(-967936121));
-                pusty = pusty.Replace(MessageCatalog.mx(-967936947), MessageCatalog.mx(-967936025));
+                tekst = tekst.Replace(MessageCatalog.mx(-967937016), MessageCatalog.mx(-967936121));
+                tekst = tekst.Replace(MessageCatalog.mx(-967936947), MessageCatalog.mx(-967936025));
             }
             if (bazuj == ExportKind.Sprzedaz || bazuj == ExportKind.Magazyn)
             {
-                pusty = pusty.Replace(MessageCatalog.mx(-967936038), MessageCatalog.mx(-967936052));
+                tekst = tekst.Replace(MessageCatalog.mx(-967936038), MessageCatalog.mx(-967936052));
             }
-            return pusty;
+            return tekst;
         }
 
         /// <summary>

@@ -96,14 +96,14 @@ namespace SelroTro.ObiektyDanych
                 {
                     numerDokSP = pozycja.NumerDokSp;
                 }
-                string linsaP = string.Format( "{0};{1};{2};{3};{4}",
+                string linia = string.Format( "{0};{1};{2};{3};{4}",
                                     sNumer,
                                     pozycja.Wartosc.ToString(ObiektyDanych.Format.Kwota, CultureInfo.InvariantCulture),
                                     pozycja.Fiks,
                                     pozycja.NumerDok,
                                     numerDokSP
                                     );
-                listaPostacie.Add(linsaP);
+                listaPostacie.Add(linia);
             }
             return listaPostacie.ToArray();
         }
