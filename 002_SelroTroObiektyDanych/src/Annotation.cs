@@ -261,9 +261,7 @@ namespace SelroTro.ObiektyDanych
         public char ZapiszAdnotacje()
         {
             ZWSlowniki ZWSlo = new ZWSlowniki();
-            char rv = ZWSlo.ZapiszAdnotacje(this.AktywnaChar, this.m_nazwa, this.m_tekst, this.NaFVChar, this.NaWZChar, this.NaFVexChar, this.NaFPChar, this.m_nrWaluty, this.SkontoTerminowe, this.KontrId, this.PrzedprocesoweWezwanieDoZaplatyChar, this.PrzypomnienieOZadluzeniuChar); 
-        
-            return rv;
+            return ZWSlo.ZapiszAdnotacje(this.AktywnaChar, this.m_nazwa, this.m_tekst, this.NaFVChar, this.NaWZChar, this.NaFVexChar, this.NaFPChar, this.m_nrWaluty, this.SkontoTerminowe, this.KontrId, this.PrzedprocesoweWezwanieDoZaplatyChar, this.PrzypomnienieOZadluzeniuChar);
         }
 
         /// <summary>
@@ -280,9 +278,7 @@ namespace SelroTro.ObiektyDanych
             if (this.m_nazwa != AdnotacjaEdytowana.m_nazwa) { wymuszZapisTekstu = true; }
 
             ZWSlowniki ZWSlo = new ZWSlowniki();
-            char rv = ZWSlo.AktualizujAdnotacje(this.AktywnaChar, this.m_nazwa, this.m_tekst, this.NaFVChar, this.NaWZChar, this.NaFVexChar, this.NaFPChar, this.m_nrWaluty, wymuszZapisTekstu, this.SkontoTerminowe, this.m_Adn_id, this.KontrId, User.CurrentUser.Uzyt_id, this.PrzedprocesoweWezwanieDoZaplatyChar, this.PrzypomnienieOZadluzeniuChar);
-
-            return rv;
+            return ZWSlo.AktualizujAdnotacje(this.AktywnaChar, this.m_nazwa, this.m_tekst, this.NaFVChar, this.NaWZChar, this.NaFVexChar, this.NaFPChar, this.m_nrWaluty, wymuszZapisTekstu, this.SkontoTerminowe, this.m_Adn_id, this.KontrId, User.CurrentUser.Uzyt_id, this.PrzedprocesoweWezwanieDoZaplatyChar, this.PrzypomnienieOZadluzeniuChar);
         }
 
         #endregion

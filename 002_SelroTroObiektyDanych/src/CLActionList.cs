@@ -25,8 +25,7 @@ namespace SelroTro.ObiektyDanych
 		/// </summary>
 		public static CLActionList ActionList()
 		{
-			CLActionList l= new CLActionList();
-			return l;
+			return new CLActionList();
 		}
 		
 		/// <summary>

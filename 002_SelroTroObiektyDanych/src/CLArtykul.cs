@@ -204,9 +204,7 @@ namespace SelroTro.ObiektyDanych
                 {
                     WartoscCeny = Przelicznik;
                 }
-                decimal NowaWartosc = PodstawowaCenaZbytu * WartoscCeny * KursDetaliczny;
-
-                return NowaWartosc;
+                return PodstawowaCenaZbytu * WartoscCeny * KursDetaliczny;
             }
             set
             {
@@ -1575,9 +1573,7 @@ namespace SelroTro.ObiektyDanych
         {
             ZWArtykul s = new ZWArtykul();
 
-            bool result = s.SprawdzRuchNaArtykule(this.Art_id);
-
-            return result;
+            return s.SprawdzRuchNaArtykule(this.Art_id);
         }
         /// <summary>
         /// Zapisuje do bazy danych wartości artykułu zapisane wgranym argumencie ArtykulEdytowany (Używa argumentu Kontr_id 0)
@@ -2211,8 +2207,7 @@ namespace SelroTro.ObiektyDanych
         {
             ZWArtykul Z = new ZWArtykul();
 
-            bool result = Z.UsunArtykul(art_id);
-            return result;
+            return Z.UsunArtykul(art_id);
         }
     
         /// <summary>
@@ -2267,8 +2262,7 @@ namespace SelroTro.ObiektyDanych
         public decimal UtraconaSprzedaz(DateTime dataOd, DateTime dataDo)
         {
             ZWArtykul z = new ZWArtykul();
-            decimal resultZ = z.UtraconaSprzedaz(this.Art_id, dataOd, dataDo);
-            return resultZ;
+            return z.UtraconaSprzedaz(this.Art_id, dataOd, dataDo);
         }
         /// <summary>
         /// Czyta z bazy danych informacje o artykule niebezpiecznym oraz ustawia instancję ArtykulNiebezpiecznyDane.
@@ -2329,8 +2323,7 @@ namespace SelroTro.ObiektyDanych
                 listaSkladowychId.Add(skl.Artykul.Art_id.ToString() + "|" + skl.Ilosc);
             }
             ZWArtykul zwArtykul = new ZWArtykul();
-            bool result = zwArtykul.ZapiszArtykulZestaw(Art_id, this.Znacznik_cen_zestawu, listaSkladowychId.ToArray());
-            return result;
+            return zwArtykul.ZapiszArtykulZestaw(Art_id, this.Znacznik_cen_zestawu, listaSkladowychId.ToArray());
         }
 
         /// <summary>
@@ -2694,8 +2687,7 @@ namespace SelroTro.ObiektyDanych
                 artWKodzieKreskowymImport.Add(zwrotArgSplit[2] + "|" + zwrotArgSplit[3] + "|" + (zwrotArgSplit[3].Length == 13 ? "N" : "T") + "|" + zwrotArgSplit[0] + "|" + zwrotArgSplit[1]);
             }
 
-            string[] zwrotZControllera = z.ZapiszListeKodowImport(artWKodzieKreskowymImport.ToArray());
-            return zwrotZControllera;
+            return z.ZapiszListeKodowImport(artWKodzieKreskowymImport.ToArray());
         }
 
         /// <summary>
@@ -2770,18 +2762,14 @@ namespace SelroTro.ObiektyDanych
                 countValue = countValue - 1;
             }
 
-            int result = (10 - sum % 10) % 10;
-
-            return result;
+            return (10 - sum % 10) % 10;
         }
 
         private static int ZwrocNumerKoduKreskowego(string prefiks)
         {           
             
             ZWArtykul z = new ZWArtykul();
-            int resultZ = z.ZwrocNumerKoduKreskowego(prefiks);
-
-            return resultZ;
+            return z.ZwrocNumerKoduKreskowego(prefiks);
         }
 
         /// <summary>
@@ -2987,8 +2975,7 @@ namespace SelroTro.ObiektyDanych
         /// </summary>
         public CLArtykul ZwrocKopie()
         {
-            var a = (CLArtykul)MemberwiseClone();
-            return a;
+            return (CLArtykul)MemberwiseClone();
         }
     }
 }

@@ -303,8 +303,7 @@ namespace SelroTro.ObiektyDanych
                 else
                 {
 
-                    decimal mCenaZakupu = Math.Round((Artykul.Magazyny[Artykul.NrMagazynu].CenaZakupuFIFO / _kursExportowy) / (decimal.One - _min_marza / 100M), 2, MidpointRounding.AwayFromZero);
-                    return mCenaZakupu;
+                    return Math.Round((Artykul.Magazyny[Artykul.NrMagazynu].CenaZakupuFIFO / _kursExportowy) / (decimal.One - _min_marza / 100M), 2, MidpointRounding.AwayFromZero);
                 }
             }
         }
@@ -428,40 +427,34 @@ namespace SelroTro.ObiektyDanych
 
         public string DocelowoTekst()
         {
-            string xDocelowo = CLOgolne.ZwrocDocelowoTekst(Docelowo.ToString());
-            return xDocelowo;
+            return CLOgolne.ZwrocDocelowoTekst(Docelowo.ToString());
         }
         public string CenaTekst()
         {
             decimal cenaTekst = Math.Round(this.Cena, 2, MidpointRounding.AwayFromZero);
-            string wartosc = cenaTekst.ToString("###,###,###,##0.00");
-            return wartosc;
+            return cenaTekst.ToString("###,###,###,##0.00");
         }
         public string RabatTekst()
         {
             decimal rabatTekst = Math.Round(this.Rabat, 2, MidpointRounding.AwayFromZero);
-            string wartosc = rabatTekst.ToString("###,###,###,##0.00");
-            return wartosc;
+            return rabatTekst.ToString("###,###,###,##0.00");
         }
 
         public string RabatBruttoTekst()
         {
             decimal rabatBruttoTekst = Math.Round(this.RabatBrutto, 2, MidpointRounding.AwayFromZero);
-            string wartosc = rabatBruttoTekst.ToString("###,###,###,##0.00");
-            return wartosc;
+            return rabatBruttoTekst.ToString("###,###,###,##0.00");
         }
 
         public string WartoscNettoTekst()
         {
             decimal wartoscNettoTekst = Math.Round(this.Cena * this.Ilosc, 2, MidpointRounding.AwayFromZero);
-            string wartosc = wartoscNettoTekst.ToString("###,###,###,##0.00");
-            return wartosc;
+            return wartoscNettoTekst.ToString("###,###,###,##0.00");
         }
         public string WartoscBruttoTekst(PrzeliczanieDok sposob_przelicz)
         {
             decimal wb = WartoscBrutto(sposob_przelicz);
-            string wartosc = wb.ToString("###,###,###,##0.00");
-            return wartosc;
+            return wb.ToString("###,###,###,##0.00");
         }
         /// <summary>
         /// DlaKazdejPozycji rounds once over the whole line; otherwise the unit gross is rounded
@@ -515,8 +508,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                decimal xCenaBrutto = Math.Round(this.Cena * (decimal.One + this.ProcentVat / 100M), 2, MidpointRounding.AwayFromZero);
-                return xCenaBrutto;
+                return Math.Round(this.Cena * (decimal.One + this.ProcentVat / 100M), 2, MidpointRounding.AwayFromZero);
             }
             set
             {
@@ -529,8 +521,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                decimal xCenaBrutto = Math.Round(this.Artykul.CenaDetaliczna * (decimal.One + this.ProcentVat / 100M), 2, MidpointRounding.AwayFromZero);
-                return xCenaBrutto;
+                return Math.Round(this.Artykul.CenaDetaliczna * (decimal.One + this.ProcentVat / 100M), 2, MidpointRounding.AwayFromZero);
             }
 
         }
@@ -538,8 +529,7 @@ namespace SelroTro.ObiektyDanych
         public string CenaBruttoText()
         {
             decimal cenaBruttoTekst = this.CenaBrutto;
-            string wartosc = cenaBruttoTekst.ToString("###,###,###,##0.00");
-            return wartosc;
+            return cenaBruttoTekst.ToString("###,###,###,##0.00");
         }
         /// <summary>
         /// Reloads the article for the client's currency, or with client and currency 0 when none
@@ -569,8 +559,7 @@ namespace SelroTro.ObiektyDanych
 
         public string ZwrocNazweMagazynu()
         {
-            string xNazwaMagazynu = Magazyny.ZwrocMagazynyNazwa()[Artykul.NrMagazynu];
-            return xNazwaMagazynu;
+            return Magazyny.ZwrocMagazynyNazwa()[Artykul.NrMagazynu];
         }
 
         public string ZwrocNazwe()
@@ -593,8 +582,7 @@ namespace SelroTro.ObiektyDanych
         }
         public decimal ZwrocCenePLN()
         {
-            decimal mCenaPln = Math.Round(this.Cena * _kursExportowy, 2, MidpointRounding.AwayFromZero);
-            return mCenaPln;
+            return Math.Round(this.Cena * _kursExportowy, 2, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>

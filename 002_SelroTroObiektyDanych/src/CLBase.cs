@@ -38,8 +38,7 @@ namespace SelroTro.ObiektyDanych
         }
         protected int ZliczProperties()
         {
-            int ile_properties = this.GetType().GetProperties().Length;
-            return ile_properties;
+            return this.GetType().GetProperties().Length;
         }
     }
 }

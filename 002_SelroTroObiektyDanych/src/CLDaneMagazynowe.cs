@@ -242,8 +242,7 @@ namespace SelroTro.ObiektyDanych
         {
             ZWMagazyn zwmag = new ZWMagazyn();
 
-            char err = zwmag.AktualizujDaneMagazynoweZestawu(CenaZakupuFIFO, CenaZakupuOstatnia, CenaZakupuSrednia, StanCalkowity, StanRezerwacji, StanWZ, StanMax, StanMin, Lokalizacja, 0, 0, mag_id, User.CurrentUser.Uzyt_id);
-            return err;
+            return zwmag.AktualizujDaneMagazynoweZestawu(CenaZakupuFIFO, CenaZakupuOstatnia, CenaZakupuSrednia, StanCalkowity, StanRezerwacji, StanWZ, StanMax, StanMin, Lokalizacja, 0, 0, mag_id, User.CurrentUser.Uzyt_id);
         }
         private decimal _StanCalkowity;
         private decimal _StanRezerwacji;

@@ -813,8 +813,7 @@ namespace SelroTro.ObiektyDanych
         public bool Usun()
         {
             Zwrotnica.ZWDostawa iface = new Zwrotnica.ZWDostawa();
-            bool ret = iface.SkasujDokumentDostawy(dokDostId, false, false, User.CurrentUser.Uzyt_id);
-            return ret;
+            return iface.SkasujDokumentDostawy(dokDostId, false, false, User.CurrentUser.Uzyt_id);
         }
 
         /// <summary>

@@ -280,8 +280,7 @@ namespace SelroTro.ObiektyDanych
 
         public bool EdytujPozycje(CLPozycjaZwrotu pozycja, string tryb)
         {
-            bool Wynik = pozycja.EditReturnItem(tryb);
-            return Wynik;
+            return pozycja.EditReturnItem(tryb);
         }
    
         /// <summary>

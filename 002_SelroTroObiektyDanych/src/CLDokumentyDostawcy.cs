@@ -167,8 +167,7 @@ namespace SelroTro.ObiektyDanych
         public string[] DodanieFaktur(SelroTro.UslugiZewnetrzne.IDostawcaFaktura _dostawcaFaktura, UslugiZewnetrzne.WCFProfiKlient.NiepobraneFakturyOdpowiedz _faktury, bool pokaz_progres, bool komis)
         {
             bool wpPusta;
-            string[] arty = DodajFaktury(_dostawcaFaktura, _faktury, pokaz_progres, komis, out wpPusta);
-            return arty;
+            return DodajFaktury(_dostawcaFaktura, _faktury, pokaz_progres, komis, out wpPusta);
         }
 
         private string[] DodajFaktury(SelroTro.UslugiZewnetrzne.IDostawcaFaktura _dostawcaFaktura, UslugiZewnetrzne.WCFProfiKlient.NiepobraneFakturyOdpowiedz _faktury, bool pokaz_progres, bool komis, out bool wpPusta)

@@ -197,8 +197,7 @@ namespace SelroTro.ObiektyDanych
         private static DataTable ZwrocDaneDostawcyOnline(int dost_id)
         {
             ZWZamowienie zwZ = new ZWZamowienie();
-            DataTable dostOln = zwZ.ZwrocDaneDostawcyOnline(dost_id, CLOgolne.AktualnieWybranaFilia);
-            return dostOln;
+            return zwZ.ZwrocDaneDostawcyOnline(dost_id, CLOgolne.AktualnieWybranaFilia);
         }
 
         public static CLDostawcaOnLine ZwrocDostawceMPFGlownaFilia()

@@ -66,8 +66,7 @@ namespace SelroTro.ObiektyDanych
         {
             // Every character that Path reports as invalid in a file name is removed. For example,
             // "a:b?.xls" becomes "ab.xls".
-            var result = System.IO.Path.GetInvalidFileNameChars().Aggregate(input, (e, f) => e.Replace(f.ToString(), string.Empty));
-            return result;
+            return System.IO.Path.GetInvalidFileNameChars().Aggregate(input, (e, f) => e.Replace(f.ToString(), string.Empty));
         }
 
         private static string UsunInvalidCharsZNazwyXLS(string fileName)
@@ -384,8 +383,7 @@ namespace SelroTro.ObiektyDanych
         /// <param name="OtworzOknoZapisu">Otworzy okno zapisu plików uwzględniając IgnorujSciezkeDomyslna i UwzglednijDomyslnaSciezke().</param>
         public bool EksportujDoCSV(EksportCSV dane, string nazwaPliku, bool OtworzOknoZapisu)
         {
-            bool wynik = SaveCsvDocument(null, dane, nazwaPliku, OtworzOknoZapisu, null);
-            return wynik;
+            return SaveCsvDocument(null, dane, nazwaPliku, OtworzOknoZapisu, null);
         }
 
         /// <summary>
@@ -459,9 +457,7 @@ namespace SelroTro.ObiektyDanych
 
             // If the dialog was cancelled, wsciezkaPliku is empty here. What happens then is
             // decided by Zapisz.
-            bool czyUdaloSieZapisac = eksportCSV.Zapisz(wsciezkaPliku);
-
-            return czyUdaloSieZapisac;
+            return eksportCSV.Zapisz(wsciezkaPliku);
         }
 
         /// <summary>

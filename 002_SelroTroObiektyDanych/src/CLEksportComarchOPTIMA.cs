@@ -400,8 +400,7 @@ namespace SelroTro.ObiektyDanych
 				stWp.Append(nowyElement);
 			stWp.Append(nagElZam);
 
-			var EltoXML = stWp.ToString();
-			return EltoXML;
+			return stWp.ToString();
 			}
 
 		/// <summary>
@@ -418,8 +417,7 @@ namespace SelroTro.ObiektyDanych
 				stWp.Append(nowyElement);
 			stWp.Append(nagElZam);
 			{
-			var EltoXML = stWp.ToString();
-			return EltoXML;
+			return stWp.ToString();
 			}
 			}
 
@@ -438,17 +436,13 @@ namespace SelroTro.ObiektyDanych
 			var Wp8 = ExportDokumentyInneRozchod ? buduj("dokRozchod", new[] { bazowaXml, rozchodXml }) : string.Empty;
 			// Fixes the order of sections inside the single package: currencies, definitions,
 			// payment forms, then the optional sections.
-			var gw = buduj("Pakiet", "Pakiet", new[] { Wp, Wp1, Wp2, Wp3, Wp4, Wp5, Wp6, Wp7, Wp8 });
-
-			return gw;
+			return buduj("Pakiet", "Pakiet", new[] { Wp, Wp1, Wp2, Wp3, Wp4, Wp5, Wp6, Wp7, Wp8 });
 			}
 
 		private string buduj(string nazwaElementu, string nowy, string nowy2)
 			{
 			var Wp = buduj(nazwaElementu, new[] { nowy, nowy2 });
-			var gw = buduj("Pakiet", "Pakiet", new[] { Wp });
-
-			return gw;
+			return buduj("Pakiet", "Pakiet", new[] { Wp });
 			}
 
 		}

@@ -406,16 +406,14 @@ namespace SelroTro.ObiektyDanych
             var dokumentyInneRozchod = _czyDokumentyInneRozchod ? ZbudujListe("DOKUMENTY_INNE_ROZCHOD", new[] { xmlKolekcjeBazowa, xmlDokumentyInneRozchod }) : string.Empty;
             // Currencies are placed before document definitions here. Unselected sets add empty
             // strings, so their wrapper elements are left out entirely.
-            var innerParts = ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { walutyLista, definicjeDokumentow, formyPlatnosci, kontrahenci, rejestrVatSprzedaz, rejestrVatZakup, raportyKb, platnosci, dokumentyInneRozchod });
-            return innerParts;
+            return ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { walutyLista, definicjeDokumentow, formyPlatnosci, kontrahenci, rejestrVatSprzedaz, rejestrVatZakup, raportyKb, platnosci, dokumentyInneRozchod });
         }
 
         private string ZbudujXmlPliku(string export, string xmlPart, string xmlKolekcjeBazowa)
         {
             // In the single-list form, the base node content comes after the list items.
             var innerParts = ZbudujListe(export, new[] { xmlPart, xmlKolekcjeBazowa });
-            var xmlExportuOptima = ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { innerParts });
-            return xmlExportuOptima;
+            return ZbudujListe("KOLEKCJE", "KOLEKCJE", new[] { innerParts });
         }
     }
 }

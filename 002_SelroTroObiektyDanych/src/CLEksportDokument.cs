@@ -283,8 +283,7 @@ namespace SelroTro.ObiektyDanych
 
         public virtual CLEksportDokumentPozycja NowaPozycja(decimal cena, decimal ilosc, string stawka, decimal kurs)
         {
-            var pozycja = new CLEksportDokumentPozycja(cena, ilosc, stawka, kurs);
-            return pozycja;
+            return new CLEksportDokumentPozycja(cena, ilosc, stawka, kurs);
         }
 
         /// <summary>

@@ -41,8 +41,7 @@ namespace SelroTro.ObiektyDanych
             {
                 // Net and VAT are each rounded to two places with midpoint away from zero. For
                 // example, price 1.005 times quantity 1 gives 1.01.
-                var netto = Math.Round(_cena * _ilosc, 2, MidpointRounding.AwayFromZero);
-                return netto;
+                return Math.Round(_cena * _ilosc, 2, MidpointRounding.AwayFromZero);
             }
         }
         public virtual decimal Vat
@@ -51,24 +50,21 @@ namespace SelroTro.ObiektyDanych
             {
                 // VAT is rounded from the unrounded product and not from the rounded net. So
                 // Wartosc can differ by a grosz from rounding the gross directly.
-                var vat = Math.Round(_cena * _ilosc * _stawkaWartosc, 2, MidpointRounding.AwayFromZero);
-                return vat;
+                return Math.Round(_cena * _ilosc * _stawkaWartosc, 2, MidpointRounding.AwayFromZero);
             }
         }
         public decimal Wartosc
         {
             get
             {
-                var wartosc = Netto + Vat;
-                return wartosc;
+                return Netto + Vat;
             }
         }
         public string Stawka
         {
             get
             {
-                var stawka = _stawka;
-                return stawka;
+                return _stawka;
             }
         }
 
@@ -79,8 +75,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var tmp = _wartoscBruttoPLN;
-                return tmp;
+                return _wartoscBruttoPLN;
             }
             set { _wartoscBruttoPLN = value; }
         }
@@ -89,8 +84,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var tmp = _nettoPLN;
-                return tmp;
+                return _nettoPLN;
             }
             set { _nettoPLN = value; }
         }
@@ -99,8 +93,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var tmp = _kurs;
-                return tmp;
+                return _kurs;
             }
             set { _kurs = value; }
         }
@@ -109,8 +102,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var tmp = _vatPLN;
-                return tmp;
+                return _vatPLN;
             }
             set { _vatPLN = value; }
         }

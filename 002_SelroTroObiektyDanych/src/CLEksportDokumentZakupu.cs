@@ -70,8 +70,7 @@ namespace SelroTro.ObiektyDanych
 
         public override CLEksportDokument Clone()
         {
-            CLEksportDokument dok = new CLEksportDokumentZakupu();
-            return dok;
+            return new CLEksportDokumentZakupu();
         }
     }
 }

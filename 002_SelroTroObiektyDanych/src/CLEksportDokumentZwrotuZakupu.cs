@@ -24,16 +24,14 @@ namespace SelroTro.ObiektyDanych
             {
                 // The header value is negated here, so the position classes must not negate it
                 // again.
-                var wartosc = -base.WartoscPLN;
-                return wartosc;
+                return -base.WartoscPLN;
             }
         }
 
         public override CLEksportDokumentPozycja NowaPozycja(decimal cena, decimal ilosc, string stawka, decimal kurs)
         {
             // The rate passed in is ignored. Return positions always use rate 1.
-            CLEksportDokumentPozycja poz = new CLEksportDokumentZwrotuZakupuPozycja(cena, ilosc, stawka);
-            return poz;
+            return new CLEksportDokumentZwrotuZakupuPozycja(cena, ilosc, stawka);
         }
         public override string ZwrocNumer()
         {
@@ -82,8 +80,7 @@ namespace SelroTro.ObiektyDanych
 
         public override CLEksportDokument Clone()
         {
-            CLEksportDokument dok = new CLEksportDokumentZwrotuZakupu();
-            return dok;
+            return new CLEksportDokumentZwrotuZakupu();
         }
     }
 }

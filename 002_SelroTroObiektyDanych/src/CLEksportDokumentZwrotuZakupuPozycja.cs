@@ -18,16 +18,14 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var netto = -base.Netto;
-                return netto;
+                return -base.Netto;
             }
         }
         public override decimal Vat
         {
             get
             {
-                var vat = -base.Vat;
-                return vat;
+                return -base.Vat;
             }
         }
     }

@@ -139,8 +139,7 @@ namespace SelroTro.ObiektyDanych
 
         public override CLEksportDokument Clone()
         {
-            CLEksportDokument dok = new CLEksportFaktura();
-            return dok;
+            return new CLEksportFaktura();
         }
     }
 }

@@ -36,9 +36,7 @@ namespace SelroTro.ObiektyDanych
                 start = "KZ";
             }
 
-            string linia = string.Format(start + "\t{0}\t{1}", numerKorekty, numerFaktury);
-
-            return linia;
+            return string.Format(start + "\t{0}\t{1}", numerKorekty, numerFaktury);
         }
 
         private string zwrocNumerKorekty()

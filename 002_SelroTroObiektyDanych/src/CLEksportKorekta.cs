@@ -145,8 +145,7 @@ namespace SelroTro.ObiektyDanych
 
         public override CLEksportDokument Clone()
         {
-            CLEksportDokument dok = new CLEksportKorekta();
-            return dok;
+            return new CLEksportKorekta();
         }
     }
 }

@@ -121,14 +121,12 @@ namespace SelroTro.ObiektyDanych
             }
             dctPozycjeDodane.Add(numer, true);
             Pozycje = dctDokumenty[numer].Pozycje;
-            string[] pozycje = base.zwrocLiniePozycji();
-            return pozycje;
+            return base.zwrocLiniePozycji();
         }
 
         public override CLEksportDokument Clone()
         {
-            CLEksportDokument dok = new CLEksportParagon();
-            return dok;
+            return new CLEksportParagon();
         }
     }
 }

@@ -98,14 +98,12 @@ namespace SelroTro.ObiektyDanych
                 return new string[0];
             dctPozycjeDodane.Add(numer, true);
             Pozycje = dctDokumenty[numer].Pozycje;
-            string[] pozycje = base.zwrocLiniePozycji();
-            return pozycje;
+            return base.zwrocLiniePozycji();
         }
 
         public override CLEksportDokument Clone()
         {
-            CLEksportDokument dok = new CLEksportParagonZwrot();
-            return dok;
+            return new CLEksportParagonZwrot();
         }
     }
 }

@@ -110,8 +110,7 @@ namespace SelroTro.ObiektyDanych
 
         public override CLEksportDokument Clone()
         {
-            CLEksportDokument wynik = new CLEksportRaportKasowy();
-            return wynik;
+            return new CLEksportRaportKasowy();
         }
     }
 }

@@ -462,8 +462,7 @@ namespace SelroTro.ObiektyDanych
             }
 
 
-            CLDokumentSp dok = new CLDokumentSp(dtDok.Rows[0]);
-            return dok;
+            return new CLDokumentSp(dtDok.Rows[0]);
         }
 
         /// <summary>
@@ -522,8 +521,7 @@ namespace SelroTro.ObiektyDanych
         public static bool SkasujDokumentSpPrzygotowanie(int doksp_id, bool skasowac_pozycje, bool mm)
         {
             ZWSprzedaz zwSpr = new ZWSprzedaz();
-            bool wynik = zwSpr.SkasujDokumentSpPrzygotowanie(doksp_id, skasowac_pozycje, mm, User.CurrentUser.Uzyt_id);
-            return wynik;
+            return zwSpr.SkasujDokumentSpPrzygotowanie(doksp_id, skasowac_pozycje, mm, User.CurrentUser.Uzyt_id);
         }
 
         /// <summary>
@@ -647,14 +645,12 @@ namespace SelroTro.ObiektyDanych
             bool komunikat_zablokowany, DateTime data_sprzedazy,
             bool sprawdz_kontr_aktywny, int filia_id)
         {
-            bool wynik = WystawDokumentSp(blokowac, fizyczny, komunikat_zablokowany, string.Empty, data_sprzedazy, sprawdz_kontr_aktywny, filia_id);
-            return wynik;
+            return WystawDokumentSp(blokowac, fizyczny, komunikat_zablokowany, string.Empty, data_sprzedazy, sprawdz_kontr_aktywny, filia_id);
         }
         public bool WystawDokumentSp(bool blokowac, string fizyczny,
             bool komunikat_zablokowany, DateTime data_sprzedazy, int filia_id)
         {
-            bool wynik = WystawDokumentSp(blokowac, fizyczny, komunikat_zablokowany, string.Empty, data_sprzedazy, true, filia_id);
-            return wynik;
+            return WystawDokumentSp(blokowac, fizyczny, komunikat_zablokowany, string.Empty, data_sprzedazy, true, filia_id);
         }
         /// <summary>
         /// Metoda wystawiająca dokument sprzedaży (FV, FVK, PAR, KT) z podanymi parametrami
