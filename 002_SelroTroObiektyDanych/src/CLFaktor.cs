@@ -37,8 +37,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Int32 r = this.nrFaktora;
-                return r;
+                return this.nrFaktora;
             }
             set
             {
@@ -50,8 +49,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.nazwa;
-                return r;
+                return this.nazwa;
             }
             set
             {
@@ -63,8 +61,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.uwagi;
-                return r;
+                return this.uwagi;
             }
             set
             {
@@ -76,8 +73,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Char r = this.aktywny;
-                return r;
+                return this.aktywny;
             }
             set
             {
@@ -89,8 +85,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Char r = this.zewnetrzny;
-                return r;
+                return this.zewnetrzny;
             }
             set
             {

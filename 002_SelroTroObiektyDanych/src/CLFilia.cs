@@ -106,8 +106,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.www;
-                return r;
+                return this.www;
             }
             set
             {
@@ -119,8 +118,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.telefon;
-                return r;
+                return this.telefon;
             }
             set
             {
@@ -132,8 +130,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.email;
-                return r;
+                return this.email;
             }
             set
             {
@@ -145,8 +142,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.uprawnienie;
-                return r;
+                return this.uprawnienie;
             }
             set
             {
@@ -158,8 +154,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                int r = this.filiaId;
-                return r;
+                return this.filiaId;
             }
             set
             {
@@ -171,8 +166,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.nazwa;
-                return r;
+                return this.nazwa;
             }
             set
             {
@@ -184,8 +178,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.skrot;
-                return r;
+                return this.skrot;
             }
             set
             {
@@ -197,8 +190,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.ulica;
-                return r;
+                return this.ulica;
             }
             set
             {
@@ -210,8 +202,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.kod;
-                return r;
+                return this.kod;
             }
             set
             {
@@ -223,8 +214,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.miasto;
-                return r;
+                return this.miasto;
             }
             set
             {
@@ -236,8 +226,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.centrala;
-                return r;
+                return this.centrala;
             }
             set
             {
@@ -249,8 +238,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Int32 r = this.kasaId;
-                return r;
+                return this.kasaId;
             }
             set
             {
@@ -262,8 +250,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Int32 r = this.rejnumId;
-                return r;
+                return this.rejnumId;
             }
             set
             {
@@ -275,8 +262,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.skrotKatalog;
-                return r;
+                return this.skrotKatalog;
             }
             set
             {
@@ -288,8 +274,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.nip;
-                return r;
+                return this.nip;
             }
             set
             {
@@ -301,8 +286,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.fax;
-                return r;
+                return this.fax;
             }
             set
             {
@@ -314,8 +298,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.bank;
-                return r;
+                return this.bank;
             }
             set
             {
@@ -327,8 +310,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.rachunek;
-                return r;
+                return this.rachunek;
             }
             set
             {
@@ -340,8 +322,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Boolean r = this.kasyStanowiskowe;
-                return r;
+                return this.kasyStanowiskowe;
             }
             set
             {
@@ -361,8 +342,7 @@ namespace SelroTro.ObiektyDanych
                 {
                     WypelnijMagazyny();
                 }
-                List<CLMagazyn> r = this.magazyny;
-                return r;
+                return this.magazyny;
             }
         }
 
@@ -380,8 +360,7 @@ namespace SelroTro.ObiektyDanych
 
         public override String ToString()
         {
-            String r = this.Skrot;
-            return r;
+            return this.Skrot;
         }
 
         /// <summary>
@@ -658,8 +637,7 @@ namespace SelroTro.ObiektyDanych
                 }
             }
 
-            CLMagazyn a = mag;
-            return a;
+            return mag;
         }
     }
 }

@@ -44,8 +44,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Int32 r = this.nrGrupy;
-                return r;
+                return this.nrGrupy;
             }
             set
             {
@@ -57,8 +56,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                String r = this.nazwaGrupy;
-                return r;
+                return this.nazwaGrupy;
             }
             set
             {
@@ -70,8 +68,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                Char r = this.prawoEdycji;
-                return r;
+                return this.prawoEdycji;
             }
             set
             {

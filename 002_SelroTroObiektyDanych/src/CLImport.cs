@@ -81,8 +81,7 @@ namespace SelroTro.ObiektyDanych
             {
                 wybranyPlik = string.Empty;
             }
-            string response = wybranyPlik;
-            return response;
+            return wybranyPlik;
         }
 
 

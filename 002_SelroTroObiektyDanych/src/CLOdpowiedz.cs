@@ -60,7 +60,7 @@ namespace SelroTro.ObiektyDanych
         private decimal iloscZamowionaMP;
         private decimal iloscSprzedazna;
         private decimal stan;
-        private String nrMtnZast;
+        private String nrCyvedorZast;
         private String prefiksZast;
         private String indeksZast;
         private String nazwaZast;
@@ -104,8 +104,8 @@ namespace SelroTro.ObiektyDanych
         }
         public String NrCyvedorZast
         {
-            get { return nrMtnZast; }
-            set { nrMtnZast = value; }
+            get { return nrCyvedorZast; }
+            set { nrCyvedorZast = value; }
         }
         public String PrefiksZast
         {

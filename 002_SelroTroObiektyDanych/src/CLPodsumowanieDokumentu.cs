@@ -27,8 +27,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                int result = liczbaPozycji;
-                return result;
+                return liczbaPozycji;
             }
             set
             {
@@ -40,8 +39,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var result = ilosc;
-                return result;
+                return ilosc;
             }
             set
             {
@@ -53,8 +51,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var result = netto;
-                return result;
+                return netto;
             }
             set
             {
@@ -66,8 +63,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var result = nettoPLN;
-                return result;
+                return nettoPLN;
             }
             set
             {
@@ -80,8 +76,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var result = wartoscVat;
-                return result;
+                return wartoscVat;
             }
             set
             {
@@ -93,8 +88,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var result = wartoscVatPLN;
-                return result;
+                return wartoscVatPLN;
             }
             set
             {
@@ -106,8 +100,7 @@ namespace SelroTro.ObiektyDanych
         {
             get
             {
-                var result = bruttoPLN;
-                return result;
+                return bruttoPLN;
             }
             set
             {

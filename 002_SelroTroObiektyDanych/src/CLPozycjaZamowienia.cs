@@ -372,18 +372,18 @@ namespace SelroTro.ObiektyDanych
             }
             // The numbers string must split on " / " (as CLDostOnLineNumery joins it) into at least
             // three parts, or indexing below throws IndexOutOfRangeException.
-            string[] polazczenie = polaczenie.Split(new[] { " / " }, StringSplitOptions.None);
+            string[] czesciPolaczenia = polaczenie.Split(new[] { " / " }, StringSplitOptions.None);
 
             // Either flag set to "NIE" selects the MP client; only when both are something else is
             // the PB client used.
             if (DostOnLine.MPF == "NIE" || DostOnLine.GP == "NIE")
             {
-                CLDostZamStanCenaMP DostZamStanCena = new CLDostZamStanCenaMP(DostOnLine.WS1, DostOnLine.WS2, polazczenie[0], polazczenie[1], polazczenie[2]);
+                CLDostZamStanCenaMP DostZamStanCena = new CLDostZamStanCenaMP(DostOnLine.WS1, DostOnLine.WS2, czesciPolaczenia[0], czesciPolaczenia[1], czesciPolaczenia[2]);
                 wynik = DostZamStanCena.ZwrocStanCeny(cyvedor);
             }
             else
             {
-                CLDostZamStanCenaPB DostZamStanCena = new CLDostZamStanCenaPB(DostOnLine.WS1, DostOnLine.WS2, polazczenie[0], polazczenie[1], polazczenie[2]);
+                CLDostZamStanCenaPB DostZamStanCena = new CLDostZamStanCenaPB(DostOnLine.WS1, DostOnLine.WS2, czesciPolaczenia[0], czesciPolaczenia[1], czesciPolaczenia[2]);
                 wynik = DostZamStanCena.ZwrocStanCeny(cyvedor);
             }
 

@@ -126,11 +126,10 @@ namespace SelroTro.ObiektyDanych
             // Fields are joined with '%', so no field may contain '%'. Price and VAT have ','
             // turned into '.', for example 12,50 becomes "12.50". Ilosc and the date use the
             // current culture's format.
-            String cos = Poz_id.ToString() + "%" + Artykul.Art_id + "%" + Artykul.NrMagazynu + "%" +
+            return Poz_id.ToString() + "%" + Artykul.Art_id + "%" + Artykul.NrMagazynu + "%" +
                          CenaNetto.ToString().Replace(',', '.') + "%" + WartoscVat.ToString().Replace(',', '.') +
                          "%" + Artykul.NrStawkiVat +
                          "%" + Ilosc + "%" + DokDost_id + "%" + DokDost_data + "%" + PozZr_id;
-            return cos;
         }
 
 

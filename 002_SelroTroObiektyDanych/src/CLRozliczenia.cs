@@ -17,7 +17,7 @@ namespace SelroTro.ObiektyDanych
         private DateTime dataWystawienia;
 
         private int KontrId;
-        private string Sktor;
+        private string skrot;
         private string KontoFk;
         private string nip;
         private DateTime terminPlatnosci;
@@ -216,8 +216,8 @@ namespace SelroTro.ObiektyDanych
         /// </summary>
         public string Skrot
         {
-            get { return Sktor; }
-            set { Sktor = value; }
+            get { return skrot; }
+            set { skrot = value; }
         }
         /// <summary>
         /// Pobiera lub ustawia wartość właściwości KontoFK
@@ -430,9 +430,7 @@ namespace SelroTro.ObiektyDanych
         public static CLRozliczenia ZwrocRozlicznieNumerRok(string numer, Char splacone, int kontr_id, int rok, int sposob_plat)
         {
             // Always returns null.
-            CLRozliczenia rozliczenie = null;
-
-            return rozliczenie;
+            return null;
         }
         /// <summary>
         /// Zapisuje numer przewozowy dla rozliczenia

@@ -54,7 +54,7 @@ namespace SelroTro.ObiektyDanych
                 if (resonse != null && resonse.StatusCode == System.Net.HttpStatusCode.OK)
                 {                    
                     // The response body is deserialized as JSON into the article card.
-                    artykul = Stringizer(resonse.Content.ReadAsStringAsync().Result);
+                    artykul = DeserializujArtykul(resonse.Content.ReadAsStringAsync().Result);
                 } 
             }          
             return artykul;
@@ -123,13 +123,11 @@ namespace SelroTro.ObiektyDanych
             return plik;
         }
 
-        private CLProfiKatalogArtykul Stringizer(String json)
+        private CLProfiKatalogArtykul DeserializujArtykul(String json)
         {
-            var settings = new DataContractJsonSerializer(typeof(CLProfiKatalogArtykul));            
+            var serializer = new DataContractJsonSerializer(typeof(CLProfiKatalogArtykul));            
             var ms = new MemoryStream(Encoding.UTF8.GetBytes(json));
-            var stringize = settings.ReadObject(ms) as CLProfiKatalogArtykul;
-
-            return stringize;
+            return serializer.ReadObject(ms) as CLProfiKatalogArtykul;
         }
 
         private Image PobierzMiniature(int grafId)

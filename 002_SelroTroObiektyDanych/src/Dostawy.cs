@@ -57,24 +57,21 @@ namespace SelroTro.ObiektyDanych
 
             // This returns the cached dictionary itself, so any change a caller makes is seen by
             // every later caller.
-            Dictionary<int, string> slownik = instancja.kolekcja;
-            return slownik;
+            return instancja.kolekcja;
         }
         public static Dictionary<int, int> ZwrocSlowniDniDostaw()
         {
             if (instancja == null)
                 instancja = new Dostawy();
 
-            Dictionary<int, int> slownikDni = instancja.kolekcjaDni;
-            return slownikDni;
+            return instancja.kolekcjaDni;
         }
         public static DataTable ZwrocTabeleDostaw()
         {
             if (instancja == null)
                 instancja = new Dostawy();
 
-            DataTable tabela = instancja.dostawyTabela;
-            return tabela;
+            return instancja.dostawyTabela;
         }
     }
 }

@@ -70,38 +70,38 @@ namespace SelroTro.ObiektyDanych.Aktyw
             lista_sprzedaz = CzyRejestrVatSprzedaz == true ? ObslugaSprzedaz() : new List<REJESTR_SPRZEDAZY_VAT>();
             lista_zakup = CzyRejestrVatZakup == true ? ObslugaZakup() : new List<REJESTR_ZAKUPU_VAT>();
 
-            XmlSerializer serializerKontrahendi = new XmlSerializer(typeof(List<KONTRAHENT>));
+            XmlSerializer serializer = new XmlSerializer(typeof(List<KONTRAHENT>));
 
             // The stream must be rewound to position 0 after Serialize. Otherwise Load starts
             // reading at the end of the stream and fails on an empty document.
             using (MemoryStream memoryStreem = new MemoryStream())
             {
-                serializerKontrahendi.Serialize(memoryStreem, lista_kontrahenci);
+                serializer.Serialize(memoryStreem, lista_kontrahenci);
                 memoryStreem.Position = 0;
                 ws.Load(memoryStreem);
             }
 
-            serializerKontrahendi = new XmlSerializer(typeof(List<REJESTR_SPRZEDAZY_VAT>));
+            serializer = new XmlSerializer(typeof(List<REJESTR_SPRZEDAZY_VAT>));
             using (MemoryStream memoryStreem = new MemoryStream())
             {
-                serializerKontrahendi.Serialize(memoryStreem, lista_sprzedaz);
+                serializer.Serialize(memoryStreem, lista_sprzedaz);
                 memoryStreem.Position = 0;
                 // This document holds the sales register list, even though its name mentions
                 // customers. The pairing here is what feeds xnSprz below.
                 xmlDocumentKontrahenci_pocz.Load(memoryStreem);
             }
 
-            serializerKontrahendi = new XmlSerializer(typeof(List<REJESTR_ZAKUPU_VAT>));
+            serializer = new XmlSerializer(typeof(List<REJESTR_ZAKUPU_VAT>));
             using (MemoryStream memoryStreem = new MemoryStream())
             {
-                serializerKontrahendi.Serialize(memoryStreem, lista_zakup);
+                serializer.Serialize(memoryStreem, lista_zakup);
                 memoryStreem.Position = 0;
                 // This document holds the purchase register list and feeds xnZakup below.
                 xmlDocumentSprzedaz_pocz.Load(memoryStreem);
             }
 
             XmlDocument xmlDocumentBazowaPocz = new XmlDocument();
-            serializerKontrahendi = new XmlSerializer(typeof(CLBazowa));
+            serializer = new XmlSerializer(typeof(CLBazowa));
             using (MemoryStream memoryStreem = new MemoryStream())
             {
                 var bazowa = new CLBazowa()
@@ -110,7 +110,7 @@ namespace SelroTro.ObiektyDanych.Aktyw
                     BAZA_ZRD_ID = baza_zrd_id
                 };
 
-                serializerKontrahendi.Serialize(memoryStreem, bazowa);
+                serializer.Serialize(memoryStreem, bazowa);
                 memoryStreem.Position = 0;
                 xmlDocumentBazowaPocz.Load(memoryStreem);
             }
@@ -344,8 +344,8 @@ namespace SelroTro.ObiektyDanych.Aktyw
                 DateTime termin = Convert.ToDateTime(czesDT["TermPlatn"]);
                 string formaPlat = czesDT["FormaPlatn"].ToString();
                 // "T2" is the payment direction for a positive total. A zero or negative total is
-                // written with the opposite direction; see AktywznaczPlatnosci.
-                rejestrSprzedaz.PLATNOSCI = AktywznaczPlatnosci(sumaPlatnosci, termin, formaPlat, "T2", string.Empty);
+                // written with the opposite direction; see WyznaczPlatnosci.
+                rejestrSprzedaz.PLATNOSCI = WyznaczPlatnosci(sumaPlatnosci, termin, formaPlat, "T2", string.Empty);
 
                 rejestrSprzedaz.ATRYBUTY = new CLATRYBUTY();
 
@@ -376,8 +376,7 @@ namespace SelroTro.ObiektyDanych.Aktyw
                 }
             }
 
-            string[] test = lista.ToArray();
-            return test;
+            return lista.ToArray();
         }
 
         /// <summary>
@@ -478,7 +477,7 @@ namespace SelroTro.ObiektyDanych.Aktyw
                 string formaPlat = czesDT["FormaPlatn"].ToString();
                 // "345-1305-020" is the direction for a positive total. A zero or negative total
                 // switches it to "T2".
-                rejestrSprzedaz.PLATNOSCI = AktywznaczPlatnosci(sumaPlatnosci, termin, formaPlat, "345-1305-020", string.Empty);
+                rejestrSprzedaz.PLATNOSCI = WyznaczPlatnosci(sumaPlatnosci, termin, formaPlat, "345-1305-020", string.Empty);
 
                 rejestrSprzedaz.ATRYBUTY = new List<ATRYBUT>() { };
 
@@ -494,17 +493,16 @@ namespace SelroTro.ObiektyDanych.Aktyw
         /// KWOTA_PLAT 123.45 and direction "345-1305-020". Any tytul other than the two known
         /// values flips to "345-1305-020".
         /// </summary>
-        private List<PLATNOSC> AktywznaczPlatnosci(decimal platnosc, DateTime termin, string formaPlat, string tytul, string konto)
+        private List<PLATNOSC> WyznaczPlatnosci(decimal platnosc, DateTime termin, string formaPlat, string tytul, string konto)
         {
             List<PLATNOSC> platnoscLista = null;
 
             platnoscLista = new List<PLATNOSC>();
 
             decimal platnoscPol = platnosc;
-            var zz = tytul;
 
             // Zero is not greater than zero, so a zero total also takes the flipped direction.
-            zz = platnoscPol > 0 ? tytul : tytul == "345-1305-020" ? "T2" : "345-1305-020";
+            var kierunek = platnoscPol > 0 ? tytul : tytul == "345-1305-020" ? "T2" : "345-1305-020";
 
             platnoscPol = Math.Abs(platnoscPol);
 
@@ -518,7 +516,7 @@ namespace SelroTro.ObiektyDanych.Aktyw
             platnoscObj.NOTOWANIE_WALUTY_ILE_PLAT = 1;
             platnoscObj.NOTOWANIE_WALUTY_ZA_ILE_PLAT = 1;
             platnoscObj.KWOTA_PLN_PLAT = platnoscPol;
-            platnoscObj.KIERUNEK = zz;
+            platnoscObj.KIERUNEK = kierunek;
             platnoscObj._forma_paltnosci_plat = formaPlat;
             platnoscObj._termin_plat = termin.ToShortDateString();
             platnoscObj._konto = konto;
@@ -703,8 +701,7 @@ namespace SelroTro.ObiektyDanych.Aktyw
             GRUPA grupa = new GRUPA();
             grupa._nazwa = string.Empty;
             List<GRUPA> temp = new List<GRUPA>() { grupa };
-            var returntemp = temp;
-            return returntemp;
+            return temp;
         }
 
         /// <summary>

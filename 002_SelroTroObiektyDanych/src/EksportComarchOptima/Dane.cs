@@ -257,22 +257,22 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                     {
                         ZapisKb tmpZapis = new ZapisKb
                         {
-                            ID_ZRODLA = new XmlCDataSectionDoCSV(((DataRow)dr)["KB_Id"].ToString()),
-                            SYMBOL_DOKUMENTU_ZAPISU_ID = new XmlCDataSectionDoCSV(((DataRow)dr)["Typ"].ToString()),
+                            ID_ZRODLA = new XmlCDataSectionDoCSV(dr["KB_Id"].ToString()),
+                            SYMBOL_DOKUMENTU_ZAPISU_ID = new XmlCDataSectionDoCSV(dr["Typ"].ToString()),
                             SYMBOL_DOKUMENTU_ZAPISU =
-                                    new XmlCDataSectionDoCSV((((DataRow)dr)["Typ"].ToString()).CompareTo("F") == 0 ? "/RKI/" : "/RKW/"),
+                                    new XmlCDataSectionDoCSV((dr["Typ"].ToString()).CompareTo("F") == 0 ? "/RKI/" : "/RKW/"),
                             DATA_DOK = new XmlCDataSectionDoCSV(dr["Data"].ToDateTime().ToShortDateString()),
-                            NUMER_ZAPISU = new XmlCDataSectionDoCSV((((DataRow)dr)["Numer"].ToString())),
+                            NUMER_ZAPISU = new XmlCDataSectionDoCSV((dr["Numer"].ToString())),
                             NUMERATOR_REJESTR = new XmlCDataSectionDoCSV(kasaId.ToString()),
-                            NUMERATOR_NUMER_NR_ZAPISU = Int32.Parse(nrznak.Match((((DataRow)dr)["Numer"].ToString())).Value),
+                            NUMERATOR_NUMER_NR_ZAPISU = Int32.Parse(nrznak.Match((dr["Numer"].ToString())).Value),
                             TYP = "+/-",
-                            KWOTA = decimal.Parse((((DataRow)dr)["Kwota"]).ToString()),
+                            KWOTA = decimal.Parse((dr["Kwota"]).ToString()),
                             WALUTA = new XmlCDataSectionDoCSV("PLN"),
                             WALUTA_DOK = new XmlCDataSectionDoCSV("PLN"),
                             KURS_WALUTY = new XmlCDataSectionDoCSV("kurs PLN"),
                             NOTOWANIE_WALUTY_ILE = decimal.One,
                             NOTOWANIE_WALUTY_ZA_ILE = decimal.One,
-                            DATA_KURSU = new XmlCDataSectionDoCSV(((DataRow)dr)["Data"].ToDateTime().ToShortDateString()),
+                            DATA_KURSU = new XmlCDataSectionDoCSV(dr["Data"].ToDateTime().ToShortDateString()),
                             KWOTA_PLN = decimal.Parse(dr["Kwota"].ToString()),
                             KIERUNEK = (dr["Typ"].ToString()).CompareTo("F") == 0 ? "wpłata" : "wypłata",
                             PODLEGA_ROZLICZENIU = "nie",
@@ -286,7 +286,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
                         // This uses the same empty-to-0 rule as when ldcs was filled, so the key
                         // is always present.
-                        Int32 kontrahentId = (dr["KONTRID"].ToString().CompareTo(string.Empty) == 0) ? 0 : ((DataRow)dr)["KONTRID"].ToInt();
+                        Int32 kontrahentId = (dr["KONTRID"].ToString().CompareTo(string.Empty) == 0) ? 0 : dr["KONTRID"].ToInt();
                         Adres adres = ldcs[kontrahentId];
                         if (adres != null)
                         {
@@ -313,22 +313,22 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                         ListEksportCSV<ZapisKb> zapkb = new ListEksportCSV<ZapisKb>();
                         ZapisKb tmpZapis = new ZapisKb
                         {
-                            ID_ZRODLA = new XmlCDataSectionDoCSV(((DataRow)dr)["KB_Id"].ToString()),
-                            SYMBOL_DOKUMENTU_ZAPISU_ID = new XmlCDataSectionDoCSV(((DataRow)dr)["Typ"].ToString()),
-                            SYMBOL_DOKUMENTU_ZAPISU = new XmlCDataSectionDoCSV((((DataRow)dr)["Typ"].ToString()).CompareTo("F") == 0 ? "/RKI/" : "/RKW/"),
+                            ID_ZRODLA = new XmlCDataSectionDoCSV(dr["KB_Id"].ToString()),
+                            SYMBOL_DOKUMENTU_ZAPISU_ID = new XmlCDataSectionDoCSV(dr["Typ"].ToString()),
+                            SYMBOL_DOKUMENTU_ZAPISU = new XmlCDataSectionDoCSV((dr["Typ"].ToString()).CompareTo("F") == 0 ? "/RKI/" : "/RKW/"),
                             DATA_DOK = new XmlCDataSectionDoCSV(dr["Data"].ToDateTime().ToShortDateString()),
-                            NUMER_ZAPISU = new XmlCDataSectionDoCSV(((DataRow)dr)["Numer"].ToString()),
+                            NUMER_ZAPISU = new XmlCDataSectionDoCSV(dr["Numer"].ToString()),
                             NUMERATOR_REJESTR = new XmlCDataSectionDoCSV(kasaId.ToString()),
-                            NUMERATOR_NUMER_NR_ZAPISU = Int32.Parse(nrznak.Match(((DataRow)dr)["Numer"].ToString()).Value),
+                            NUMERATOR_NUMER_NR_ZAPISU = Int32.Parse(nrznak.Match(dr["Numer"].ToString()).Value),
                             TYP = "+/-",
-                            KWOTA = decimal.Parse((((DataRow)dr)["Kwota"]).ToString()),
+                            KWOTA = decimal.Parse((dr["Kwota"]).ToString()),
                             WALUTA = new XmlCDataSectionDoCSV("PLN"),
                             WALUTA_DOK = new XmlCDataSectionDoCSV("PLN"),
                             KURS_WALUTY = new XmlCDataSectionDoCSV("kurs PLN"),
                             NOTOWANIE_WALUTY_ILE = decimal.One,
                             NOTOWANIE_WALUTY_ZA_ILE = decimal.One,
-                            DATA_KURSU = new XmlCDataSectionDoCSV(((DataRow)dr)["Data"].ToDateTime().ToShortDateString()),
-                            KWOTA_PLN = decimal.Parse((((DataRow)dr)["Kwota"]).ToString()),
+                            DATA_KURSU = new XmlCDataSectionDoCSV(dr["Data"].ToDateTime().ToShortDateString()),
+                            KWOTA_PLN = decimal.Parse((dr["Kwota"]).ToString()),
                             KIERUNEK = (dr["Typ"].ToString()).CompareTo("F") == 0 ? "wpłata" : "wypłata",
                             PODLEGA_ROZLICZENIU = "nie",
                             TYP_PODMIOTU = "kontrahent",
@@ -340,7 +340,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                         };
 
 
-                        Int32 kontrahentId = (dr["KONTRID"].ToString().CompareTo(string.Empty) == 0) ? 0 : ((DataRow)dr)["KONTRID"].ToInt();
+                        Int32 kontrahentId = (dr["KONTRID"].ToString().CompareTo(string.Empty) == 0) ? 0 : dr["KONTRID"].ToInt();
                         Adres adres = ldcs[kontrahentId];
                         if (adres != null)
                         {
@@ -555,7 +555,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 zakupVat.DETALICZNA = "0";
 
                 // "N" maps to "0", and "W" and any other value map to "nie".
-                switch (((DataRow)dr)["Eksport"].ToString())
+                switch (dr["Eksport"].ToString())
                 {
                     case "N":
                         zakupVat.EKSPORT = "0";
@@ -571,44 +571,44 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 zakupVat.FINALNY = "0";
                 zakupVat.IDENTYFIKATOR_KSIEGOWY = zakupVat.NUMER;
                 zakupVat.TYP_PODMIOTU = "kontrahent";
-                zakupVat.PODMIOT = new XmlCDataSectionDoCSV(((DataRow)dr)["AkronimKnt"].ToString());
-                zakupVat.PODMIOT_ID = new XmlCDataSectionDoCSV(((DataRow)dr)["Knt_Id"].ToString());
-                zakupVat.NAZWA1 = new XmlCDataSectionDoCSV(((DataRow)dr)["NazwaKnt"].ToString());
+                zakupVat.PODMIOT = new XmlCDataSectionDoCSV(dr["AkronimKnt"].ToString());
+                zakupVat.PODMIOT_ID = new XmlCDataSectionDoCSV(dr["Knt_Id"].ToString());
+                zakupVat.NAZWA1 = new XmlCDataSectionDoCSV(dr["NazwaKnt"].ToString());
                 zakupVat.NAZWA2 = new XmlCDataSectionDoCSV();
                 zakupVat.NAZWA3 = new XmlCDataSectionDoCSV();
-                zakupVat.NIP_KRAJ = new XmlCDataSectionDoCSV(SkrocNazweKraju(((DataRow)dr)["Kraj"].ToString()));
-                zakupVat.NIP = new XmlCDataSectionDoCSV(((DataRow)dr)["Nip"].ToString());
-                zakupVat.KRAJ = new XmlCDataSectionDoCSV(((DataRow)dr)["Kraj"].ToString());
-                zakupVat.WOJEWODZTWO = new XmlCDataSectionDoCSV(((DataRow)dr)["Region"].ToString());
-                zakupVat.POWIAT = new XmlCDataSectionDoCSV(((DataRow)dr)["sad_MiejRejNazwa"].ToString());
+                zakupVat.NIP_KRAJ = new XmlCDataSectionDoCSV(SkrocNazweKraju(dr["Kraj"].ToString()));
+                zakupVat.NIP = new XmlCDataSectionDoCSV(dr["Nip"].ToString());
+                zakupVat.KRAJ = new XmlCDataSectionDoCSV(dr["Kraj"].ToString());
+                zakupVat.WOJEWODZTWO = new XmlCDataSectionDoCSV(dr["Region"].ToString());
+                zakupVat.POWIAT = new XmlCDataSectionDoCSV(dr["sad_MiejRejNazwa"].ToString());
                 zakupVat.GMINA = new XmlCDataSectionDoCSV(string.Empty);
-                zakupVat.ULICA = new XmlCDataSectionDoCSV(((DataRow)dr)["Ulica"].ToString());
+                zakupVat.ULICA = new XmlCDataSectionDoCSV(dr["Ulica"].ToString());
                 zakupVat.NR_DOMU = new XmlCDataSectionDoCSV(string.Empty);
                 zakupVat.NR_LOKALU = new XmlCDataSectionDoCSV(string.Empty);
-                zakupVat.MIASTO = new XmlCDataSectionDoCSV(((DataRow)dr)["Miasto"].ToString());
-                zakupVat.KOD_POCZTOWY = new XmlCDataSectionDoCSV(((DataRow)dr)["KodP"].ToString());
+                zakupVat.MIASTO = new XmlCDataSectionDoCSV(dr["Miasto"].ToString());
+                zakupVat.KOD_POCZTOWY = new XmlCDataSectionDoCSV(dr["KodP"].ToString());
                 zakupVat.POCZTA = new XmlCDataSectionDoCSV(string.Empty);
                 zakupVat.DODATKOWE = new XmlCDataSectionDoCSV(string.Empty);
                 zakupVat.ROLNIK = "0";
                 zakupVat.OPIS = new XmlCDataSectionDoCSV(string.Empty);
-                zakupVat.FORMA_PLATNOSCI = new XmlCDataSectionDoCSV(((DataRow)dr)["NazwaFormy"].ToString());
-                zakupVat.FORMA_PLATNOSCI_ID = new XmlCDataSectionDoCSV(((DataRow)dr)["TypP"].ToString());
+                zakupVat.FORMA_PLATNOSCI = new XmlCDataSectionDoCSV(dr["NazwaFormy"].ToString());
+                zakupVat.FORMA_PLATNOSCI_ID = new XmlCDataSectionDoCSV(dr["TypP"].ToString());
                 zakupVat.DEKLARACJA_VAT7 = new XmlCDataSectionDoCSV();
                 zakupVat.DEKLARACJA_VATUE = new XmlCDataSectionDoCSV("0");
-                zakupVat.WALUTA = new XmlCDataSectionDoCSV(((DataRow)dr)["Symbol"].ToString());
+                zakupVat.WALUTA = new XmlCDataSectionDoCSV(dr["Symbol"].ToString());
                 zakupVat.KURS_WALUTY = new XmlCDataSectionDoCSV("KURS PLN");
-                zakupVat.NOTOWANIE_WALUTY_ILE = ((DataRow)dr)["Kurs"].ToDecimal();
+                zakupVat.NOTOWANIE_WALUTY_ILE = dr["Kurs"].ToDecimal();
                 zakupVat.NOTOWANIE_WALUTY_ZA_ILE = decimal.One;
-                zakupVat.DATA_KURSU = (((DataRow)dr)["DataKursu"].ToString().CompareTo(String.Empty) == 0)
+                zakupVat.DATA_KURSU = (dr["DataKursu"].ToString().CompareTo(String.Empty) == 0)
                                           ? new XmlCDataSectionDoCSV(string.Empty)
-                                          : new XmlCDataSectionDoCSV(DateTime.Parse(((DataRow)dr)["DataKursu"].ToString()).ToShortDateString());
+                                          : new XmlCDataSectionDoCSV(DateTime.Parse(dr["DataKursu"].ToString()).ToShortDateString());
                 zakupVat.KURS_DO_KSIEGOWANIA = "0";
                 zakupVat.KURS_WALUTY_2 = new XmlCDataSectionDoCSV("kurs PLN");
                 zakupVat.NOTOWANIE_WALUTY_ILE_2 = decimal.One;
                 zakupVat.NOTOWANIE_WALUTY_ZA_ILE_2 = decimal.One;
-                zakupVat.DATA_KURSU_2 = (((DataRow)dr)["DataKursu"].ToString().CompareTo(String.Empty) == 0)
+                zakupVat.DATA_KURSU_2 = (dr["DataKursu"].ToString().CompareTo(String.Empty) == 0)
                                             ? new XmlCDataSectionDoCSV(string.Empty)
-                                            : new XmlCDataSectionDoCSV(DateTime.Parse(((DataRow)dr)["DataKursu"].ToString()).ToShortDateString());
+                                            : new XmlCDataSectionDoCSV(DateTime.Parse(dr["DataKursu"].ToString()).ToShortDateString());
                 zakupVat.PLATNOSC_VAT_W_PLN = "0";
                 zakupVat.AKCYZA_NA_WEGIEL = decimal.Zero;
                 zakupVat.AKCYZA_NA_WEGIEL_KOLUMNA_KPR = "akcyza";
@@ -619,7 +619,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
                 zakupVat.POZYCJE = new ListEksportCSV<PozycjaZakup>();
                 // The 0 passed as the currency value reaches every DocumentLine of the purchase.
-                zakupVat.POZYCJE.AddRange(ZwrocPozycjeWFn_Zakup(int.Parse(zakupVat.ID_ZRODLA.ToString()), ((DataRow)dr)["EdRej"].ToString(), decimal.Zero, ((DataRow)dr)["Kurs"].ToDecimal(), (((DataRow)dr)["EdRej"].ToString() == "K"), out netto, out vat, out netto_pln, true));
+                zakupVat.POZYCJE.AddRange(ZwrocPozycjeWFn_Zakup(int.Parse(zakupVat.ID_ZRODLA.ToString()), dr["EdRej"].ToString(), decimal.Zero, dr["Kurs"].ToDecimal(), (dr["EdRej"].ToString() == "K"), out netto, out vat, out netto_pln, true));
 
                 //wymagane pola
                 zakupVat.KWOTYDODATKOWE = new ListEksportCSV<PozycjaKd>();
@@ -631,16 +631,16 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                     // Payment direction comes from EdRej: "K" gives "wpłata" and anything else
                     // gives "wypłata". The overload stores absolute amounts, so the sign of -netto
                     // and -vat is not kept.
-                    List<Platnosc> p = ZwrocPlatnosci(zakupVat.DATA_KURSU, zakupVat.FORMA_PLATNOSCI, zakupVat.ID_ZRODLA, zakupVat.KURS_WALUTY, -netto, -vat, zakupVat.NOTOWANIE_WALUTY_ILE, zakupVat.NOTOWANIE_WALUTY_ZA_ILE, zakupVat.TERMIN, zakupVat.WALUTA, ((DataRow)dr)["EdRej"].ToString() == "K" ? "wpłata" : "wypłata");
+                    List<Platnosc> p = ZwrocPlatnosci(zakupVat.DATA_KURSU, zakupVat.FORMA_PLATNOSCI, zakupVat.ID_ZRODLA, zakupVat.KURS_WALUTY, -netto, -vat, zakupVat.NOTOWANIE_WALUTY_ILE, zakupVat.NOTOWANIE_WALUTY_ZA_ILE, zakupVat.TERMIN, zakupVat.WALUTA, dr["EdRej"].ToString() == "K" ? "wpłata" : "wypłata");
                     zakupVat.PLATNOSCI.AddRange(p);
                 }
                 else
                 {
                     // With payments taken from the database, a document without payments gets an
                     // empty list.
-                    if (platnosciZakupy.ContainsKey(((DataRow)dr)["Id_Dok"].ToInt()))
+                    if (platnosciZakupy.ContainsKey(dr["Id_Dok"].ToInt()))
                     {
-                        zakupVat.PLATNOSCI.AddRange(platnosciZakupy[((DataRow)dr)["Id_Dok"].ToInt()]);
+                        zakupVat.PLATNOSCI.AddRange(platnosciZakupy[dr["Id_Dok"].ToInt()]);
                     }
                 }
 
@@ -650,9 +650,9 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 Atrybut atryb = new Atrybut
                                     {
                                         KOD_ATR = new XmlCDataSectionDoCSV("EQ_OBName"),
-                                        WARTOSC = new XmlCDataSectionDoCSV(((DataRow)dr)["EdRej"].ToString() == "K"
-                                                                               ? ((DataRow)dr)["UWAGI"].ToString()
-                                                                                 : ((DataRow)dr)["OpisDoRaportuKwotowego"].ToString())
+                                        WARTOSC = new XmlCDataSectionDoCSV(dr["EdRej"].ToString() == "K"
+                                                                               ? dr["UWAGI"].ToString()
+                                                                                 : dr["OpisDoRaportuKwotowego"].ToString())
                                     };
                 zakupVat.ATRYBUTY = new ListEksportCSV<Atrybut>();
                 zakupVat.ATRYBUTY.Add(atryb);
@@ -700,15 +700,15 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 Kontrahent kon = new Kontrahent();
 
                 kon.ID_ZRODLA = new XmlCDataSectionDoCSV(dr["Knt_GidNumer"].ToString());
-                kon.AKRONIM = new XmlCDataSectionDoCSV(((DataRow)dr)["KNT_Akronim"].ToString());
+                kon.AKRONIM = new XmlCDataSectionDoCSV(dr["KNT_Akronim"].ToString());
                 kon.ZEZWOLENIE = new XmlCDataSectionDoCSV(string.Empty);
-                kon.OPIS = new XmlCDataSectionDoCSV(((DataRow)dr)["Knt_Uwagi"].ToString());
+                kon.OPIS = new XmlCDataSectionDoCSV(dr["Knt_Uwagi"].ToString());
                 kon.CHRONIONY = dr["Knt_Priorytet"].ToString().CompareTo("1") == 0 ? "1" : "0";
 
                 int typKontrahenta;
 
                 // A non-numeric type defaults to 3, which means supplier and customer.
-                Boolean czyLiczba = int.TryParse(((DataRow)dr)["Knt_KntTyp"].ToString(), out typKontrahenta);
+                Boolean czyLiczba = int.TryParse(dr["Knt_KntTyp"].ToString(), out typKontrahenta);
                 if (czyLiczba == false)
                 {
                     typKontrahenta = 3;
@@ -731,7 +731,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 }
 
                 // Only "PL", "AE" and "AL" are mapped. Any other code counts as domestic.
-                var kraj = ((DataRow)dr)["Knt_KodKr"].ToString();
+                var kraj = dr["Knt_KodKr"].ToString();
                 switch (kraj)
                 {
                     case "PL":
@@ -769,7 +769,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
                 Decimal dec;
                 // A limit that does not parse counts as 0, so no credit limit is set.
-                decimal? limit = decimal.TryParse(((DataRow)dr)["Knt_Limit"].ToString(), out dec) ? dec : decimal.Zero;
+                decimal? limit = decimal.TryParse(dr["Knt_Limit"].ToString(), out dec) ? dec : decimal.Zero;
                 kon.JEST_LIMIT_KREDYTU = limit != 0 ? "1" : "0";
 
                 kon.LIMIT_KREDYTU = limit;
@@ -782,16 +782,16 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 kon.KAUCJE_TERMIN = null;
                 kon.KOD_TRANSAKCJI = null;
 
-                string blokada = ((DataRow)dr)["Knt_BlokadaDokumentow"].ToString();
+                string blokada = dr["Knt_BlokadaDokumentow"].ToString();
                 kon.BLOKADA_DOKUMENTOW = blokada.CompareTo("brak") == 0 ? "0" : "1";
                 kon.ODBIORCA = null;
                 kon.ODBIORCA_ID = null;
 
                 // This is a text comparison, so only the exact text "0.00" counts as no overdue
                 // limit.
-                kon.LIMIT_PRZETERMINOWANY = ((DataRow)dr)["Knt_Limit"].ToString() == "0.00" ? "0" : "1";
+                kon.LIMIT_PRZETERMINOWANY = dr["Knt_Limit"].ToString() == "0.00" ? "0" : "1";
                 // Unlike the line above, Parse throws on an empty or non-numeric limit.
-                kon.LIMIT_PRZETERMINOWANY_WARTOSC = decimal.Parse(((DataRow)dr)["Knt_Limit"].ToString());
+                kon.LIMIT_PRZETERMINOWANY_WARTOSC = decimal.Parse(dr["Knt_Limit"].ToString());
 
                 //wymagane pola
 
@@ -898,68 +898,68 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
                 // True unless Rozliczony is "anulowany". It selects which value columns the item
                 // totals use.
-                bool wartoscFiskalna = ((((DataRow)dr)["Rozliczony"].ToString()).CompareTo("anulowany") == 0 ? 0 : 1) != 0;
+                bool wartoscFiskalna = ((dr["Rozliczony"].ToString()).CompareTo("anulowany") == 0 ? 0 : 1) != 0;
 
                 DokumentInnyRozchod irt = new DokumentInnyRozchod
                                               {
                                                   ID_ZRODLA = new XmlCDataSectionDoCSV(dr["Id_Dok"].ToString()),
                                                   SYMBOL_DOKUMENTU = new XmlCDataSectionDoCSV((new Regex(@"/[PZSK][A-Z]?/"))
                                                                                                   .Match(
-                                                                                                      (((DataRow)dr)[
+                                                                                                      (dr[
                                                                                                           "NrPelny"].
                                                                                                            ToString())).
                                                                                                   Value),
                                                   DATA_WYSTAWIENIA =
                                                       new XmlCDataSectionDoCSV(
-                                                      (((DataRow)dr)["Data"]).ToDateTime().ToShortDateString()),
+                                                      (dr["Data"]).ToDateTime().ToShortDateString()),
                                                   DATA_OPERACJI =
                                                       new XmlCDataSectionDoCSV(
-                                                      (((DataRow)dr)["Data"]).ToDateTime().ToShortDateString()),
+                                                      (dr["Data"]).ToDateTime().ToShortDateString()),
                                                   DATA_WPLYWU =
                                                       new XmlCDataSectionDoCSV(
-                                                      (((DataRow)dr)["Data"]).ToDateTime().ToShortDateString()),
+                                                      (dr["Data"]).ToDateTime().ToShortDateString()),
                                                   NUMER =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["NrPelny"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["NrPelny"].ToString()),
                                                   REJESTR =
                                                       new XmlCDataSectionDoCSV("\\WZ\\" +
                                                       ZnajdzNumeracjeWg(dr["filia_id"].ToInt(), dr["EdRej"].ToString().ToCharArray()[0])),
                                                   TYP_PODMIOTU = "kontrahent",
                                                   PODMIOT =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["AkronimKnt"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["AkronimKnt"].ToString()),
                                                   PODMIOT_ID =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["Knt_Id"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["Knt_Id"].ToString()),
                                                   NAZWA1 =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["NazwaKnt"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["NazwaKnt"].ToString()),
                                                   NAZWA2 = new XmlCDataSectionDoCSV(),
                                                   NAZWA3 = new XmlCDataSectionDoCSV(),
                                                   NIP_KRAJ =
                                                       new XmlCDataSectionDoCSV(
-                                                      SkrocNazweKraju(((DataRow)dr)["Kraj"].ToString())),
-                                                  NIP = new XmlCDataSectionDoCSV(((DataRow)dr)["Nip"].ToString()),
-                                                  KRAJ = new XmlCDataSectionDoCSV(((DataRow)dr)["Kraj"].ToString()),
+                                                      SkrocNazweKraju(dr["Kraj"].ToString())),
+                                                  NIP = new XmlCDataSectionDoCSV(dr["Nip"].ToString()),
+                                                  KRAJ = new XmlCDataSectionDoCSV(dr["Kraj"].ToString()),
                                                   WOJEWODZTWO =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["Region"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["Region"].ToString()),
                                                   POWIAT =
                                                       new XmlCDataSectionDoCSV(
-                                                      ((DataRow)dr)["sad_MiejRejNazwa"].ToString()),
+                                                      dr["sad_MiejRejNazwa"].ToString()),
                                                   GMINA = new XmlCDataSectionDoCSV(),
                                                   ULICA =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["Ulica"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["Ulica"].ToString()),
                                                   NR_DOMU = new XmlCDataSectionDoCSV(),
                                                   NR_LOKALU = new XmlCDataSectionDoCSV(),
                                                   MIASTO =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["Miasto"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["Miasto"].ToString()),
                                                   KOD_POCZTOWY =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["KodP"].ToString()),
+                                                      new XmlCDataSectionDoCSV(dr["KodP"].ToString()),
                                                   POCZTA = new XmlCDataSectionDoCSV(),
                                                   OPIS =
-                                                      new XmlCDataSectionDoCSV(((DataRow)dr)["OpisDoWydr"].ToString())
+                                                      new XmlCDataSectionDoCSV(dr["OpisDoWydr"].ToString())
                                               };
 
                 decimal netto = 0;
                 decimal vat = 0;
                 irt.POZYCJE = new ListEksportCSV<PozycjaInnyRozchod>();
-                irt.POZYCJE.AddRange(ZwrocListePozycjInnychRozchodow((int.Parse(irt.ID_ZRODLA.ToString())), out netto, out vat, wartoscFiskalna, ((DataRow)dr)["Data"].ToDateTime()));
+                irt.POZYCJE.AddRange(ZwrocListePozycjInnychRozchodow((int.Parse(irt.ID_ZRODLA.ToString())), out netto, out vat, wartoscFiskalna, dr["Data"].ToDateTime()));
                 // KWOTA_RAZEM gets the first sum and KWOTA_RAZEM_PLN gets the second, as returned
                 // by the item method.
                 irt.KWOTA_RAZEM = netto;
@@ -1010,7 +1010,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
 
                 //nie fiskalny
-                bool wartoscFiskalna = (((DataRow)dr)["Rozliczony"].ToString().CompareTo("anulowany") == 0 ? 0 : 1) != 0;
+                bool wartoscFiskalna = (dr["Rozliczony"].ToString().CompareTo("anulowany") == 0 ? 0 : 1) != 0;
                 //paragon
                 bool detaliczny = string.IsNullOrEmpty(dr["Knt_Id"].ToString()) || (dr["EdRej"].ToString().CompareTo("0") == 0) ||
                                   (dr["EdRej"].ToString().CompareTo("R") == 0) || (dr["Knt_Status"].ToString().CompareTo("W") == 0);
@@ -1024,14 +1024,14 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                                                          ZnajdzNumeracjeWg(dr["filia_id"].ToInt(), dr["EdRej"].ToString().ToCharArray()[0])),
                                                      DATA_WYSTAWIENIA =
                                                          new XmlCDataSectionDoCSV(
-                                                         ((DataRow)dr)["Data"].ToDateTime().ToShortDateString()),
+                                                         dr["Data"].ToDateTime().ToShortDateString()),
                                                      DATA_SPRZEDAZY =
                                                          new XmlCDataSectionDoCSV(
-                                                         ((DataRow)dr)["DataSprzVAT"].ToDateTime().ToShortDateString()),
+                                                         dr["DataSprzVAT"].ToDateTime().ToShortDateString()),
                                                      TERMIN =
                                                          new XmlCDataSectionDoCSV(
-                                                         ((DataRow)dr)["Termin"].ToDateTime().ToShortDateString()),
-                                                     NUMER = new XmlCDataSectionDoCSV(((DataRow)dr)["NrPelny"].ToString()),
+                                                         dr["Termin"].ToDateTime().ToShortDateString()),
+                                                     NUMER = new XmlCDataSectionDoCSV(dr["NrPelny"].ToString()),
                                                      KOREKTA = dr["EdRej"].ToString().CompareTo("K") == 0 || dr["EdRej"].ToString().CompareTo("R") == 0 ? "1" : "0",
                                                      WEWNETRZNA = "0",
                                                      FISKALNA =
@@ -1042,7 +1042,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 // The correction number is filled only for "K" and "R" documents, from
                 // NrKorKaucji.
                 resDok.KOREKTA_NUMER = resDok.KOREKTA.CompareTo("1") == 0
-                                           ? new XmlCDataSectionDoCSV(((DataRow)dr)["NrKorKaucji"].ToString())
+                                           ? new XmlCDataSectionDoCSV(dr["NrKorKaucji"].ToString())
                                            : new XmlCDataSectionDoCSV(string.Empty);
 
                 // "N" or an unknown value gives domestic, "W" gives outside the EU, and "V" gives
@@ -1065,7 +1065,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
                 // FINALNY is "0" only for Knt_Status "W" on a non-retail document. Since "W"
                 // already makes a document retail, every document here gets "1".
-                resDok.FINALNY = (((DataRow)dr)["Knt_Status"].ToString().CompareTo("W") == 0) && !detaliczny ? "0" : "1";
+                resDok.FINALNY = (dr["Knt_Status"].ToString().CompareTo("W") == 0) && !detaliczny ? "0" : "1";
                 resDok.IDENTYFIKATOR_KSIEGOWY = new XmlCDataSectionDoCSV(dr["NrPelny"].ToString());
 
                 resDok.TYP_PODMIOTU = new XmlCDataSectionDoCSV("kontrahent");
@@ -1074,68 +1074,68 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 resDok.PODMIOT =
                     detaliczny
                         ? new XmlCDataSectionDoCSV("SELROTRO")
-                        : new XmlCDataSectionDoCSV(((DataRow)dr)["AkronimKnt"].ToString());
+                        : new XmlCDataSectionDoCSV(dr["AkronimKnt"].ToString());
                 resDok.PODMIOT_ID = detaliczny
                                        ? new XmlCDataSectionDoCSV("100")
-                                       : new XmlCDataSectionDoCSV(((DataRow)dr)["Knt_Id"].ToString());
+                                       : new XmlCDataSectionDoCSV(dr["Knt_Id"].ToString());
                 resDok.NAZWA1 = detaliczny
                                    ? new XmlCDataSectionDoCSV("SELROTRO")
-                                   : new XmlCDataSectionDoCSV(((DataRow)dr)["NazwaKnt"].ToString());
+                                   : new XmlCDataSectionDoCSV(dr["NazwaKnt"].ToString());
                 resDok.NAZWA2 = new XmlCDataSectionDoCSV();
                 resDok.NAZWA3 = new XmlCDataSectionDoCSV();
                 resDok.NIP_KRAJ = detaliczny
                                      ? new XmlCDataSectionDoCSV("PL")
-                                     : new XmlCDataSectionDoCSV(SkrocNazweKraju(((DataRow)dr)["Kraj"].ToString()));
+                                     : new XmlCDataSectionDoCSV(SkrocNazweKraju(dr["Kraj"].ToString()));
 
                 resDok.NIP = detaliczny
                                  ? new XmlCDataSectionDoCSV()
-                                 : new XmlCDataSectionDoCSV(((DataRow)dr)["Nip"].ToString());
+                                 : new XmlCDataSectionDoCSV(dr["Nip"].ToString());
                 resDok.KRAJ = detaliczny
                                  ? new XmlCDataSectionDoCSV("Polska")
-                                 : new XmlCDataSectionDoCSV(((DataRow)dr)["Kraj"].ToString());
+                                 : new XmlCDataSectionDoCSV(dr["Kraj"].ToString());
                 resDok.WOJEWODZTWO = detaliczny
                                         ? new XmlCDataSectionDoCSV()
-                                        : new XmlCDataSectionDoCSV(((DataRow)dr)["Region"].ToString());
+                                        : new XmlCDataSectionDoCSV(dr["Region"].ToString());
                 resDok.POWIAT = detaliczny
                                    ? new XmlCDataSectionDoCSV()
-                                   : new XmlCDataSectionDoCSV(((DataRow)dr)["sad_MiejRejNazwa"].ToString());
+                                   : new XmlCDataSectionDoCSV(dr["sad_MiejRejNazwa"].ToString());
                 resDok.GMINA = new XmlCDataSectionDoCSV();
                 resDok.ULICA = detaliczny
                                   ? new XmlCDataSectionDoCSV()
-                                  : new XmlCDataSectionDoCSV(((DataRow)dr)["Ulica"].ToString());
+                                  : new XmlCDataSectionDoCSV(dr["Ulica"].ToString());
                 resDok.NR_DOMU = new XmlCDataSectionDoCSV();
                 resDok.NR_LOKALU = new XmlCDataSectionDoCSV();
                 resDok.MIASTO = detaliczny
                                    ? new XmlCDataSectionDoCSV()
-                                   : new XmlCDataSectionDoCSV(((DataRow)dr)["Miasto"].ToString());
+                                   : new XmlCDataSectionDoCSV(dr["Miasto"].ToString());
                 resDok.KOD_POCZTOWY = detaliczny
                                          ? new XmlCDataSectionDoCSV()
-                                         : new XmlCDataSectionDoCSV(((DataRow)dr)["KodP"].ToString());
+                                         : new XmlCDataSectionDoCSV(dr["KodP"].ToString());
                 resDok.POCZTA = new XmlCDataSectionDoCSV();
                 resDok.DODATKOWE = new XmlCDataSectionDoCSV();
                 resDok.ROLNIK = new Rolnik();
-                resDok.OPIS = new XmlCDataSectionDoCSV(((DataRow)dr)["OpisDoWydr"].ToString());
-                resDok.FORMA_PLATNOSCI = new XmlCDataSectionDoCSV(((DataRow)dr)["NazwaFormy"].ToString());
+                resDok.OPIS = new XmlCDataSectionDoCSV(dr["OpisDoWydr"].ToString());
+                resDok.FORMA_PLATNOSCI = new XmlCDataSectionDoCSV(dr["NazwaFormy"].ToString());
                 resDok.FORMA_PLATNOSCI_ID = new XmlCDataSectionDoCSV(dr["TypP"].ToString());
                 resDok.DEKLARACJA_VAT7 = new XmlCDataSectionDoCSV(string.Empty);
                 resDok.DEKLARACJA_VATUE = new XmlCDataSectionDoCSV(string.Empty);
-                resDok.WALUTA = new XmlCDataSectionDoCSV((((DataRow)dr)["Symbol"]).ToString());
+                resDok.WALUTA = new XmlCDataSectionDoCSV((dr["Symbol"]).ToString());
                 resDok.KURS_WALUTY = new XmlCDataSectionDoCSV("KURS PLN");
                 resDok.NOTOWANIE_WALUTY_ILE = dr["Kurs"].ToDecimal();
                 resDok.NOTOWANIE_WALUTY_ZA_ILE = decimal.One;
 
                 // With no rate date, the issue date is used instead.
-                resDok.DATA_KURSU = (((DataRow)dr)["DataKursu"].ToString().CompareTo(String.Empty) == 0)
-                                        ? new XmlCDataSectionDoCSV((((DataRow)dr)["Data"].ToDateTime().ToShortDateString()))
-                                        : new XmlCDataSectionDoCSV((((DataRow)dr)["DataKursu"].ToDateTime().ToShortDateString()));
+                resDok.DATA_KURSU = (dr["DataKursu"].ToString().CompareTo(String.Empty) == 0)
+                                        ? new XmlCDataSectionDoCSV((dr["Data"].ToDateTime().ToShortDateString()))
+                                        : new XmlCDataSectionDoCSV((dr["DataKursu"].ToDateTime().ToShortDateString()));
 
                 resDok.KURS_DO_KSIEGOWANIA = "0";
                 resDok.KURS_WALUTY_2 = new XmlCDataSectionDoCSV("kurs PLN");
                 resDok.NOTOWANIE_WALUTY_ILE_2 = (dr["Kurs"]).ToDecimal();
                 resDok.NOTOWANIE_WALUTY_ZA_ILE_2 = decimal.One;
-                resDok.DATA_KURSU_2 = (((DataRow)dr)["DataKursu"].ToString().CompareTo(String.Empty) == 0)
-                                          ? new XmlCDataSectionDoCSV((((DataRow)dr)["Data"].ToDateTime().ToShortDateString()))
-                                          : new XmlCDataSectionDoCSV((((DataRow)dr)["DataKursu"].ToDateTime().ToShortDateString()));
+                resDok.DATA_KURSU_2 = (dr["DataKursu"].ToString().CompareTo(String.Empty) == 0)
+                                          ? new XmlCDataSectionDoCSV((dr["Data"].ToDateTime().ToShortDateString()))
+                                          : new XmlCDataSectionDoCSV((dr["DataKursu"].ToDateTime().ToShortDateString()));
                 resDok.PLATNOSC_VAT_W_PLN = "0";
                 resDok.AKCYZA_NA_WEGIEL = decimal.Zero;
                 resDok.AKCYZA_NA_WEGIEL_KOLUMNA_KPR = null;
@@ -1147,10 +1147,10 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 resDok.POZYCJE = new ListEksportCSV<PozycjaSprzedaz>();
                 resDok.POZYCJE.AddRange(ZwrocPozycjeWFn_Sprzedaz(
                                                                   int.Parse(resDok.ID_ZRODLA.ToString()),
-                                                                  ((DataRow)dr)["EdRej"].ToString(),
-                                                                  ((DataRow)dr)["WartDokWalutaBonus"].ToDecimal(),
-                                                                  ((DataRow)dr)["Kurs"].ToDecimal(),
-                                                                  (((DataRow)dr)["EdRej"].ToString() == "K" || ((DataRow)dr)["EdRej"].ToString() == "R"),
+                                                                  dr["EdRej"].ToString(),
+                                                                  dr["WartDokWalutaBonus"].ToDecimal(),
+                                                                  dr["Kurs"].ToDecimal(),
+                                                                  (dr["EdRej"].ToString() == "K" || dr["EdRej"].ToString() == "R"),
                                                                   out netto,
                                                                   out vat,
                                                                   out neto_pln,
@@ -1165,7 +1165,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                     List<Platnosc> p =
                         ZwrocPlatnosci(resDok.DATA_KURSU, resDok.FORMA_PLATNOSCI, resDok.ID_ZRODLA, resDok.KURS_WALUTY, netto,
                                        vat, resDok.NOTOWANIE_WALUTY_ILE, resDok.NOTOWANIE_WALUTY_ZA_ILE, resDok.TERMIN,
-                                    resDok.WALUTA, ((DataRow)dr)["EdRej"].ToString().IndexOfAny("KR".ToCharArray()) != -1 ? "wypłata" : "wpłata");
+                                    resDok.WALUTA, dr["EdRej"].ToString().IndexOfAny("KR".ToCharArray()) != -1 ? "wypłata" : "wpłata");
 
                     resDok.PLATNOSCI.AddRange(p);
                 }
@@ -1173,9 +1173,9 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 {
                     // Without payments from documents, a document with no database payments keeps
                     // an empty list.
-                    if (platnosciSprzedaz.ContainsKey(((DataRow)dr)["Id_Dok"].ToInt()))
+                    if (platnosciSprzedaz.ContainsKey(dr["Id_Dok"].ToInt()))
                     {
-                        resDok.PLATNOSCI.AddRange(platnosciSprzedaz[((DataRow)dr)["Id_Dok"].ToInt()]);
+                        resDok.PLATNOSCI.AddRange(platnosciSprzedaz[dr["Id_Dok"].ToInt()]);
                     }
                 }
 
@@ -1219,17 +1219,17 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 DefinicjaDokumentu defDokTmp = new DefinicjaDokumentu();
 
                 // Only numbering rows whose edrej is one of the listed types are exported.
-                if (!defDok1.ContainsKey(((DataRow)dr)["edrej"].ToString()))
+                if (!defDok1.ContainsKey(dr["edrej"].ToString()))
                 {
                     continue;
                 }
-                defDokTmp.KLASA = defDok1[((DataRow)dr)["edrej"].ToString()].Klasa;
+                defDokTmp.KLASA = defDok1[dr["edrej"].ToString()].Klasa;
                 defDokTmp.SYMBOL =
                         new XmlCDataSectionDoCSV((new Regex(@"(?<numer>[PZSK])(?<symbol>[A-Z])?")).Match(
-                            ((DataRow)dr)["EdShort"].ToString()).Value.Replace("/", String.Empty));
+                            dr["EdShort"].ToString()).Value.Replace("/", String.Empty));
 
-                defDokTmp.NAZWA = new XmlCDataSectionDoCSV(defDok1[((DataRow)dr)["edrej"].ToString()].Nazwa);
-                defDokTmp.NUMERACJA = new XmlCDataSectionDoCSV(ZwrocNumer((((DataRow)dr)["EdShort"].ToString())));
+                defDokTmp.NAZWA = new XmlCDataSectionDoCSV(defDok1[dr["edrej"].ToString()].Nazwa);
+                defDokTmp.NUMERACJA = new XmlCDataSectionDoCSV(ZwrocNumer((dr["EdShort"].ToString())));
                 defDokTmp.SERIA_OPERATORA = "0";
                 defDokTmp.NIEAKTYWNA = "0";
                 defDok.Add(defDokTmp);
@@ -1392,7 +1392,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
         /// <param name="kierunekDomyslny"></param>
         /// <param name="kontoKasowe"></param>
         /// <param name="tabelaPlatnosci"></param>
-        private static void KB1(Dictionary<Int32, List<Platnosc>> platnosci, String kierunekDomyslny, String kontoKasowe, DataTable tabelaPlatnosci)
+        private static void DodajPlatnosciZTabeli(Dictionary<Int32, List<Platnosc>> platnosci, String kierunekDomyslny, String kontoKasowe, DataTable tabelaPlatnosci)
         {
             for (int i = 0; i < tabelaPlatnosci.Rows.Count; i++)
             {
@@ -1429,24 +1429,24 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 p.ID_ZRODLA =
                     new XmlCDataSectionDoCSV(r["Id_Raz"].ToString());
                 p.TERMIN_PLAT = new XmlCDataSectionDoCSV(
-                        ((DataRow)r)["DataRozl"].ToDateTime().ToShortDateString());
+                        r["DataRozl"].ToDateTime().ToShortDateString());
                 p.FORMA_PLATNOSCI_PLAT =
                     new XmlCDataSectionDoCSV(
-                        ((DataRow)r)["NazwaSp"].ToString());
+                        r["NazwaSp"].ToString());
                 p.FORMA_PLATNOSCI_ID_PLAT = r["typ_p"].ToString();
 
                 p.KWOTA_PLAT = kwotaPlato;
-                p.WALUTA_PLAT = new XmlCDataSectionDoCSV(((DataRow)r)["WalutaSym"].ToString());
+                p.WALUTA_PLAT = new XmlCDataSectionDoCSV(r["WalutaSym"].ToString());
                 p.KURS_WALUTY_PLAT = new XmlCDataSectionDoCSV("kurs PLN");
-                p.NOTOWANIE_WALUTY_ILE_PLAT = ((DataRow)r)["kurs"].ToDecimal();
+                p.NOTOWANIE_WALUTY_ILE_PLAT = r["kurs"].ToDecimal();
                 p.NOTOWANIE_WALUTY_ZA_ILE_PLAT = decimal.One;
                 p.KWOTA_PLN_PLAT = kwotaSysplato;
                 p.KIERUNEK = kierunek;
                 p.PODLEGA_ROZLICZENIU = "0";
                 p.KONTO = new XmlCDataSectionDoCSV(kontoKasowe);
                 p.DATA_KURSU_PLAT = new XmlCDataSectionDoCSV(
-                        ((DataRow)r)["DataDok"].ToDateTime().ToShortDateString());
-                p.WALUTA_DOK = new XmlCDataSectionDoCSV(((DataRow)r)["WalutaSym"].ToString());
+                        r["DataDok"].ToDateTime().ToShortDateString());
+                p.WALUTA_DOK = new XmlCDataSectionDoCSV(r["WalutaSym"].ToString());
                 tmpP.Add(p);
             }
         }
@@ -1454,29 +1454,29 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
         /// <summary>
         /// Metoda zwraca słownik dokumentów i dochodzących do niego płatności
         /// </summary>
-        /// <param name="nrDeitl">listy identyfikatorów dokumentów rozdzielone przecinkami</param>
+        /// <param name="pakietyIdDokumentow">listy identyfikatorów dokumentów rozdzielone przecinkami</param>
         /// <param name="kierunek"></param>
         /// <param name="kontoKasowe"></param>
         /// <returns></returns>
-        private Dictionary<Int32, List<Platnosc>> ZwrocSlownikPlatnosci_ZakupuLubSprzedaz(String[] nrDeitl, String kierunek, String kontoKasowe)
+        private Dictionary<Int32, List<Platnosc>> ZwrocSlownikPlatnosci_ZakupuLubSprzedaz(String[] pakietyIdDokumentow, String kierunek, String kontoKasowe)
         {
             Dictionary<Int32, List<Platnosc>> platnosci = new Dictionary<Int32, List<Platnosc>>();
             ZWImportEksport zwe = new ZWImportEksport();
             // One round of queries per chunk from ZwrocIdDokumentowZListyId. An empty array
             // returns an empty dictionary.
-            for (int i = 0; i < nrDeitl.Length; i++)
+            for (int i = 0; i < pakietyIdDokumentow.Length; i++)
             {
                 // Each id chunk is queried three times with different settlement options. All
                 // three result sets are appended into the same dictionary.
-                DataTable tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", nrDeitl[i], WierzytelnosciAgregacja.OpcjeSplacenia.Wszystkie);
-                KB1(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
+                DataTable tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", pakietyIdDokumentow[i], WierzytelnosciAgregacja.OpcjeSplacenia.Wszystkie);
+                DodajPlatnosciZTabeli(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
 
 
-                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", nrDeitl[i], WierzytelnosciAgregacja.OpcjeSplacenia.Niesplacone);
-                KB1(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
+                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", pakietyIdDokumentow[i], WierzytelnosciAgregacja.OpcjeSplacenia.Niesplacone);
+                DodajPlatnosciZTabeli(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
 
-                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", nrDeitl[i], WierzytelnosciAgregacja.OpcjeSplacenia.Splacone);
-                KB1(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
+                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", pakietyIdDokumentow[i], WierzytelnosciAgregacja.OpcjeSplacenia.Splacone);
+                DodajPlatnosciZTabeli(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
 
             }
             return platnosci;
@@ -1510,10 +1510,10 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 // amount is PLN bonus plus PLN net bonus. Example: 100 + 123 gives 223.
                 if (opcja)
                 {
-                    decimal nettoBonus = ((DataRow)dr)["WartNettoBonus"].ToDecimal();
-                    decimal plnBonus = ((DataRow)dr)["WartPLNBonus"].ToDecimal();
-                    decimal bruttoBonus = ((DataRow)dr)["WartBruttoBonus"].ToDecimal();
-                    decimal plnNettoBonus = ((DataRow)dr)["WartPLNNettoBonus"].ToDecimal();
+                    decimal nettoBonus = dr["WartNettoBonus"].ToDecimal();
+                    decimal plnBonus = dr["WartPLNBonus"].ToDecimal();
+                    decimal bruttoBonus = dr["WartBruttoBonus"].ToDecimal();
+                    decimal plnNettoBonus = dr["WartPLNNettoBonus"].ToDecimal();
 
                     pin.KWOTA = nettoBonus + bruttoBonus;
                     pin.KWOTA_SYS = plnBonus + plnNettoBonus;
@@ -1523,11 +1523,11 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 }
                 else
                 {
-                    pin.KWOTA = ((DataRow)dr)["WartBruttoBonus"].ToDecimal();
-                    pin.KWOTA_SYS = ((DataRow)dr)["VAT_BONUS"].ToDecimal();
+                    pin.KWOTA = dr["WartBruttoBonus"].ToDecimal();
+                    pin.KWOTA_SYS = dr["VAT_BONUS"].ToDecimal();
 
-                    netto = netto + ((DataRow)dr)["WartBruttoBonus"].ToDecimal();
-                    vatdla = vatdla + ((DataRow)dr)["VAT_BONUS"].ToDecimal();
+                    netto = netto + dr["WartBruttoBonus"].ToDecimal();
+                    vatdla = vatdla + dr["VAT_BONUS"].ToDecimal();
                 }
 
                 pin.WALUTA_POS = new XmlCDataSectionDoCSV("PLN");
@@ -1547,13 +1547,13 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
         /// <param name="edrej"></param>
         /// <param name="wartDokWalutaBonus"></param>
         /// <param name="kurs"></param>
-        /// <param name="edrej2"></param>
+        /// <param name="korekta"></param>
         /// <param name="netto"></param>
         /// <param name="vat"></param>
         /// <param name="nettoPln"></param>
         /// <param name="doUODSTAWIENIA"></param>
         /// <returns></returns>
-        private List<PozycjaSprzedaz> ZwrocPozycjeWFn_Sprzedaz(int id, string edrej, decimal wartDokWalutaBonus, decimal kurs, bool edrej2, out decimal netto, out decimal vat, out decimal nettoPln, bool doUODSTAWIENIA)
+        private List<PozycjaSprzedaz> ZwrocPozycjeWFn_Sprzedaz(int id, string edrej, decimal wartDokWalutaBonus, decimal kurs, bool korekta, out decimal netto, out decimal vat, out decimal nettoPln, bool doUODSTAWIENIA)
         {
             List<PozycjaSprzedaz> ZwrocPozycjeWFn_Sprzedaz = new List<PozycjaSprzedaz>();
             ZWDokument zwdk = new ZWDokument();
@@ -1601,8 +1601,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
             // Both calculators are built with the same rate, correction flag and mode. Only the
             // line set differs.
-            CLObliczenia kor = new CLObliczenia(korekty, kurs, edrej2, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, false);
-            CLObliczenia org = new CLObliczenia(oryginalne, kurs, edrej2, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, false);
+            CLObliczenia kor = new CLObliczenia(korekty, kurs, korekta, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, false);
+            CLObliczenia org = new CLObliczenia(oryginalne, kurs, korekta, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, false);
 
             kor.WykonajObliczenia();
             org.WykonajObliczenia();
@@ -1678,13 +1678,13 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
         /// <param name="edrej"></param>
         /// <param name="wartoscWaluta"></param>
         /// <param name="kurs"></param>
-        /// <param name="edrej2"></param>
+        /// <param name="korekta"></param>
         /// <param name="netto"></param>
         /// <param name="vat"></param>
         /// <param name="neto_pln"></param>
         /// <param name="doUODSTAWIENIA"></param>
         /// <returns></returns>
-        private List<PozycjaZakup> ZwrocPozycjeWFn_Zakup(int id, string edrej, decimal wartoscWaluta, decimal kurs, bool edrej2, out decimal netto, out decimal vat, out decimal neto_pln, bool doUODSTAWIENIA)
+        private List<PozycjaZakup> ZwrocPozycjeWFn_Zakup(int id, string edrej, decimal wartoscWaluta, decimal kurs, bool korekta, out decimal netto, out decimal vat, out decimal neto_pln, bool doUODSTAWIENIA)
         {
             #region variable_Declaration
 
@@ -1734,9 +1734,9 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
                 // The last calculator flag is true only when the export start date is later than
                 // the date in CLOgolne. The choice is made once per export, not per document.
-                bool edrej22 = this._dataOd > SelroTro.Ogolne.CLOgolne.ZmianaObliczenWalutowychNaPzDataOd;
-                CLObliczenia klo = new CLObliczenia(korekty, kurs, edrej2, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, edrej22);
-                CLObliczenia org = new CLObliczenia(oryginalne, kurs, edrej2, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, edrej22);
+                bool nowySposobPrzeliczaniaDostawy = this._dataOd > SelroTro.Ogolne.CLOgolne.ZmianaObliczenWalutowychNaPzDataOd;
+                CLObliczenia klo = new CLObliczenia(korekty, kurs, korekta, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, nowySposobPrzeliczaniaDostawy);
+                CLObliczenia org = new CLObliczenia(oryginalne, kurs, korekta, doUODSTAWIENIA ? PrzeliczanieDok.Wydruk : PrzeliczanieDok.brak, nowySposobPrzeliczaniaDostawy);
 
                 klo.WykonajObliczenia();
                 org.WykonajObliczenia();
@@ -1911,11 +1911,10 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                     forId = new StringBuilder();
                 }
             }
-            String[] dokumenty2 = dokumenty.ToArray();
-            return dokumenty2;
+            return dokumenty.ToArray();
         }
 
-        private List<Int32> ZwrocIdDokumentowZListyId1(DataTable dr)
+        private List<Int32> ZwrocListeIdDokumentow(DataTable dr)
         {
             List<Int32> dokumenty = new List<Int32>();
             for (int i = 0; i < dr.Rows.Count; i++)

@@ -508,8 +508,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 decimal sumaBrutto;
                 //Dodanie pozycji
                 rzvVat.POZYCJE = new ListEksportCSV<PozycjaZakup>();
-                // Purchase positions are computed with rabat 0 and with the new-rule flag always
-                // true. A "K" document counts in proportion.
+                // Purchase positions are computed with rabat 0 and always in proportion
+                // (WPProporcji). A "K" document is computed as a correction.
                 rzvVat.POZYCJE.AddRange(
                         ZwrocListePozycji_Zakup(
                             int.Parse(rzvVat.ID_ZRODLA.ToString()),
@@ -1103,13 +1103,13 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             List<FormaPlatnosci> listaPlatnosci = new List<FormaPlatnosci>();
             Dictionary<int, CLSposobPlatnosci> slownikSposobPlatn = SposobPlatnosci.ZwrocSposobPlatnosci();
 
-            foreach (var pientoSP in slownikSposobPlatn)
+            foreach (var sposob in slownikSposobPlatn)
             {
                 FormaPlatnosci formaPlatnosci = new FormaPlatnosci();
-                formaPlatnosci.ID_ZRODLA = new XmlCDataSectionDoCSV(pientoSP.Value.NrSposobuPlatnosci.ToString());
-                formaPlatnosci.NAZWA = new XmlCDataSectionDoCSV(pientoSP.Value.Nazwa);
-                formaPlatnosci.TERMIN = pientoSP.Value.Odroczenie;
-                formaPlatnosci.TYP = GenerujRodzajPlatnosci(pientoSP.Value);
+                formaPlatnosci.ID_ZRODLA = new XmlCDataSectionDoCSV(sposob.Value.NrSposobuPlatnosci.ToString());
+                formaPlatnosci.NAZWA = new XmlCDataSectionDoCSV(sposob.Value.Nazwa);
+                formaPlatnosci.TERMIN = sposob.Value.Odroczenie;
+                formaPlatnosci.TYP = GenerujRodzajPlatnosci(sposob.Value);
                 formaPlatnosci.RACHUNEK = new XmlCDataSectionDoCSV();
 
                 listaPlatnosci.Add(formaPlatnosci);
@@ -1408,7 +1408,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             string rodzDok,
             decimal rabat,
             decimal kurs,
-            bool wpToProporcji,
+            bool korekta,
             out decimal sumaNetto,
             out decimal sumaVat,
             out decimal sumaBrutto,
@@ -1448,8 +1448,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             }
 
             PrzeliczanieDok przelDok = rodzajPZV ? PrzeliczanieDok.WPProporcji : PrzeliczanieDok.Detal;
-            CLObliczenia calcWaluta = new CLObliczenia(slWaluta, kurs, wpToProporcji, przelDok, false);
-            CLObliczenia calcPLN = new CLObliczenia(slPln, kurs, wpToProporcji, przelDok, false);
+            CLObliczenia calcWaluta = new CLObliczenia(slWaluta, kurs, korekta, przelDok, false);
+            CLObliczenia calcPLN = new CLObliczenia(slPln, kurs, korekta, przelDok, false);
             calcWaluta.WykonajObliczenia();
             calcPLN.WykonajObliczenia();
             // The returned netto and vat sums hold the gross totals of the document, and the PLN
@@ -1516,7 +1516,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             string rodzDok,
             decimal rabat,
             decimal kurs,
-            bool wpToProporcji,
+            bool korekta,
             out decimal sumaNetto,
             out decimal sumaVat,
             out decimal sumaBrutto,
@@ -1557,9 +1557,9 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             // The new currency calculation applies only when the period starts strictly after the
             // changeover date.
             DateTime datObowPodat = CLOgolne.ZmianaObliczenWalutowychNaPzDataOd;
-            bool p = _dataOd > datObowPodat;
-            CLObliczenia calcWaluta = new CLObliczenia(slWaluta, kurs, wpToProporcji, przelDok, p);
-            CLObliczenia calcPLN = new CLObliczenia(slPln, kurs, wpToProporcji, przelDok, p);
+            bool nowySposobPrzeliczaniaDostawy = _dataOd > datObowPodat;
+            CLObliczenia calcWaluta = new CLObliczenia(slWaluta, kurs, korekta, przelDok, nowySposobPrzeliczaniaDostawy);
+            CLObliczenia calcPLN = new CLObliczenia(slPln, kurs, korekta, przelDok, nowySposobPrzeliczaniaDostawy);
             calcWaluta.WykonajObliczenia();
             calcPLN.WykonajObliczenia();
             sumaNetto = calcWaluta.WartoscBruttoSuma + calcPLN.WartoscBruttoSuma;
@@ -1783,7 +1783,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
         /// <summary>
         /// Returns all document ids as ints, without packets.
         /// </summary>
-        private List<int> PakietujIdDokumentow2(DataTable dt)
+        private List<int> ZwrocListeIdDokumentow(DataTable dt)
         {
             List<int> lista = new List<int>();
             int i = 0;
