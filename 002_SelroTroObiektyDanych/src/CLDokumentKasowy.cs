@@ -285,10 +285,10 @@ namespace SelroTro.ObiektyDanych
         /// Returns null when the data layer returns no table; a table with no rows would make
         /// Rows[0] throw.
         /// </summary>
-        internal static CLDokumentKasowy FindLastCashDocument(int rap_id, int @okres, int @temp, char @rodzaj, int kontr_id, char status)
+        internal static CLDokumentKasowy FindLastCashDocument(int rap_id, int kontr_id, int uzyt_id, char rodzaj, int rapwew_id, char status)
         {
             var wa = new Zw.ZWKasa();
-            var dt = wa.ZwrocOstatniDokumentKasowy(rap_id, @okres, @temp, @rodzaj, kontr_id, status);
+            var dt = wa.ZwrocOstatniDokumentKasowy(rap_id, kontr_id, uzyt_id, rodzaj, rapwew_id, status);
             return (dt == null) ? null : new CLDokumentKasowy(dt.Rows[0]);
         }
     }

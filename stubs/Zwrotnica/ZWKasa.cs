@@ -211,16 +211,16 @@ namespace SelroTro.Zwrotnica
         }
 
         /// <summary>
-        /// The last cash document of the report for (as the callers pass them) the customer, the
-        /// user, the kind, the till report and the status; null when there is none.
+        /// The last cash document of the report for the customer, the user, the kind, the till report
+        /// and the status; null when there is none.
         /// </summary>
-        public DataTable ZwrocOstatniDokumentKasowy(int rap_id, int okres, int temp, char rodzaj, int kontr_id, char status)
+        public DataTable ZwrocOstatniDokumentKasowy(int rap_id, int kontr_id, int uzyt_id, char rodzaj, int rapwew_id, char status)
         {
             lock (MagazynDanych.Blokada)
             {
                 DataTable wynik = ZwrocDokumentyKasowe(rap_id, 0, 0);
-                DataRow ostatni = wynik.Rows.Cast<DataRow>().Where(d => (int)d[Tlumaczenie.zwKONTR_ID] == okres && (int)d[Tlumaczenie.zwUZYT_ID] == temp
-                    && (char)d[Tlumaczenie.zwRODZAJ] == rodzaj && (int)d[Tlumaczenie.zwRAPWEW_ID] == kontr_id && (char)d[Tlumaczenie.zwSTATUS] == status)
+                DataRow ostatni = wynik.Rows.Cast<DataRow>().Where(d => (int)d[Tlumaczenie.zwKONTR_ID] == kontr_id && (int)d[Tlumaczenie.zwUZYT_ID] == uzyt_id
+                    && (char)d[Tlumaczenie.zwRODZAJ] == rodzaj && (int)d[Tlumaczenie.zwRAPWEW_ID] == rapwew_id && (char)d[Tlumaczenie.zwSTATUS] == status)
                     .OrderBy(d => (int)d[Tlumaczenie.zwDOK_ID]).LastOrDefault();
                 if (ostatni == null)
                     return null;
@@ -302,7 +302,7 @@ namespace SelroTro.Zwrotnica
                         int kontr_id = (int)d[Tlumaczenie.zwKONTR_ID];
                         DataRow k = ZWKontrahent.Kontrahent(kontr_id);
                         object kontrahent = kontr_id == 0 ? (object)string.Empty : kontr_id;
-                        object zamkniecie = r["rap_data_zamkniecia"] == DBNull.Value ? (object)string.Empty : r["rap_data_zamkniecia"];
+                        object zamkniecie = r["rap_data_zamkniecia"] == DBNull.Value ? string.Empty : r["rap_data_zamkniecia"];
                         wynik.Rows.Add(kontrahent, r["rap_id"], d[Tlumaczenie.zwDOK_ID], kp ? "1" : "2", d[Tlumaczenie.zwDATA_WYST], d[Tlumaczenie.zwNUMER],
                             d[Tlumaczenie.zwWARTOSC], d[Tlumaczenie.zwUWAGI], r["rap_data_otwarcia"], zamkniecie, r["Rap_nr"],
                             kontrahent, r["rap_id"], d[Tlumaczenie.zwDOK_ID], kp ? "F" : "W", d[Tlumaczenie.zwDATA_WYST], d[Tlumaczenie.zwNUMER],
