@@ -63,8 +63,7 @@ namespace SelroTro.Tests
 
         private CLDokumentDostawy NowaDostawa(int nrWaluty)
         {
-            var dok = new CLDokumentDostawy(kontrahent, nrWaluty, 4, 4.25m, tabela, "NBP/" + znacznik, Mag, false, 3) { Numer_FaktDost = "FV/" + znacznik };
-            return dok;
+            return new CLDokumentDostawy(kontrahent, nrWaluty, 4, 4.25m, tabela, "NBP/" + znacznik, Mag, false, 3) { Numer_FaktDost = "FV/" + znacznik };
         }
 
         private static System.Data.DataRowView Naglowek(int id) =>

@@ -544,7 +544,7 @@ namespace SelroTro.Zwrotnica
                 "PoziomStawkiVat KosztJedn PoziomVat KodRodzajuVatu Kurs KwotaRabatuBruttoBonus RabatKwotowyDoUzgodnienia IloscBonus Id_rabat RabatKwotowyJawny " +
                 "IntIdDok WartoscOSpr TowId TowNazwa PrzelicznikM StawkaVAT PkwiU TowSpr ZwrId").Split(' '))
                 wynik.Columns.Add(k, typeof(object));
-            // RAKS (J6): the same line under its names, with the item's article, unit, index, kind, discount and VAT rate number.
+            // RAKS: the same line under its names, with the item's article, unit, index, kind, discount and VAT rate number.
             foreach (int k in KolumnyRaks)
                 wynik.Columns.Add(MessageCatalog.mx(k), typeof(object));
             lock (MagazynDanych.Blokada)

@@ -482,7 +482,7 @@ namespace SelroTro.Zwrotnica
         {
             DataRow d = Dokumenty.NewRow();
             foreach (DataColumn k in Dokumenty.Columns)
-                d[k] = k.DataType == typeof(string) ? (object)string.Empty : k.DataType == typeof(DateTime) ? DateTime.Now : Convert.ChangeType(0, k.DataType);
+                d[k] = k.DataType == typeof(string) ? string.Empty : k.DataType == typeof(DateTime) ? DateTime.Now : Convert.ChangeType(0, k.DataType);
             // One id run with the sales documents: the exports ask for a document's items and
             // payments by its id alone.
             d["dokdost_id"] = MagazynDanych.NastepnyId(ZWSprzedaz.DokumentySp.TableName);

@@ -315,7 +315,7 @@ namespace SelroTro.Zwrotnica
                     // The items' discount at their discount percent.
                     Wypelnij(w, "SumaBezRabatu", ZWPozycje.PozycjeSp.Rows.Cast<DataRow>().Where(p => rodzaj != 'P' && ZWPozycje.Int(p, "DOKSP_ID") == id && !p.IsNull("POZ_RABAT_PROCENTOWY"))
                         .Sum(p => Math.Round((decimal)p["POZ_ILOSC"] * (decimal)p["POZ_CENA"] * (decimal)p["POZ_RABAT_PROCENTOWY"] / 100m, 2)));
-                    Wypelnij(w, "KodKasy", f == null ? (object)string.Empty : f["kasa_id"]);
+                    Wypelnij(w, "KodKasy", f == null ? string.Empty : f["kasa_id"]);
                 }
                 return wynik;
             }

@@ -118,7 +118,7 @@ namespace SelroTro.Zwrotnica
                     wynik.Rows.Add(p["poz_id"], p["art_id"], a["Prefiks"], a["Indeks"], a["Nazwa"], p["stawka_vat_nr"], a["Rodzaj"], DBNull.Value, Zero(a["Waluta_Zbytu"]),
                         Zero(a["Podstawowa_Cena_Zbytu"]), Zero(a["Cena_Bazowa"]), s["mag_id"], s["nr_magazynu"], s["cena_zakupu_fifo"], s["cena_zakupu_ostatnia"],
                         s["cena_zakupu_srednia"], s["stan_calkowity"], s["stan_rezerwacji"], s["stan_wz"], s["stan_min"], s["stan_max"], s["lokalizacja"],
-                        p["ilosc"], p["ilosc_w_dostawie"], s["stan_calkowity"], p["cena_zakupu"], (int)p["regen_id"] == 0 ? (object)DBNull.Value : p["regen_id"],
+                        p["ilosc"], p["ilosc_w_dostawie"], s["stan_calkowity"], p["cena_zakupu"], (int)p["regen_id"] == 0 ? DBNull.Value : p["regen_id"],
                         p["cena_zbytu"], p["numer_pz"]);
                 }
                 return wynik;
