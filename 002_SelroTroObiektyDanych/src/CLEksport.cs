@@ -772,8 +772,8 @@ namespace SelroTro.ObiektyDanych
                     }
                     else if (AddNagl)
                     {
-                        var PierwszaKolumna = xlData.Column(1);
-                        PierwszaKolumna.Style.Font.Bold = true;
+                        var pierwszaKolumna = xlData.Column(1);
+                        pierwszaKolumna.Style.Font.Bold = true;
                         worksheet.Column(1).AdjustToContents(xlData.FirstRow().RowNumber(), xlData.LastRow().RowNumber());
                     }
                 }
