@@ -93,6 +93,7 @@ namespace SelroTro.Tests
         private static int ZKomunikatami(Action akcja)
         {
             int ile = 0;
+            Form odpowiedziane = null;
             Okna.NaWatkuSTA(() =>
             {
                 using (var fmMain = new Form { Name = "FmMain", Text = "FmMain" })
@@ -102,8 +103,10 @@ namespace SelroTro.Tests
                     timer.Tick += (s, e) =>
                     {
                         Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name != "FmMain");
-                        if (okno == null)
+                        // A window answered on the last tick may still be closing: it counts once.
+                        if (okno == null || okno == odpowiedziane)
                             return;
+                        odpowiedziane = okno;
                         ile++;
                         okno.DialogResult = okno.AcceptButton != null ? DialogResult.OK : DialogResult.No;
                     };

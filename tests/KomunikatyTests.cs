@@ -138,14 +138,14 @@ namespace SelroTro.Tests
 
         /// <summary>
         /// The popup joins Application.OpenForms and fills its label in Load, a moment after Show
-        /// returns.
+        /// returns, so the label is read once it holds text.
         /// </summary>
         private static string TekstOknaCzekaj()
         {
             for (int i = 0; i < 50; i++)
             {
                 Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "FmPleaseWaitSmall" && f.Visible);
-                if (okno != null)
+                if (okno != null && okno.Controls["lblMessage"].Text.Length > 0)
                     return okno.Controls["lblMessage"].Text;
                 Thread.Sleep(100);
             }
