@@ -49,7 +49,11 @@ namespace SelroTro.Tests
             string zapisana = CLConfig.OdczytajWartosc("Haslo");
             Assert.DoesNotContain("tajne", zapisana);
             Assert.Equal("tajne ąę", CLConfig.OdczytajWartoscNiejawna("Haslo"));
-            Assert.ThrowsAny<CryptographicException>(() => HSzyfr.DecryptString(zapisana, "inny komputer"));
+            // A wrong key fails the padding check, or (about once in 256 random salts) passes it with other bytes.
+            string innymKluczem;
+            try { innymKluczem = HSzyfr.DecryptString(zapisana, "inny komputer"); }
+            catch (CryptographicException) { innymKluczem = null; }
+            Assert.NotEqual("tajne ąę", innymKluczem);
             Assert.Equal(string.Empty, CLConfig.OdczytajWartoscNiejawna("Brak"));
         }
 
