@@ -74,6 +74,13 @@ namespace SelroTro.Tests
             return dok;
         }
 
+        private static int dni = new Random().Next(3000);
+
+        /// <summary>
+        /// A day of the test's own, two after the last one given, so no test's two-day range holds another's invoices.
+        /// </summary>
+        private static DateTime NowyDzien() => new DateTime(2045, 1, 1).AddDays(dni += 2);
+
         private string Plik(int token) => Path.Combine(katalog, MessageCatalog.mx(token));
 
         /// <summary>
@@ -88,7 +95,7 @@ namespace SelroTro.Tests
         [Fact]
         public void Xpertis_FakturyDniZakresu_NaglowkiIPozycje()
         {
-            DateTime dzien = new DateTime(2045, 1, 1).AddDays(new Random().Next(3000));
+            DateTime dzien = NowyDzien();
             Faktura(dzien, 2m, 3m);
             Faktura(dzien.AddDays(1), 1m);
             // Both days of the range, whatever the hours: one header per invoice, one line per item.
@@ -100,7 +107,7 @@ namespace SelroTro.Tests
         [Fact]
         public void Xpertis_KorektaZbiorcza_JedenNaglowekMimoDwochFaktur()
         {
-            DateTime dzien = new DateTime(2045, 1, 1).AddDays(new Random().Next(3000));
+            DateTime dzien = NowyDzien();
             CLDokumentSp f1 = Faktura(dzien, 2m), f2 = Faktura(dzien, 4m);
             int[] przed = EksportXpertis(DateTime.Today, DateTime.Today);
             // A collective correction (KI) of both invoices, and a plain one of the first.
@@ -148,7 +155,7 @@ namespace SelroTro.Tests
         [Fact]
         public void Raks_DokumentyDochodzaDoSkladaniaPliku()
         {
-            DateTime dzien = new DateTime(2045, 1, 1).AddDays(new Random().Next(3000));
+            DateTime dzien = NowyDzien();
             Faktura(dzien, 2m, 3m);
             Exception blad = null;
             Okna.NaWatkuSTA(() =>
