@@ -111,7 +111,7 @@ namespace SelroTro.Tests
         {
             PleaseWaitSmall.Show("mx5");
             Assert.True(PleaseWaitSmall.Visible);
-            Assert.Equal("mx5", TekstOknaCzekaj());
+            Assert.Equal("mx5", TekstOknaCzekaj("mx5"));
             PleaseWaitSmall.Close();
             Assert.False(PleaseWaitSmall.Visible);
             PleaseWaitSmall.Close();
@@ -122,7 +122,7 @@ namespace SelroTro.Tests
                 {
                     fmMain.Show();
                     PleaseWaitSmall.Show(fmMain, "mx6");
-                    Assert.Equal("mx6", TekstOknaCzekaj());
+                    Assert.Equal("mx6", TekstOknaCzekaj("mx6"));
                     PleaseWaitSmall.Close();
                 }
 
@@ -130,7 +130,7 @@ namespace SelroTro.Tests
                 {
                     okno.Show();
                     PleaseWaitSmall.Show(okno, "mx7", DisplayMode.CenterOverMainForm);
-                    Assert.Equal("mx7", TekstOknaCzekaj());
+                    Assert.Equal("mx7", TekstOknaCzekaj("mx7"));
                     PleaseWaitSmall.Close();
                 }
             });
@@ -138,18 +138,23 @@ namespace SelroTro.Tests
 
         /// <summary>
         /// The popup joins Application.OpenForms and fills its label in Load, a moment after Show
-        /// returns, so the label is read once it holds text.
+        /// returns, so the label is read until it holds the text or 5 s pass; the last text read is
+        /// given. The popup's thread may change the list while it is read; it is then read again.
         /// </summary>
-        private static string TekstOknaCzekaj()
+        private static string TekstOknaCzekaj(string oczekiwany)
         {
-            for (int i = 0; i < 50; i++)
+            string tekst = null;
+            for (int i = 0; i < 50 && tekst != oczekiwany; i++)
             {
-                Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "FmPleaseWaitSmall" && f.Visible);
-                if (okno != null && okno.Controls["lblMessage"].Text.Length > 0)
-                    return okno.Controls["lblMessage"].Text;
                 Thread.Sleep(100);
+                try
+                {
+                    Form okno = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "FmPleaseWaitSmall" && f.Visible);
+                    tekst = okno?.Controls["lblMessage"].Text;
+                }
+                catch (InvalidOperationException) { }
             }
-            return null;
+            return tekst;
         }
     }
 }

@@ -52,12 +52,10 @@ namespace SelroTro.Ogolne
         public void Show(System.Windows.Forms.Control owner, string waitMessage)
         {
             _savedOwner = owner;
+            MessageText = waitMessage;
             pwsThread = new Thread(new ThreadStart(_Show));
             pwsThread.IsBackground = true;
             pwsThread.Start();
-            // Set after the thread starts, so the text can race with the Load handler that copies
-            // it into the label.
-            MessageText = waitMessage;
             WaitForCreated();
         }
 
