@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace SelroTro.Tests
@@ -9,7 +10,8 @@ namespace SelroTro.Tests
     /// <summary>
     /// An HttpListener on 127.0.0.1 (a free port) that serves the bytes a test put under a path
     /// (404 for any other path). Given a login, it asks for Basic authorization and answers 401
-    /// to other credentials.
+    /// to other credentials. It checks them itself: Mono's listener, asked to, loses now and then the
+    /// request that follows its own 401.
     /// </summary>
     internal sealed class SerwerHttp : IDisposable
     {
@@ -25,8 +27,6 @@ namespace SelroTro.Tests
             Adres = "http://127.0.0.1:" + ((IPEndPoint)wolny.LocalEndpoint).Port + "/";
             wolny.Stop();
             _serwer.Prefixes.Add(Adres);
-            if (login != null)
-                _serwer.AuthenticationSchemes = AuthenticationSchemes.Basic;
             _serwer.Start();
             Task.Run(() =>
             {
@@ -36,10 +36,12 @@ namespace SelroTro.Tests
                     try { ctx = _serwer.GetContext(); } catch { return; }
                     OstatniaSciezka = ctx.Request.Url.AbsolutePath;
                     OstatniaAutoryzacja = ctx.Request.Headers["Authorization"];
-                    var tozsamosc = ctx.User?.Identity as HttpListenerBasicIdentity;
                     byte[] tresc;
-                    if (login != null && (tozsamosc == null || tozsamosc.Name != login || tozsamosc.Password != haslo))
+                    if (login != null && OstatniaAutoryzacja != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(login + ":" + haslo)))
+                    {
                         ctx.Response.StatusCode = 401;
+                        ctx.Response.AddHeader("WWW-Authenticate", "Basic realm=\"Katalog\"");
+                    }
                     else if (!Pliki.TryGetValue(OstatniaSciezka, out tresc))
                         ctx.Response.StatusCode = 404;
                     else
