@@ -370,8 +370,9 @@ namespace SelroTro.Tests
                 Assert.Equal(new[] { "SF-" + z.Symbol + "P", z.Faktura.Numer, z.Dzien.ToShortDateString(), z.Kontrahent.ToString(), "PL" },
                     new[] { "REJESTR", "NUMER", "DATA_SPRZEDAZY", "PODMIOT_ID", "NIP_KRAJ" }.Select(n => fv.Element(n).Value));
                 Assert.Equal(StawkiFaktury, Stawki(fv));
-                Assert.All(fv.Descendants("PLATNOSC"), p => Assert.Equal(new object[] { 63.9m, z.Dzien.AddDays(14).ToShortDateString() },
-                    new object[] { Dec(p, "KWOTA_PLAT"), p.Element("TERMIN_PLAT").Value }));
+                XElement platnosc = fv.Descendants("PLATNOSC").Single();
+                Assert.Equal(new object[] { 63.9m, z.Dzien.AddDays(14).ToShortDateString(), "Wn" },
+                    new object[] { Dec(platnosc, "KWOTA_PLAT"), platnosc.Element("TERMIN_PLAT").Value, platnosc.Element("KIERUNEK").Value });
                 XElement zakup = Wpis(xml("REJESTRY_VAT_ZAKUP"), "REJESTR_ZAKUPU_VAT", "ID_ZRODLA", z.Dostawa.DokDost_id);
                 Assert.Equal(new[] { "ZF-" + z.Symbol + "Z", "FD/" + znacznik }, new[] { zakup.Element("REJESTR").Value, zakup.Element("NUMER").Value });
                 Assert.Equal(StawkiDostawy, Stawki(zakup));
@@ -396,7 +397,7 @@ namespace SelroTro.Tests
             XElement fv = Wpis(pakiet.Element("SPRZEDAZVAT"), "REJESTR_SPRZEDAZY_VAT", "ID_ZRODLA", z.Faktura.DokId);
             Assert.Equal(new[] { "SD", z.Faktura.Numer, znacznik }, new[] { "MODUL", "NUMER", "PODMIOT" }.Select(n => fv.Element(n).Value));
             Assert.Equal(StawkiFaktury, Stawki(fv));
-            Assert.Contains(fv.Descendants("PLATNOSC"), p => Dec(p, "KWOTA_PLAT") == 63.9m);
+            Assert.Equal(63.9m, Dec(fv.Descendants("PLATNOSC").Single(), "KWOTA_PLAT"));
             Assert.Equal(StawkiDostawy, Stawki(Wpis(pakiet.Element("ZAKUPVAT"), "REJESTR_ZAKUPU_VAT", "ID_ZRODLA", z.Dostawa.DokDost_id)));
             // The KP: its amount as cash-in, the number's digits as its counter.
             XElement kp = Wpis(pakiet.Element("RAPORTKB"), "ZAPIS_KB", "ID_ZRODLA_ZAPISU", z.Kp.Dok_id);

@@ -1466,18 +1466,9 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             // returns an empty dictionary.
             for (int i = 0; i < pakietyIdDokumentow.Length; i++)
             {
-                // Each id chunk is queried three times with different settlement options. All
-                // three result sets are appended into the same dictionary.
+                // Each id chunk is queried once, for all settlements, paid and unpaid.
                 DataTable tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", pakietyIdDokumentow[i], WierzytelnosciAgregacja.OpcjeSplacenia.Wszystkie);
                 DodajPlatnosciZTabeli(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
-
-
-                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", pakietyIdDokumentow[i], WierzytelnosciAgregacja.OpcjeSplacenia.Niesplacone);
-                DodajPlatnosciZTabeli(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
-
-                tabelaPlatnosci = zwe.EkportCDNOptimaPlatnosci("+-", pakietyIdDokumentow[i], WierzytelnosciAgregacja.OpcjeSplacenia.Splacone);
-                DodajPlatnosciZTabeli(platnosci, kierunek, kontoKasowe, tabelaPlatnosci);
-
             }
             return platnosci;
         }

@@ -374,7 +374,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
             // The payment map is fetched for all documents up front, so the row loop makes no
             // per-document payment queries.
-            Dictionary<int, List<Platnosc>> idDokListaPlatnosci = PobierzListePlatnosci(pakietIdDok, "W", "");
+            Dictionary<int, List<Platnosc>> idDokListaPlatnosci = PobierzListePlatnosci(pakietIdDok, "Ma", "");
 
             progressDuzy.ZmienTekst(_komunikaty.ZwrocTekst(1866));
             progressDuzy.UstawZakres(dataTable.Rows.Count);
@@ -830,7 +830,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
 
             string[] pakietIdDok = PakietujIdDokumentow(dataTable);
 
-            Dictionary<int, List<Platnosc>> idDokListaPlatnosci = PobierzListePlatnosci(pakietIdDok, "S", "");
+            Dictionary<int, List<Platnosc>> idDokListaPlatnosci = PobierzListePlatnosci(pakietIdDok, "Wn", "");
 
             List<FormaPlatnosci> listaFormPlatn = ZwrocFormyPlatnosci();
 
@@ -1170,9 +1170,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
         } // ZwrocWaluty
 
         /// <summary>
-        /// Builds a map from document id to its payments. For every id packet the query runs three
-        /// times, for all, for paid and for unpaid settlement options, and every returned row is
-        /// appended. A document can therefore collect several entries from one packet.
+        /// Builds a map from document id to its payments. For every id packet the query runs once,
+        /// for all settlements, paid and unpaid, and every returned row is appended.
         /// </summary>
         private Dictionary<int, List<Platnosc>> PobierzListePlatnosci(string[] tablicaStringIdDok, string strona, string rozliczenie)
         {
@@ -1183,13 +1182,6 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
             {
                 DataTable dt = zwIE.EkportCDNOptimaPlatnosci("False", idDoki, WierzytelnosciAgregacja.OpcjeSplacenia.Wszystkie);
                 DodajPlatnoscDoSlownika(strona, rozliczenie, dt, slownikWyn);
-
-                dt = zwIE.EkportCDNOptimaPlatnosci("False", idDoki, WierzytelnosciAgregacja.OpcjeSplacenia.Splacone);
-                DodajPlatnoscDoSlownika(strona, rozliczenie, dt, slownikWyn);
-
-                dt = zwIE.EkportCDNOptimaPlatnosci("False", idDoki, WierzytelnosciAgregacja.OpcjeSplacenia.Niesplacone);
-                DodajPlatnoscDoSlownika(strona, rozliczenie, dt, slownikWyn);
-
             }
             return slownikWyn;
         }
