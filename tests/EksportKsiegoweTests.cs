@@ -531,7 +531,8 @@ namespace SelroTro.Tests
             XElement sekcja = xml.Root.Element("KH_KONTRAHENT");
             Assert.Equal("ZRD" + znacznik, sekcja.Element("BAZA_ZRD_ID").Value);
             XElement kontrahent = sekcja.Descendants("KONTRAHENT").Single(x => x.Element("AKRONIM").Value == znacznik);
-            Assert.Equal(new[] { id.ToString(), "Łódź" }, new[] { kontrahent.Element("ID_ZRODLA").Value, kontrahent.Descendants("MIASTO").First().Value });
+            Assert.Equal(new[] { id.ToString(), "Łódź", "0" },
+                new[] { kontrahent.Element("ID_ZRODLA").Value, kontrahent.Descendants("MIASTO").First().Value, kontrahent.Element("NIEAKTYWNY").Value });
             Assert.Contains(File.ReadAllLines(Path.Combine(katalog, "KONTRAHENCI.csv"), Encoding.Default), l => l.StartsWith("\"" + id + "\";\"" + znacznik + "\";"));
         }
     }

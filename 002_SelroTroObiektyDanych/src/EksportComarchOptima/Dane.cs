@@ -753,8 +753,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 kon.PLATNIK_VAT = null;
                 kon.MEDIALNY = null;
                 kon.POWIAZANY_UOV = null;
-                // A blocked contractor ("1") gives NIEAKTYWNY "0", and any other value gives "1".
-                kon.NIEAKTYWNY = dr["Knt_Zablokowany"].ToString() == "1" ? "0" : "1";
+                // A blocked contractor ("1") gives NIEAKTYWNY "1", and any other value gives "0".
+                kon.NIEAKTYWNY = dr["Knt_Zablokowany"].ToString() == "1" ? "1" : "0";
                 kon.ROLNIK = null;
                 kon.KONTOODB = null;
                 kon.KONTODOST = null;
