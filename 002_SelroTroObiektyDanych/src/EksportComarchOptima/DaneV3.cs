@@ -668,9 +668,7 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima
                 kontrahent.ODBIORCA = null;
                 kontrahent.ODBIORCA_ID = null;
                 kontrahent.LIMIT_PRZETERMINOWANY = row["Limit"].ToString() == "True" ? "n" : "T"; //ta sama wartosc jak ja limit kredytu
-                // decimal.Parse on the same column throws for a value that TryParse rejected at
-                // line 599.
-                kontrahent.LIMIT_PRZETERMINOWANY_WARTOSC = decimal.Parse(row["Limit"].ToString());//ta sama wartosc jak ja limit kredytu
+                kontrahent.LIMIT_PRZETERMINOWANY_WARTOSC = wartoscLimit;//ta sama wartosc jak ja limit kredytu
                 kontrahent.OPIEKUN = new Opiekun();
                 int kontrId = Convert.ToInt32(row["ID_KONTRAHŒTA"].ToString());
                 kontrahent.OPIEKUN = null;
