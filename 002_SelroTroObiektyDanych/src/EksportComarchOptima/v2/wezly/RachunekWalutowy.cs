@@ -14,8 +14,8 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.v2.wezly
         }
 
         [XmlElement("RACHUNEK_WAL", typeof(XmlCDataSectionDoCSV), Order = 1)]
-        private string RACHUNEK_WAL;
+        public XmlCDataSectionDoCSV RACHUNEK_WAL;
         [XmlElement("RACHUNEK_WAL_ID", typeof(XmlCDataSectionDoCSV), Order = 2)]
-        private string RACHUNEK_WAL_ID;
+        public XmlCDataSectionDoCSV RACHUNEK_WAL_ID;
     }
 }

@@ -16,13 +16,13 @@ namespace SelroTro.ObiektyDanych.EksportComarchOptima.v3.wezly
         /// Pole odwzorowujące wartość elementu RACHUNEK_WAL w pliku XML
         /// </summary>
         [XmlElement("RACHUNEK_WAL", typeof(XmlCDataSectionDoCSV), Order = 1)]
-        private String RACHUNEK_WAL;
+        public XmlCDataSectionDoCSV RACHUNEK_WAL;
         
         /// <summary>
         /// Pole odwzorowujące wartość elementu RACHUNEK_WAL_ID w pliku XML
         /// </summary>
         [XmlElement("RACHUNEK_WAL_ID", typeof(XmlCDataSectionDoCSV), Order = 2)]
-        private String RACHUNEK_WAL_ID;
+        public XmlCDataSectionDoCSV RACHUNEK_WAL_ID;
         #endregion  Pola klasy odwzorowywane w pliku XML
     }
 }
