@@ -80,6 +80,7 @@ namespace SelroTro.Tests
                 new[] { k.Address.Street, k.Address.BuildingNumber, k.Address.FlatNumber, k.Address.PostCode, k.Address.City });
             Assert.Equal(10, k.Address.CountryId);         // DE
             Assert.Equal(25, Kontrahent("A 1", "Atlantyda").Address.CountryId); // PL
+            Assert.Equal(25, Kontrahent("A 1", "").Address.CountryId);
             Assert.Equal(-1, Kontrahent("A 1", pochodzenie: "Z").OriginId);
         }
 

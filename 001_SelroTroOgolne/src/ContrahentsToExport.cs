@@ -11,7 +11,7 @@ namespace SelroTro.Ogolne
         private Dictionary<string, string> _countrySymbolDictionary;
 
         /// <summary>
-        /// Maps a country name to an enum symbol; ReturnCountryId indexes it directly.
+        /// Maps a country name to an enum symbol; ReturnCountryId looks the name up in it.
         /// </summary>
         public ContrahentsToExport(Dictionary<string, string> countrySymbolDictionary)
         {
@@ -71,13 +71,14 @@ namespace SelroTro.Ogolne
         }
 
         /// <summary>
-        /// A country name missing from the dictionary throws KeyNotFoundException. A symbol that is
-        /// present but unknown falls back to Poland.
+        /// A country name missing from the dictionary, or a symbol that is present but unknown, falls
+        /// back to Poland.
         /// </summary>
         private int ReturnCountryId(string countryName)
         {
             Country country;
-            if (Enum.TryParse<Country>(_countrySymbolDictionary[countryName], out country))
+            string symbol;
+            if (_countrySymbolDictionary.TryGetValue(countryName, out symbol) && Enum.TryParse<Country>(symbol, out country))
             {
                 return (int)country;
             }
