@@ -83,9 +83,10 @@ namespace SelroTro.Tests
             bezNaglowka.Columns.Add("Suma", typeof(double));
             bezNaglowka.Rows.Add(13.49d);
             ds.Tables.Add(bezNaglowka);
+            ds.Tables[0].Rows[1]["Uwagi"] = "x;\"y\"";
             new CLExport().ExportCsv(new[] { ds }, plik, false);
 
-            Assert.Equal(new[] { "Nazwa;Ilosc;Cena;Uwagi", "<A>;3;12.50;", "B;1;0.99;x", "13.49" },
+            Assert.Equal(new[] { "Nazwa;Ilosc;Cena;Uwagi", "<A>;3;12.50;", "B;1;0.99;\"x;\"\"y\"\"\"", "13.49" },
                 File.ReadAllLines(plik, Encoding.UTF8));
         }
 

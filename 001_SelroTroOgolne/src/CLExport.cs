@@ -655,9 +655,11 @@ namespace SelroTro.Ogolne
                             switch (tt.ToString())
                             {
                                 case "System.String":
-                                    // Fields are not quoted, so a value that contains ; or a line
-                                    // break shifts the columns or splits the record.
+                                    // A value that contains ;, a line break or a quote is quoted,
+                                    // and its quotes are doubled.
                                     pole = drw[dc.Ordinal].ToString();
+                                    if (pole.IndexOfAny(new[] { ';', '\n', '\r', '"' }) >= 0)
+                                        pole = "\"" + pole.Replace("\"", "\"\"") + "\"";
                                     break;
                                 case "System.DateTime":
                                     DateTime dt = (System.DateTime)drw[dc.Ordinal];
