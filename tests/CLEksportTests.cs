@@ -74,6 +74,22 @@ namespace SelroTro.Tests
             Assert.Contains("<td class=\"headline\" x:fmla=\": string\">Ilosc</td>", html);
             Assert.Contains("<td x:str>[A]</td>\r\n<td x:num>3</td>".Replace("\r\n", Environment.NewLine), html);
 
+            // A bare file name goes into the working folder; a date cell holds the date alone.
+            var daty = new DataSet("Daty");
+            daty.Tables.Add().Columns.Add("Data", typeof(DateTime));
+            daty.Tables[0].Rows.Add(new DateTime(2021, 3, 5, 9, 5, 7));
+            string roboczy = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = katalog;
+                new CLEksport().EksportujDoExcela(new[] { daty }, "daty.xls", false);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = roboczy;
+            }
+            Assert.Contains("<td class=\"data\">2021-03-05 09:05:07</td>", File.ReadAllText(Path.Combine(katalog, "daty.xls")));
+
             // A DataSet without a name goes to a numbered sheet with no title row.
             var bezNazwy = new DataSet(" ");
             bezNazwy.Tables.Add(Sprzedaz(TypDanychExport.DANE_BN.ToString()));

@@ -178,13 +178,16 @@ namespace SelroTro.ObiektyDanych
                     else if (SystemInformation.TerminalServerSession && !fileName.ToUpper().StartsWith(@"\\TSCLIENT\"))
                     {
                         //dołóż
-                        wsciezkaPliku = @"\\TSCLIENT\C:\" + fileName.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
+                        wsciezkaPliku = @"\\TSCLIENT\C\" + fileName.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
                     }
                     else if (!System.IO.Directory.Exists(Path.GetDirectoryName(fileName)))
                     {
                         try
                         {
-                            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+                            // A bare file name has an empty directory part and goes into the
+                            // working directory.
+                            if (Path.GetDirectoryName(fileName) != string.Empty)
+                                Directory.CreateDirectory(Path.GetDirectoryName(fileName));
                             wsciezkaPliku = fileName;
                         }
                         catch (Exception e)
@@ -300,7 +303,7 @@ namespace SelroTro.ObiektyDanych
                     else if (SystemInformation.TerminalServerSession && !sciezkaPliku.ToUpper().StartsWith(@"\\TSCLIENT\"))
                     {
                         //dołóż               
-                        wsciezkaPliku = @"\\TSCLIENT\C:\" + sciezkaPliku.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
+                        wsciezkaPliku = @"\\TSCLIENT\C\" + sciezkaPliku.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
                     }
                     else
                     {
@@ -411,7 +414,7 @@ namespace SelroTro.ObiektyDanych
                     else if (SystemInformation.TerminalServerSession && !sciezkaPliku.ToUpper().StartsWith(@"\\TSCLIENT\"))
                     {
                         //dołóż
-                        wsciezkaPliku = @"\\TSCLIENT\C:\" + sciezkaPliku.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
+                        wsciezkaPliku = @"\\TSCLIENT\C\" + sciezkaPliku.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
                     }
                     else
                     {
@@ -475,7 +478,7 @@ namespace SelroTro.ObiektyDanych
             }
             else if (SystemInformation.TerminalServerSession && !nazwaPliku.ToUpper().StartsWith(@"\\TSCLIENT\"))
             {
-                wsciezkaPliku = @"\\TSCLIENT\C:\" + nazwaPliku.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
+                wsciezkaPliku = @"\\TSCLIENT\C\" + nazwaPliku.TrimStart(new char[] { '\\' }); //trim start żeby było bezpieczniej
             }
             else
             {
@@ -613,10 +616,9 @@ namespace SelroTro.ObiektyDanych
                                     string dt2 = string.Empty;
                                     // Builds yyyy-MM-dd HH:mm:ss by hand with zero padding,
                                     // whatever the thread culture. For example, 2 March, 9:05:07
-                                    // gives "-03-02 09:05:07" after the year. The trailing ";@" is
-                                    // part of the text written into the cell. DefaultDateFormat is
+                                    // gives "-03-02 09:05:07" after the year. DefaultDateFormat is
                                     // used only in the CSS mso-number-format of the "data" class.
-                                    dt2 = dt.Year.ToString() + "-" + (dt.Month < 10 ? "0" + dt.Month.ToString() : dt.Month.ToString()) + "-" + (dt.Day < 10 ? "0" + dt.Day.ToString() : dt.Day.ToString()) + " " + (dt.Hour < 10 ? "0" + dt.Hour.ToString() : dt.Hour.ToString()) + ":" + (dt.Minute < 10 ? "0" + dt.Minute.ToString() : dt.Minute.ToString()) + ":" + (dt.Second < 10 ? "0" + dt.Second.ToString() : dt.Second.ToString()) + ";@";
+                                    dt2 = dt.Year.ToString() + "-" + (dt.Month < 10 ? "0" + dt.Month.ToString() : dt.Month.ToString()) + "-" + (dt.Day < 10 ? "0" + dt.Day.ToString() : dt.Day.ToString()) + " " + (dt.Hour < 10 ? "0" + dt.Hour.ToString() : dt.Hour.ToString()) + ":" + (dt.Minute < 10 ? "0" + dt.Minute.ToString() : dt.Minute.ToString()) + ":" + (dt.Second < 10 ? "0" + dt.Second.ToString() : dt.Second.ToString());
                                     sw.Write("<td class=\"data\">");
                                     sw.Write(dt2);
                                     sw.WriteLine("</td>");
